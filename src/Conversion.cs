@@ -1,0 +1,26 @@
+/*
+ * Adds one public static long field to the internal partial Conversion class.
+ */
+using System.Security.Cryptography;
+using System.Windows;
+using System.Windows.Forms;
+using Aspose.Email.Exchange;
+using Aspose.Email.Mapi;
+using Aspose.Email.Storage.Pst;
+using Aspose.Email;
+using Aspose.Email.Storage.Ost;
+using NReco.PdfGenerator;
+using iTextSharp.text;
+using iTextSharp.text.pdf;
+
+namespace NSF_Export
+{
+    internal partial class Conversion
+    {
+        /// <summary>
+        /// Has no initializer, so it starts at zero.
+        /// </summary>
+        public static long a;
+
+    }
+}
