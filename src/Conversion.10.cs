@@ -6,8 +6,6 @@ using Domino;
 using NReco;
 using NReco.PdfGenerator;
 using Aspose.Email;
-using Aspose.Email.Mapi;
-using Aspose.Email.Charset;
 
 namespace NSF_Export {
     partial class Conversion {

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace NSF_Export
 {
-    class Conversion
+    partial class Conversion
     {
         public static string tmp = System.IO.Path.GetTempPath() + @"\PDF_Attachments\";
 

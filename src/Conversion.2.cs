@@ -104,7 +104,7 @@ namespace NSF_Export
                             global_var.nsf_folder_name = global_var.chk_folder[folder_count, folder_count + 1];
 
                             if (global_var.nsf_mail_search != null)
-                                search_count = View.FTSearch("*" + global_var.nsf_mail_search + "*", global_var.search_item);
+                                Conversion.search_hits = View.FTSearch("*" + global_var.nsf_mail_search + "*", global_var.search_item);
 
                             Note_Doc = View.GetFirstDocument();
                             int count = 0;

@@ -15,7 +15,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Runtime.InteropServices;
 using Domino;
-using Aspose;
 using Aspose.Email.Outlook;
 using Aspose.Email.Mail;
 using Aspose.Email.Formats.Mbox;

@@ -20,7 +20,7 @@ namespace NSF_Export
     /// <summary>
     /// Holds the conversion routine, which has no instance state and works only through global_var.
     /// </summary>
-    internal class Conversion
+    internal partial class Conversion
     {
         /// <summary>
         /// Runs the whole export synchronously on the calling thread, keeping the window responsive
@@ -63,7 +63,7 @@ namespace NSF_Export
                     string user = Environment.UserName;
                     string programDataPath = "C:\\Program Files (x86)\\IBM\\Lotus\\Notes\\Data\\";
                     string localDataPath = "C:\\Users\\" + user + "\\AppData\\Local\\Lotus\\Notes\\Data\\";
-                    NotesSession session = (NotesSession)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("29131539-2EED-1069-BF5D-00DD011186B7")));
+                    NotesSession session = new NotesSession();
                     // The session must be initialised before GetDbDirectory or any database call
                     // below.
                     session.Initialize("");

@@ -66,8 +66,7 @@ namespace NSF_Export
                     string ibm_path1 = "C:\\Users\\" + userName + "\\AppData\\Local\\Lotus\\Notes\\Data\\";
                     // A new Notes session is created through the COM class ID for every selected
                     // pair and initialised before any database is opened.
-                    dynamic vSession = Activator.CreateInstance(
-    Type.GetTypeFromCLSID(new Guid("29131539-2EED-1069-BF5D-00DD011186B7"), true));
+                    dynamic vSession = new NotesSession();
                     vSession.Initialize("");
 
                     NotesDbDirectory dirCODIR = null;

@@ -4,11 +4,7 @@
 using System.Security.Cryptography;
 using System.Windows;
 using System.Windows.Forms;
-using Aspose.Email.Exchange;
-using Aspose.Email.Mapi;
-using Aspose.Email.Storage.Pst;
 using Aspose.Email;
-using Aspose.Email.Storage.Ost;
 using NReco.PdfGenerator;
 using iTextSharp.text;
 using iTextSharp.text.pdf;

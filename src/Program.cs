@@ -13,7 +13,6 @@ using iTextSharp.text.pdf;
 using NReco.PdfGenerator;
 using Aspose.Email;
 using Aspose.Email.Mail;
-using Aspose.Email.Exchange;
 using Aspose.Email.Outlook.Pst;
 using Aspose.Email.Outlook;
 
@@ -689,5 +688,16 @@ namespace NSF_Export
         }
 
 
+    }
+
+    static class Program
+    {
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new mainForm());
+        }
     }
 }

@@ -72,6 +72,7 @@ namespace NSF_Export
         /// </summary>
         public static string[,] chk_folder = new string[1000, 1000];
         public static int pos = 0;
+        public static int Save_Flag;
     
     }
 }

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 
 // pdf 1
-using iTextSharp.text;
 using iTextSharp.text.pdf;
 
 //iText aspose

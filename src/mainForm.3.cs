@@ -24,9 +24,7 @@ namespace NSF_Export
     using NReco.PdfGenerator;
     using System.Text.RegularExpressions;
     using System.Security.Cryptography;
-    using Aspose.Email.Clients.MapiMessageRenderer;
     using Aspose.Email.Mail;
-    using Aspose.Email.Clients;
     using iTextSharp.text;
     using iTextSharp.text.pdf;
     public partial class mainForm : Form

@@ -17,8 +17,6 @@ using iTextSharp.text;
 using iTextSharp.text.pdf;
 using NReco.PdfGenerator;
 using System.Runtime.InteropServices;
-using Aspose.Email.Mapi;
-using Aspose.Email.Mime;
 
 namespace NSF_Export
 {
