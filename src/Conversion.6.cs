@@ -64,7 +64,7 @@ namespace NSF_Export
                     string ibm_path = "C:\\Program Files (x86)\\IBM\\Lotus\\Notes\\Data\\";
 
                     string ibm_path1 = "C:\\Users\\" + userName + "\\AppData\\Local\\Lotus\\Notes\\Data\\";
-                    // A new Notes session is created through the COM class ID for every selected
+                    // A new Notes session is created for every selected
                     // pair and initialised before any database is opened.
                     dynamic vSession = new NotesSession();
                     vSession.Initialize("");
