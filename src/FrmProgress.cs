@@ -157,6 +157,14 @@ namespace NSF_Export
                 MessageBox.Show(e.Error.Message, "NSF Export", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             this.Close();
+            // Eml_saving only hid itself before opening this window. Under Mono a modal dialog
+            // that was hidden returns but leaves the main window disabled; closing it re-enables
+            // the main window.
+            Form eml = Application.OpenForms["Eml_saving"];
+            if (eml != null)
+            {
+                eml.Close();
+            }
         }
 
         private void timer1_Tick(object sender, EventArgs e)

@@ -504,7 +504,7 @@ namespace NSF_Export
                     // Built-in folders are opened as hidden views, e.g. "Sent" becomes "($Sent)".
                     // Any other name falls to the sub-folder read, which uses the backslash path
                     // built above.
-                    if (global_var.email_folder_split.Trim() == "Inbox" || global_var.email_folder_split.Trim() == "Sent" || global_var.email_folder_split.Trim() == "JunkMail" || global_var.email_folder_split.Trim() == "Drafts" || global_var.email_folder_split.Trim() == "Alarms" || global_var.email_folder_split.Trim() == "Inbox-Categorized1" || global_var.email_folder_split.Trim() == "$Trash" || global_var.email_folder_split.Trim() == "ToDo" || global_var.email_folder_split.Trim() == "All")
+                    if (global_var.email_folder_split.Trim() == "Inbox" || global_var.email_folder_split.Trim() == "Sent" || global_var.email_folder_split.Trim() == "JunkMail" || global_var.email_folder_split.Trim() == "Drafts" || global_var.email_folder_split.Trim() == "Alarms" || global_var.email_folder_split.Trim() == "Inbox-Categorized1" || global_var.email_folder_split.Trim() == "Trash" || global_var.email_folder_split.Trim() == "ToDo" || global_var.email_folder_split.Trim() == "All")
                     {
                         NotesView v = db.GetView("($" + global_var.email_folder_split.Trim() + ")");
                         doc = v.GetFirstDocument();

@@ -553,10 +553,10 @@ namespace NSF_Export
         private void textBox1_TextChanged(object sender, EventArgs e)
         {
             // The search text is stored on global_var before any filtering.
-            global_var.nsf_mail_search = textBox1.Text;
+            global_var.nsf_mail_search = textBox1.Text.Replace("<Filter>", "");
             // Filtering runs only when the box is not empty and the list has at least two rows, so
             // a single remaining row is never removed.
-            if (textBox1.Text != "" && listView1.Items.Count > 1)
+            if (global_var.nsf_mail_search != "" && listView1.Items.Count > 1)
             {
                 // The loop walks backwards, so removing row i does not shift the rows still to be
                 // checked.

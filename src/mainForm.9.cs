@@ -2,7 +2,8 @@
  * Narrows listView1 in place as text is typed into textBox2, textBox3 or textBox4, each matching
  * against its own column (sub-items 3, 4 and 5). Rows are removed rather than hidden, and nothing
  * in these handlers puts them back when the text is shortened. Each filter also writes its text to
- * the shared global_var.nsf_mail_search, so the most recently edited box decides that value.
+ * the shared global_var.nsf_mail_search (the "<Filter>" placeholder counting as empty), so the most
+ * recently edited box decides that value.
  * Column resizing is always cancelled. A header click installs or reuses one comparer that toggles
  * order on the same column.
  */
@@ -19,11 +20,11 @@ namespace NSF_Export
     {
         private void textBox2_TextChanged(object sender, EventArgs e)
         {
-            global_var.nsf_mail_search = textBox2.Text;
+            global_var.nsf_mail_search = textBox2.Text.Replace("<Filter>", "");
             int i = 0;
             // Filtering is skipped when the box is empty or the list holds one row or none, so a
             // last remaining row is never removed even if it fails to match.
-            if ((textBox2.Text != "") && (listView1.Items.Count > 1))
+            if ((global_var.nsf_mail_search != "") && (listView1.Items.Count > 1))
             {
                 // Walks from the end so that removing row i does not shift the indices still to be
                 // visited.
@@ -47,9 +48,9 @@ namespace NSF_Export
         }
         private void textBox3_TextChanged(object sender, EventArgs e)
         {
-            global_var.nsf_mail_search = textBox3.Text;
+            global_var.nsf_mail_search = textBox3.Text.Replace("<Filter>", "");
             int i = 0;
-            if ((textBox3.Text != "") && (listView1.Items.Count > 1))
+            if ((global_var.nsf_mail_search != "") && (listView1.Items.Count > 1))
             {
                 for (i = listView1.Items.Count - 1; i >= 0; i--)
                 {
@@ -68,9 +69,9 @@ namespace NSF_Export
         }
         private void textBox4_TextChanged(object sender, EventArgs e)
         {
-            global_var.nsf_mail_search = textBox4.Text;
+            global_var.nsf_mail_search = textBox4.Text.Replace("<Filter>", "");
             int i = 0;
-            if ((textBox4.Text != "") && (listView1.Items.Count > 1))
+            if ((global_var.nsf_mail_search != "") && (listView1.Items.Count > 1))
             {
                 for (i = listView1.Items.Count - 1; i >= 0; i--)
                 {

@@ -20,6 +20,7 @@ namespace NSF_Export.Tests
         public static List<string> Messages = new List<string>();
         /// <summary>Answer given to the next message boxes (OK where the box has no such button).</summary>
         public static DialogResult Answer = DialogResult.OK;
+        const BindingFlags Hidden = BindingFlags.Instance | BindingFlags.NonPublic;
         static readonly Queue<string[]> dialogAnswers = new Queue<string[]>();
 
         static string FindSamples()
@@ -90,10 +91,10 @@ namespace NSF_Export.Tests
                 {
                     string[] paths = dialogAnswers.Dequeue();
                     var buttons = All(f).OfType<Button>().ToList();
-                    var combo = All(f).OfType<ComboBox>().FirstOrDefault(c => c.Name == "fileNameComboBox" || c.GetType() == typeof(ComboBox) && c.Text == "");
-                    if (buttons.Any(b => b.Text == "Open") && combo != null)
+                    var owner = f.GetType().GetField("owner", Hidden).GetValue(f) as FileDialog;
+                    if (owner != null)
                     {
-                        combo.Text = string.Join(" ", paths.Select(p => "\"" + p + "\""));
+                        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Hidden).GetValue(owner)).Text = string.Join(" ", paths.Select(p => "\"" + p + "\""));
                         buttons.First(b => b.Text == "Open").PerformClick();
                     }
                     else
