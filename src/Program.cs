@@ -44,6 +44,7 @@ namespace NSF_Export
             // One PST is opened for the whole run and shared by every database; the size split
             // below disposes it and swaps in a numbered file.
             PersonalStorage personalStorage = PersonalStorage.Create(global_var.output + global_var.output_name + "\\PST\\Belvoto_converted_pst.pst", FileFormatVersion.Unicode);
+            global_var.pst_path = global_var.output + global_var.output_name + "\\PST\\Belvoto_converted_pst.pst";
             
             lop = 0;
             // Each pass handles one selected entry: column lop of row lop holds the database path
@@ -169,7 +170,6 @@ namespace NSF_Export
                             vw.FTSearch("*" + global_var.nsf_mail_search + "*",global_var.search_item);
 
                         doc = vw.GetFirstDocument();
-                        global_var.pst_path = global_var.output + global_var.output_name + "\\PST\\Belvoto.pst";
 
                         folder = pstimportFolder.GetSubFolder(global_var.chk_folder[lop, lop + 1]);
                         // A name holding backslashes is a nested folder path such as
