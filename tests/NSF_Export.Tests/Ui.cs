@@ -50,26 +50,47 @@ namespace NSF_Export.Tests
         /// with the SelectedPath that the test gave it.</summary>
         public static void ChooseNext(params string[] paths) { dialogAnswers.Enqueue(paths); }
 
+        /// <summary>One UI thread serves every test: the first thread that makes a control is where
+        /// Mono's WinForms posts the BackgroundWorker's completion, whichever thread started it.</summary>
+        static readonly Control ui = StartUiThread();
+
+        static Control StartUiThread()
+        {
+            Control control = null;
+            var ready = new ManualResetEvent(false);
+            var thread = new Thread(() =>
+            {
+                control = new Control();
+                control.CreateControl();
+                var timer = new System.Windows.Forms.Timer { Interval = 150 };
+                timer.Tick += (s, e) => AnswerOpenDialogs();
+                timer.Start();
+                ready.Set();
+                Application.Run();
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+            ready.WaitOne();
+            return control;
+        }
+
         public static void Run(Action body)
         {
             Messages = new List<string>();
             Exception error = null;
-            var thread = new Thread(() =>
+            var done = new ManualResetEvent(false);
+            ui.BeginInvoke((Action)(() =>
             {
-                var timer = new System.Windows.Forms.Timer { Interval = 150 };
-                timer.Tick += (s, e) => AnswerOpenDialogs();
-                timer.Start();
                 try { body(); }
                 catch (Exception ex) { error = ex; }
                 finally
                 {
-                    timer.Stop();
                     foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) f.Dispose();
+                    done.Set();
                 }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            if (!thread.Join(TimeSpan.FromMinutes(4))) throw new TimeoutException("the form did not finish");
+            }));
+            if (!done.WaitOne(TimeSpan.FromMinutes(4))) throw new TimeoutException("the form did not finish");
             Answer = DialogResult.OK;
             dialogAnswers.Clear();
             if (error != null) throw new Exception("failed in the UI thread", error);
