@@ -1,4 +1,4 @@
-// Stand-in for the ListViewSortAnyColumn column sorter: a ListView.ListViewItemSorter that
+// The ListViewSortAnyColumn column sorter: a ListView.ListViewItemSorter that
 // compares two rows by the text of one column, in ascending or descending order.
 using System;
 using System.Collections;

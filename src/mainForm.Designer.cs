@@ -1,4 +1,4 @@
-// Stand-in for the main window's designer part: creates the controls declared in mainForm.cs in
+// The main window's designer part: creates the controls declared in mainForm.cs in
 // a plain layout (menu, header with the buttons, tree on the left, mail/contact/calendar views on
 // the right, status bar) and wires every handler of the mainForm files to its control and event.
 namespace NSF_Export

@@ -1,4 +1,4 @@
-// Stand-in for the designer-generated resource class: gives the main window's button images
+// The resource class of the project: gives the main window's button images
 // (blank placeholders in Resources.resx) as Bitmap properties, loaded through a ResourceManager.
 namespace NSF_Export.Properties {
 
