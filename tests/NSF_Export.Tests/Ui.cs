@@ -39,6 +39,14 @@ namespace NSF_Export.Tests
             return path;
         }
 
+        /// <summary>Writes a stand-in database (README's format) holding these views to a fresh folder.</summary>
+        public static string Database(string name, string views)
+        {
+            string path = Path.Combine(NewFolder(), name);
+            File.WriteAllText(path, "<database>" + views + "</database>");
+            return path;
+        }
+
         public static string NewFolder()
         {
             string path = Path.Combine(Path.GetTempPath(), "nsf-tests", Guid.NewGuid().ToString("N"));
