@@ -159,6 +159,7 @@ namespace NSF_Export
                                         catch
                                         { }
 
+                                        Note_MIME = null;
                                         try
                                         {
                                             Note_MIME = Note_Doc.GetMIMEEntity("Body");
@@ -271,7 +272,19 @@ namespace NSF_Export
                                                 string date = postdate.ToString("dd/MM/yyyy");
                                                 date = date.Replace("/", "-").Replace("\\", "-");
 
-                                                msg.Save(path_msg + illegal.ToString() + date + ".msg", SaveOptions.DefaultMsgUnicode);
+                                                if (File.Exists(path_msg + illegal.ToString() + date + ".msg"))
+                                                {
+                                                    file_count = 1;
+                                                    while (File.Exists(path_msg + illegal.ToString() + date + "(" + file_count + ").msg"))
+                                                    {
+                                                        ++file_count;
+                                                    }
+                                                    msg.Save(path_msg + illegal.ToString() + date + "(" + file_count + ").msg", SaveOptions.DefaultMsgUnicode);
+                                                }
+                                                else
+                                                {
+                                                    msg.Save(path_msg + illegal.ToString() + date + ".msg", SaveOptions.DefaultMsgUnicode);
+                                                }
                                             }
                                             else if (global_var.emails_format == "SUBJECT")
                                             {
@@ -370,8 +383,10 @@ namespace NSF_Export
                                                             msg.Save(path_msg + m_from.Replace("/", "") + illegal.ToString() + date + ".msg", SaveOptions.DefaultMsgUnicode);
                                                         }
                                                     }
-                                                    catch
-                                                    { }
+                                                    catch (Exception ex)
+                                                    {
+                                                        MessageBox.Show(ex.Message);
+                                                    }
                                                 }
                                             }
                                             else if (global_var.emails_format == "DATE_SUB_FROM")
@@ -434,8 +449,10 @@ namespace NSF_Export
                                                             msg.Save(path_msg + date + m_from.Replace("/", "") + illegal.ToString() + ".msg", SaveOptions.DefaultMsgUnicode);
                                                         }
                                                     }
-                                                    catch
-                                                    { }
+                                                    catch (Exception ex)
+                                                    {
+                                                        MessageBox.Show(ex.Message);
+                                                    }
                                                 }
                                             }
                                             else if (global_var.emails_format == "DATEm_SUB_FROM")
@@ -498,8 +515,10 @@ namespace NSF_Export
                                                             msg.Save(path_msg + date + illegal.ToString() + m_from.Replace("/", "") + ".msg", SaveOptions.DefaultMsgUnicode);
                                                         }
                                                     }
-                                                    catch
-                                                    { }
+                                                    catch (Exception ex)
+                                                    {
+                                                        MessageBox.Show(ex.Message);
+                                                    }
                                                 }
                                             }
                                             else if (global_var.emails_format == "DATEy_SUB_FROM")
@@ -562,8 +581,10 @@ namespace NSF_Export
                                                             msg.Save(path_msg + date + illegal.ToString() + m_from.Replace("/", "") + ".msg", SaveOptions.DefaultMsgUnicode);
                                                         }
                                                     }
-                                                    catch
-                                                    { }
+                                                    catch (Exception ex)
+                                                    {
+                                                        MessageBox.Show(ex.Message);
+                                                    }
                                                 }
                                             }
                                             else if (global_var.emails_format == "DATEy_SUB")
@@ -609,8 +630,10 @@ namespace NSF_Export
                                                         msg.Save(path_msg + date + illegal.ToString() + ".msg", SaveOptions.DefaultMsgUnicode);
                                                     }
                                                 }
-                                                catch
-                                                { }
+                                                catch (Exception ex)
+                                                {
+                                                    MessageBox.Show(ex.Message);
+                                                }
                                             }
                                         }
                                         else if (global_var.convar_format == "EML")
@@ -662,7 +685,19 @@ namespace NSF_Export
                                                 string date = postdate.ToString("dd/MM/yyyy");
                                                 date = date.Replace("/", "-").Replace("\\", "-");
 
-                                                msg.Save(path_eml + illegal.ToString() + date + ".eml", SaveOptions.DefaultEml);
+                                                if (File.Exists(path_eml + illegal.ToString() + date + ".eml"))
+                                                {
+                                                    file_count = 1;
+                                                    while (File.Exists(path_eml + illegal.ToString() + date + "(" + file_count + ").eml"))
+                                                    {
+                                                        ++file_count;
+                                                    }
+                                                    msg.Save(path_eml + illegal.ToString() + date + "(" + file_count + ").eml", SaveOptions.DefaultEml);
+                                                }
+                                                else
+                                                {
+                                                    msg.Save(path_eml + illegal.ToString() + date + ".eml", SaveOptions.DefaultEml);
+                                                }
                                             }
                                             else if (global_var.emails_format == "SUBJECT")
                                             {
@@ -758,8 +793,10 @@ namespace NSF_Export
                                                             msg.Save(path_eml + m_from.Replace("/", "") + illegal.ToString() + date + ".eml", SaveOptions.DefaultEml);
                                                         }
                                                     }
-                                                    catch
-                                                    { }
+                                                    catch (Exception ex)
+                                                    {
+                                                        MessageBox.Show(ex.Message);
+                                                    }
                                                 }
                                             }
                                             else if (global_var.emails_format == "DATE_SUB_FROM")
@@ -821,8 +858,10 @@ namespace NSF_Export
                                                             msg.Save(path_eml + date + m_from.Replace("/", "") + illegal.ToString() + ".eml", SaveOptions.DefaultEml);
                                                         }
                                                     }
-                                                    catch
-                                                    { }
+                                                    catch (Exception ex)
+                                                    {
+                                                        MessageBox.Show(ex.Message);
+                                                    }
                                                 }
                                             }
                                             else if (global_var.emails_format == "DATEm_SUB_FROM")
@@ -884,8 +923,10 @@ namespace NSF_Export
                                                             msg.Save(path_eml + date + illegal.ToString() + m_from.Replace("/", "") + ".eml", SaveOptions.DefaultEml);
                                                         }
                                                     }
-                                                    catch
-                                                    { }
+                                                    catch (Exception ex)
+                                                    {
+                                                        MessageBox.Show(ex.Message);
+                                                    }
                                                 }
                                             }
                                             else if (global_var.emails_format == "DATEy_SUB_FROM")
@@ -947,8 +988,10 @@ namespace NSF_Export
                                                             msg.Save(path_eml + date + illegal.ToString() + m_from.Replace("/", "") + ".eml", SaveOptions.DefaultEml);
                                                         }
                                                     }
-                                                    catch
-                                                    { }
+                                                    catch (Exception ex)
+                                                    {
+                                                        MessageBox.Show(ex.Message);
+                                                    }
                                                 }
                                             }
                                             else if (global_var.emails_format == "DATEy_SUB")
@@ -992,11 +1035,14 @@ namespace NSF_Export
                                                         msg.Save(path_eml + date + illegal.ToString() + ".eml", SaveOptions.DefaultEml);
                                                     }
                                                 }
-                                                catch
-                                                { }
+                                                catch (Exception ex)
+                                                {
+                                                    MessageBox.Show(ex.Message);
+                                                }
                                             }
                                         }
 
+                                        msg.Dispose();
                                         global_var.mail_count++;
                                         count++;
                                         Note_Doc = View.GetNextDocument(Note_Doc);
@@ -1007,14 +1053,18 @@ namespace NSF_Export
                                         break;
                                     }
                                 }
-                                catch (Exception)
-                                { }
+                                catch (Exception ex)
+                                {
+                                    MessageBox.Show(ex.Message);
+                                    Note_Doc = View.GetNextDocument(Note_Doc);
+                                }
                             }
                             session.ConvertMime = true;
                         }
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        MessageBox.Show(ex.Message);
                         continue;
                     }
                 }

@@ -10,7 +10,7 @@ using MimeKit;
 
 namespace Aspose.Email.Mail
 {
-    public class MailMessage
+    public class MailMessage : IDisposable
     {
         // Addresses must have a domain, so Notes names such as "CN=Ann Lee/O=Acme" are refused.
         private static readonly ParserOptions addressOptions = CreateAddressOptions();
@@ -74,6 +74,11 @@ namespace Aspose.Email.Mail
                     email.Attachments.Add(new MemoryStream(attachment.data), attachment.name);
                 email.Save(path);
             }
+        }
+
+        // Nothing to free here: the attachments were read into memory when they were made.
+        public void Dispose()
+        {
         }
 
         internal MimeMessage ToMime()
