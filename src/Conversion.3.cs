@@ -223,6 +223,7 @@ namespace NSF_Export
                                                     catch
                                                     {
                                                     }
+                                                    mentity = null;
                                                     try
                                                     {
                                                         // When the body is not stored as MIME there is no
@@ -343,6 +344,7 @@ namespace NSF_Export
                                                     mailMsg = mailinterpretor.Interpret(mapi);
 
                                                     mbox.WriteMessage(mailMsg);
+                                                    File.Delete(emlPath + r.ToString() + xy + ".msg");
 
                                                     // mail_count only rises after the message is
                                                     // written, so failed documents do not count toward
@@ -382,10 +384,11 @@ namespace NSF_Export
 
                            
                         }
-                        catch
+                        catch (Exception ex)
                         {
-                            // Any failure while opening or exporting a folder moves on to the next
-                            // selected entry.
+                            // Any failure while opening or exporting a folder is shown, then the
+                            // export moves on to the next selected entry.
+                            MessageBox.Show(ex.Message);
                             continue;
                         }
 
