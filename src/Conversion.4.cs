@@ -154,6 +154,7 @@ namespace NSF_Export
                                                         }
                                                         System.IO.File.WriteAllText(htmlPath + "HTML_NSF_" + email_count_ + ".html", txtStrng);
                                                         string htmlText = System.IO.File.ReadAllText(htmlPath + "HTML_NSF_" + email_count_ + ".html");
+                                                        System.IO.File.Delete(htmlPath + "HTML_NSF_" + email_count_ + ".html");
                                                         var htmlToPdf = new HtmlToPdfConverter();
                                                         var pdfBytes = htmlToPdf.GeneratePdf(htmlText);
                                                         if (global_var.email_optn == "ALL_OPTION")
@@ -197,6 +198,7 @@ namespace NSF_Export
                                                                         email_count_ += 1;
                                                                     }
                                                                     File.WriteAllBytes(foldername + sb.ToString() + "(" + email_count_.ToString() + ").pdf", pdfBytes);
+                                                                    sb.Append("(" + email_count_.ToString() + ")"); // the attachments below go into this numbered PDF
                                                                 
                                                                 }
                                                                 else
@@ -222,6 +224,7 @@ namespace NSF_Export
                                                                                 String file_name = attachment_file_name(filename);
                                                                                 doc.GetAttachment(filename).ExtractFile(tmp + file_name);
                                                                                 attachment(foldername + sb.ToString(), tmp + file_name);
+                                                                                System.IO.File.Delete(tmp + file_name);
                                                                             }
                                                                         }
                                                                     }
@@ -235,7 +238,17 @@ namespace NSF_Export
 
                                                                 string[] split_from = s_from.Split('<');
                                                                                
-                                                                File.WriteAllBytes(foldername + sb.ToString() + email_PostedDate + ".pdf", pdfBytes);
+                                                                string pdf_name = foldername + sb.ToString() + email_PostedDate;
+                                                                if (File.Exists(pdf_name + ".pdf"))
+                                                                {
+                                                                    email_count_ = 1;
+                                                                    while (File.Exists(pdf_name + "(" + email_count_.ToString() + ").pdf"))
+                                                                    {
+                                                                        email_count_ += 1;
+                                                                    }
+                                                                    pdf_name += "(" + email_count_.ToString() + ")";
+                                                                }
+                                                                File.WriteAllBytes(pdf_name + ".pdf", pdfBytes);
                                                                 if (doc.HasEmbedded && doc.HasItem("$File"))
                                                                 {
                                                                     object[] items = (object[])doc.Items;
@@ -253,7 +266,7 @@ namespace NSF_Export
                                                                                 String filename = ((object[])item.Values)[0].ToString();
                                                                                 String file_name = attachment_file_name(filename);
                                                                                 doc.GetAttachment(filename).ExtractFile(tmp + file_name);
-                                                                                attachment(foldername + sb.ToString() + email_PostedDate, tmp + file_name);
+                                                                                attachment(pdf_name, tmp + file_name);
                                                                                 System.IO.File.Delete(tmp + file_name);
                                                                             }
                                                                         }
@@ -266,9 +279,19 @@ namespace NSF_Export
 
                                                                 email_PostedDate = email_PostedDate.Replace("/", "-").Replace("\\", "-");
                                                                 
-                                                                string[] split_from = s_from.Split('<');
+                                                                string[] split_from = (s_from.Contains("<") ? s_from : "<" + s_from.Replace("/", "").Replace("\\", "")).Split('<');
                                                                 
-                                                                File.WriteAllBytes(foldername + split_from[1].Replace(">", "") + sb.ToString() + email_PostedDate + ".pdf", pdfBytes);
+                                                                string pdf_name = foldername + split_from[1].Replace(">", "") + sb.ToString() + email_PostedDate;
+                                                                if (File.Exists(pdf_name + ".pdf"))
+                                                                {
+                                                                    email_count_ = 1;
+                                                                    while (File.Exists(pdf_name + "(" + email_count_.ToString() + ").pdf"))
+                                                                    {
+                                                                        email_count_ += 1;
+                                                                    }
+                                                                    pdf_name += "(" + email_count_.ToString() + ")";
+                                                                }
+                                                                File.WriteAllBytes(pdf_name + ".pdf", pdfBytes);
                                                                 if (doc.HasEmbedded && doc.HasItem("$File"))
                                                                 {
                                                                     object[] items = (object[])doc.Items;
@@ -286,7 +309,7 @@ namespace NSF_Export
                                                                                 String filename = ((object[])item.Values)[0].ToString();
                                                                                 String file_name = attachment_file_name(filename);
                                                                                 doc.GetAttachment(filename).ExtractFile(tmp + file_name);
-                                                                                attachment(foldername + split_from[1].Replace(">", "") + sb.ToString() + email_PostedDate, tmp + file_name);
+                                                                                attachment(pdf_name, tmp + file_name);
                                                                                 System.IO.File.Delete(tmp + file_name);
                                                                             }
                                                                         }
@@ -299,9 +322,19 @@ namespace NSF_Export
 
                                                                 email_PostedDate = email_PostedDate.Replace("/", "-").Replace("\\", "-");
 
-                                                                string[] split_from = s_from.Split('<');
+                                                                string[] split_from = (s_from.Contains("<") ? s_from : "<" + s_from.Replace("/", "").Replace("\\", "")).Split('<');
                                                                 
-                                                                File.WriteAllBytes(foldername + email_PostedDate + split_from[1].Replace(">", "") + sb.ToString() + ".pdf", pdfBytes);
+                                                                string pdf_name = foldername + email_PostedDate + split_from[1].Replace(">", "") + sb.ToString();
+                                                                if (File.Exists(pdf_name + ".pdf"))
+                                                                {
+                                                                    email_count_ = 1;
+                                                                    while (File.Exists(pdf_name + "(" + email_count_.ToString() + ").pdf"))
+                                                                    {
+                                                                        email_count_ += 1;
+                                                                    }
+                                                                    pdf_name += "(" + email_count_.ToString() + ")";
+                                                                }
+                                                                File.WriteAllBytes(pdf_name + ".pdf", pdfBytes);
                                                                 if (doc.HasEmbedded && doc.HasItem("$File"))
                                                                 {
                                                                     object[] items = (object[])doc.Items;
@@ -319,7 +352,7 @@ namespace NSF_Export
                                                                                 String filename = ((object[])item.Values)[0].ToString();
                                                                                 String file_name = attachment_file_name(filename);
                                                                                 doc.GetAttachment(filename).ExtractFile(tmp + file_name);
-                                                                                attachment(foldername + email_PostedDate + split_from[1].Replace(">", "") + sb.ToString(), tmp + file_name);
+                                                                                attachment(pdf_name, tmp + file_name);
                                                                                 System.IO.File.Delete(tmp + file_name);
                                                                             }
                                                                         }
@@ -332,9 +365,19 @@ namespace NSF_Export
 
                                                                 email_PostedDate = email_PostedDate.Replace("/", "-").Replace("\\", "-");
 
-                                                                string[] split_from = s_from.Split('<');
+                                                                string[] split_from = (s_from.Contains("<") ? s_from : "<" + s_from.Replace("/", "").Replace("\\", "")).Split('<');
                                                                
-                                                                File.WriteAllBytes(foldername + email_PostedDate + sb.ToString() + split_from[1].Replace(">", "") + ".pdf", pdfBytes);
+                                                                string pdf_name = foldername + email_PostedDate + sb.ToString() + split_from[1].Replace(">", "");
+                                                                if (File.Exists(pdf_name + ".pdf"))
+                                                                {
+                                                                    email_count_ = 1;
+                                                                    while (File.Exists(pdf_name + "(" + email_count_.ToString() + ").pdf"))
+                                                                    {
+                                                                        email_count_ += 1;
+                                                                    }
+                                                                    pdf_name += "(" + email_count_.ToString() + ")";
+                                                                }
+                                                                File.WriteAllBytes(pdf_name + ".pdf", pdfBytes);
                                                                 if (doc.HasEmbedded && doc.HasItem("$File"))
                                                                 {
                                                                     object[] items = (object[])doc.Items;
@@ -352,7 +395,7 @@ namespace NSF_Export
                                                                                 String filename = ((object[])item.Values)[0].ToString();
                                                                                 String file_name = attachment_file_name(filename);
                                                                                 doc.GetAttachment(filename).ExtractFile(tmp + file_name);
-                                                                                attachment(foldername + email_PostedDate + sb.ToString() + split_from[1].Replace(">", ""), tmp + file_name);
+                                                                                attachment(pdf_name, tmp + file_name);
                                                                                 System.IO.File.Delete(tmp + file_name);
                                                                             }
                                                                         }
@@ -365,9 +408,19 @@ namespace NSF_Export
 
                                                                 email_PostedDate = email_PostedDate.Replace("/", "-").Replace("\\", "-");
 
-                                                                string[] split_from = s_from.Split('<');
+                                                                string[] split_from = (s_from.Contains("<") ? s_from : "<" + s_from.Replace("/", "").Replace("\\", "")).Split('<');
 
-                                                                File.WriteAllBytes(foldername + email_PostedDate + sb.ToString() + split_from[1].Replace(">", "") + ".pdf", pdfBytes);
+                                                                string pdf_name = foldername + email_PostedDate + sb.ToString() + split_from[1].Replace(">", "");
+                                                                if (File.Exists(pdf_name + ".pdf"))
+                                                                {
+                                                                    email_count_ = 1;
+                                                                    while (File.Exists(pdf_name + "(" + email_count_.ToString() + ").pdf"))
+                                                                    {
+                                                                        email_count_ += 1;
+                                                                    }
+                                                                    pdf_name += "(" + email_count_.ToString() + ")";
+                                                                }
+                                                                File.WriteAllBytes(pdf_name + ".pdf", pdfBytes);
                                                                 if (doc.HasEmbedded && doc.HasItem("$File"))
                                                                 {
                                                                     object[] items = (object[])doc.Items;
@@ -385,7 +438,7 @@ namespace NSF_Export
                                                                                 String filename = ((object[])item.Values)[0].ToString();
                                                                                 String file_name = attachment_file_name(filename);
                                                                                 doc.GetAttachment(filename).ExtractFile(tmp + file_name);
-                                                                                attachment(foldername + email_PostedDate + sb.ToString() + split_from[1].Replace(">", ""), tmp + file_name);
+                                                                                attachment(pdf_name, tmp + file_name);
                                                                                 System.IO.File.Delete(tmp + file_name);
                                                                             }
                                                                         }
@@ -400,7 +453,17 @@ namespace NSF_Export
 
                                                                 string[] split_from = s_from.Split('<');
                                                                
-                                                                File.WriteAllBytes(foldername + email_PostedDate + sb.ToString() + ".pdf", pdfBytes);
+                                                                string pdf_name = foldername + email_PostedDate + sb.ToString();
+                                                                if (File.Exists(pdf_name + ".pdf"))
+                                                                {
+                                                                    email_count_ = 1;
+                                                                    while (File.Exists(pdf_name + "(" + email_count_.ToString() + ").pdf"))
+                                                                    {
+                                                                        email_count_ += 1;
+                                                                    }
+                                                                    pdf_name += "(" + email_count_.ToString() + ")";
+                                                                }
+                                                                File.WriteAllBytes(pdf_name + ".pdf", pdfBytes);
                                                                 if (doc.HasEmbedded && doc.HasItem("$File"))
                                                                 {
                                                                     object[] items = (object[])doc.Items;
@@ -418,7 +481,7 @@ namespace NSF_Export
                                                                                 String filename = ((object[])item.Values)[0].ToString();
                                                                                 String file_name = attachment_file_name(filename);
                                                                                 doc.GetAttachment(filename).ExtractFile(tmp + file_name);
-                                                                                attachment(foldername + email_PostedDate + sb.ToString(), tmp + file_name);
+                                                                                attachment(pdf_name, tmp + file_name);
                                                                                 System.IO.File.Delete(tmp + file_name);
                                                                             }
                                                                         }
@@ -432,7 +495,7 @@ namespace NSF_Export
                                                             {
                                                                 try
                                                                 {
-                                                                    File.WriteAllBytes(foldername + sb.ToString() + i + ".pdf", pdfBytes);
+                                                                    File.WriteAllBytes(foldername + sb.ToString() + email_count_ + ".pdf", pdfBytes);
                                                                     if (doc.HasEmbedded && doc.HasItem("$File"))
                                                                     {
 
@@ -482,9 +545,9 @@ namespace NSF_Export
                                 }
                             }
                         }
-                        catch
+                        catch (Exception Ex)
                         {
-                               
+                            MessageBox.Show(Ex.Message);
                         }
                         i++;
                     }
