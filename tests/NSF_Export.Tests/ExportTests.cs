@@ -463,5 +463,55 @@ namespace NSF_Export.Tests
                 Assert.Equal(new[] { "Invoice March.eml" }, Files(dir, "EML", "mail", "Inbox"));
             }, new[] { mail }, "Inbox (4)");
         }
+
+        /// <summary>A stand-in mail database whose Inbox holds these mails ("subject|date|attachment") from a Notes name.</summary>
+        static string AnnInbox(params string[] mails)
+        {
+            return Ui.Database("mail.nsf", "<view name=\"($Inbox)\" folder=\"true\">" + string.Concat(mails.Select(m => m.Split('|')).Select(m =>
+                "<document><item name=\"From\">CN=Ann Lee/O=Acme</item><item name=\"SendTo\">bob@acme.example</item><item name=\"Subject\">" + m[0] + "</item>" +
+                "<item name=\"PostedDate\" type=\"datetime\">" + m[1] + "</item><item name=\"Body\">Body</item>" +
+                (m.Length > 2 ? "<attachment name=\"" + m[2] + "\">" + Convert.ToBase64String(Encoding.UTF8.GetBytes(m[2])) + "</attachment>" : "") + "</document>")) + "</view>");
+        }
+
+        // Two mails with the same subject on the same day each keep their own file, with their own attachment.
+        [Theory]
+        [InlineData("msgChk", "Subject + Date(DD - MM - YYYY)", "Plan01-03-2024.msg", "Plan01-03-2024(1).msg")]
+        [InlineData("emlChk", "Subject + Date(DD - MM - YYYY)", "Plan01-03-2024.eml", "Plan01-03-2024(1).eml")]
+        [InlineData("pdfChk", "Subject", "Plan.pdf", "Plan(1).pdf")]
+        [InlineData("pdfChk", "Subject + Date(DD - MM - YYYY)", "Plan03-01-2024.pdf", "Plan03-01-2024(1).pdf")]
+        [InlineData("pdfChk", "Date(DD - MM - YYYY) + From + Subject", "01-03-2024CN=Ann LeeO=AcmePlan.pdf", "01-03-2024CN=Ann LeeO=AcmePlan(1).pdf")]
+        [InlineData("pdfChk", null, "mail.pdf", null)]
+        public void SameNamedMailsKeepTheirOwnFiles(string box, string naming, string first, string second)
+        {
+            Run((form, tree) =>
+            {
+                string dir = Export(form, d => { Format(d, box, naming); if (box == "pdfChk") Get<RadioButton>(d, naming == null ? "radioButton13" : "radioButton14").Checked = true; });
+                if (second == null) { Assert.Equal(2, new PdfReader(Path.Combine(dir, first)).NumberOfPages); return; }
+                string inbox = Path.Combine(dir, box.Substring(0, 3).ToUpper(), "mail", "Inbox");
+                Assert.Equal(new[] { first, second }.OrderBy(f => f), Files(inbox));
+                if (box != "pdfChk") return;
+                Assert.Equal(new[] { "a.txt" }, Embedded(inbox, first).Keys);
+                Assert.Equal(new[] { "b.txt" }, Embedded(inbox, second).Keys);
+            }, new[] { AnnInbox("Plan|2024-03-01T09:00:00|a.txt", "Plan|2024-03-01T15:00:00|b.txt") }, "Inbox (2)");
+        }
+
+        // A mail (too long a name) or a folder (unreadable database) that fails is shown before the success
+        // message, and the export goes on.
+        [Theory]
+        [InlineData("msgChk")]
+        [InlineData("mboxChk")]
+        [InlineData("pdfChk")]
+        public void FailuresAreShownAndTheExportGoesOn(string box)
+        {
+            string db = AnnInbox(new string('x', 300) + "|2024-03-01T09:00:00", "Plan|2024-03-02T09:00:00");
+            Run((form, tree) =>
+            {
+                string dir = Export(form, d => { Format(d, box, "Subject"); if (box != "msgChk") File.WriteAllText(db, "not a database"); }, progress => { });
+                Assert.Equal(2, Ui.Messages.Count);
+                Assert.DoesNotContain("Conversion Done", Ui.Messages[0]);
+                Assert.StartsWith("Conversion Done Successfully!", Ui.Messages[1]);
+                if (box == "msgChk") Assert.Equal(new[] { "Plan.msg" }, Files(dir, "MSG", "mail", "Inbox"));
+            }, new[] { db }, "Inbox (2)");
+        }
     }
 }
