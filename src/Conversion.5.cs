@@ -13,6 +13,7 @@ using Aspose.Email.Outlook.Pst;
 using Domino;
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace NSF_Export
@@ -99,11 +100,11 @@ namespace NSF_Export
 
                     if (!hasInbox)
                     {
-                        // The condition is true when the view name equals one of the nine listed
-                        // names, when names_folder equals "VIMPeopleAndGroups", or when the view
-                        // is "VIMPeopleByLastName"; then "People" is looked up as "($People)",
-                        // while any other name such as "Contacts" is looked up unchanged.
-                        if (!(!(global_var.chk_folder[num, num + 1] == "CompanyList") && !(global_var.chk_folder[num, num + 1] == "People") && !(global_var.chk_folder[num, num + 1] == "ByCategory") && !(global_var.chk_folder[num, num + 1] == "PeopleGroupsByLang") && !(global_var.chk_folder[num, num + 1] == "PeopleGroupsCorpHier") && !(global_var.chk_folder[num, num + 1] == "PeopleGroupsFlat") && !(global_var.chk_folder[num, num + 1] == "PeopleGroupsHier") && !(global_var.chk_folder[num, num + 1] == "Users") && !(global_var.chk_folder[num, num + 1] == "VIMPeople") && !(global_var.names_folder == "VIMPeopleAndGroups")) || global_var.chk_folder[num, num + 1] == "VIMPeopleByLastName")
+                        // The condition is true when the view name equals one of the ten listed
+                        // names or is "VIMPeopleByLastName"; then "People" is looked up as
+                        // "($People)", while any other name such as "Contacts" is looked up
+                        // unchanged.
+                        if (!(!(global_var.chk_folder[num, num + 1] == "CompanyList") && !(global_var.chk_folder[num, num + 1] == "People") && !(global_var.chk_folder[num, num + 1] == "ByCategory") && !(global_var.chk_folder[num, num + 1] == "PeopleGroupsByLang") && !(global_var.chk_folder[num, num + 1] == "PeopleGroupsCorpHier") && !(global_var.chk_folder[num, num + 1] == "PeopleGroupsFlat") && !(global_var.chk_folder[num, num + 1] == "PeopleGroupsHier") && !(global_var.chk_folder[num, num + 1] == "Users") && !(global_var.chk_folder[num, num + 1] == "VIMPeople") && !(global_var.chk_folder[num, num + 1] == "VIMPeopleAndGroups")) || global_var.chk_folder[num, num + 1] == "VIMPeopleByLastName")
                             view = database.GetView("($" + global_var.chk_folder[num, num + 1] + ")");
                         else
                             view = database.GetView(global_var.chk_folder[num, num + 1]);
@@ -166,7 +167,7 @@ namespace NSF_Export
 
                                         // Each field takes the first value of the item; any
                                         // exception while reading items or building the contact
-                                        // falls to the empty catch, so that document is skipped
+                                        // is shown by the catch, and that document is skipped
                                         // without being counted.
                                         string firstName = document.GetItemValue("FirstName")[0];
                                         string lastName = document.GetItemValue("LastName")[0];
@@ -209,20 +210,20 @@ namespace NSF_Export
                                         contact.ProfessionalInfo = new MapiContactProfessionalPropertySet(companyName, jobTitle);
                                         contact.PersonalInfo.PersonalHomePage = webSite;
 
-                                        // Parts are joined with no separators, so "1 Main St",
-                                        // "Springfield" and "IL" give "1 Main StSpringfieldIL";
-                                        // the zip and country values read above are not used here.
-                                        contact.PhysicalAddresses.WorkAddress.Address = officeStreetAddress + officeCity + officeState;
+                                        // The filled parts are joined with ", ", so "1 Main St",
+                                        // "Springfield", "IL", "62701" and "USA" give
+                                        // "1 Main St, Springfield, IL, 62701, USA".
+                                        contact.PhysicalAddresses.WorkAddress.Address = string.Join(", ", new[] { officeStreetAddress, officeCity, officeState, officeZip, officeCountry }.Where(part => !string.IsNullOrEmpty(part)));
                                         try
                                         {
                                             // If building the address throws, a single-space
                                             // address is stored instead, so the contact is still
                                             // written.
-                                            contact.ElectronicAddresses.Email1 = new MapiContactElectronicAddress("Experwas", "SMTP", mailAddress);
+                                            contact.ElectronicAddresses.Email1 = new MapiContactElectronicAddress(firstName + " " + lastName, "SMTP", mailAddress);
                                         }
                                         catch
                                         {
-                                            contact.ElectronicAddresses.Email1 = new MapiContactElectronicAddress("Experwas", "SMTP", " ");
+                                            contact.ElectronicAddresses.Email1 = new MapiContactElectronicAddress(firstName + " " + lastName, "SMTP", " ");
                                         }
 
                                         try
@@ -238,15 +239,16 @@ namespace NSF_Export
                                         }
 
                                         contact.PersonalInfo.PersonalHomePage = webSite;
-                                        contact.Telephones.BusinessTelephoneNumber = phoneNumber;
+                                        contact.Telephones.BusinessTelephoneNumber = officePhoneNumber;
                                         contact.Telephones.MobileTelephoneNumber = cellPhoneNumber;
                                         // mail_count is incremented only after the contact has
                                         // been added.
                                         contactsFolder.AddMapiMessageItem(contact);
                                         global_var.mail_count++;
                                     }
-                                    catch
+                                    catch (Exception ex)
                                     {
+                                        MessageBox.Show(ex.Message);
                                     }
 
                                     // The next document is fetched outside the try, so a document

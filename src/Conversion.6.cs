@@ -13,6 +13,7 @@ using Aspose.Email.Outlook;
 using Aspose.Email.Outlook.Pst;
 using System.Windows.Forms;
 using System.IO;
+using System.Linq;
 using System.Security;
 using Domino;
 
@@ -127,7 +128,7 @@ namespace NSF_Export
 
                     // When this condition holds, the view is looked up in its hidden form, so
                     // "People" is opened as "($People)". Any other name is opened as it stands.
-                    if (global_var.chk_folder[j, j + 1] == "CompanyList" || global_var.chk_folder[j, j + 1] == "People" || global_var.chk_folder[j, j + 1] == "ByCategory" || global_var.chk_folder[j, j + 1] == "PeopleGroupsByLang" || global_var.chk_folder[j, j + 1] == "PeopleGroupsCorpHier" || global_var.chk_folder[j, j + 1] == "PeopleGroupsFlat" || global_var.chk_folder[j, j + 1] == "PeopleGroupsHier" || global_var.chk_folder[j, j + 1] == "Users" || global_var.chk_folder[j, j + 1] == "VIMPeople" || global_var.names_folder == "VIMPeopleAndGroups" || global_var.chk_folder[j, j + 1] == "VIMPeopleByLastName")
+                    if (global_var.chk_folder[j, j + 1] == "CompanyList" || global_var.chk_folder[j, j + 1] == "People" || global_var.chk_folder[j, j + 1] == "ByCategory" || global_var.chk_folder[j, j + 1] == "PeopleGroupsByLang" || global_var.chk_folder[j, j + 1] == "PeopleGroupsCorpHier" || global_var.chk_folder[j, j + 1] == "PeopleGroupsFlat" || global_var.chk_folder[j, j + 1] == "PeopleGroupsHier" || global_var.chk_folder[j, j + 1] == "Users" || global_var.chk_folder[j, j + 1] == "VIMPeople" || global_var.chk_folder[j, j + 1] == "VIMPeopleAndGroups" || global_var.chk_folder[j, j + 1] == "VIMPeopleByLastName")
                     {
 
                         vw = db.GetView("($" + global_var.chk_folder[j, j + 1] + ")");
@@ -259,17 +260,18 @@ namespace NSF_Export
 
                                     }
 
-                                    // Gender is set to Male for every contact.
-                                    dataToLoadOrSave.PersonalInfo.Gender = MapiContactGender.Male;
+                                    // The document holds no gender, so none is stated.
+                                    dataToLoadOrSave.PersonalInfo.Gender = MapiContactGender.Unspecified;
                                     dataToLoadOrSave.ProfessionalInfo = new MapiContactProfessionalPropertySet(Company, JobTitle);
-                                    // The office street, city and state are joined with no
-                                    // separator, so "1 Main St", "Springfield" and "IL" become "1
-                                    // Main StSpringfieldIL".
-                                    dataToLoadOrSave.PhysicalAddresses.WorkAddress.Address = OfficeStreetAddress + OfficeCity + OfficeState;
-                                    // The business telephone field receives the Notes cell phone
-                                    // number, and the home telephone field receives PhoneNumber.
-                                    dataToLoadOrSave.Telephones.BusinessTelephoneNumber = CellPhoneNumber;
+                                    // The filled office address parts are joined with ", ", so
+                                    // "1 Main St", "Springfield", "IL", "62701" and "USA" become
+                                    // "1 Main St, Springfield, IL, 62701, USA".
+                                    dataToLoadOrSave.PhysicalAddresses.WorkAddress.Address = string.Join(", ", new[] { OfficeStreetAddress, OfficeCity, OfficeState, OfficeZip, OfficeCountry }.Where(part => !string.IsNullOrEmpty(part)));
+                                    // The business, home and mobile telephone fields receive the
+                                    // Notes office, home (PhoneNumber) and cell phone numbers.
+                                    dataToLoadOrSave.Telephones.BusinessTelephoneNumber = OfficePhoneNumber;
                                     dataToLoadOrSave.Telephones.HomeTelephoneNumber = PhoneNumber;
+                                    dataToLoadOrSave.Telephones.MobileTelephoneNumber = CellPhoneNumber;
                                     dataToLoadOrSave.ElectronicAddresses.Email1 = (MapiContactElectronicAddress)MailAddress;
                                     dataToLoadOrSave.ProfessionalInfo.CompanyName = Company;
                                     dataToLoadOrSave.PersonalInfo.PersonalHomePage = WebSite;
@@ -311,9 +313,10 @@ namespace NSF_Export
                             }
                             catch (Exception ex)
                             {
-                                // Any failure while reading or saving a document skips that
-                                // contact but still moves to the next document, so one bad entry
-                                // cannot stall the loop.
+                                // Any failure while reading or saving a document is shown and
+                                // skips that contact but still moves to the next document, so
+                                // one bad entry cannot stall the loop.
+                                MessageBox.Show(ex.Message);
                                 ndoc = vw.GetNextDocument(ndoc);
 
                             }

@@ -5,6 +5,7 @@
  * PST is disposed once the view has been walked.
  */
 using System.IO;
+using System.Linq;
 using Aspose.Email.Outlook.Pst;
 using Domino;
 using Aspose.Email;
@@ -53,8 +54,8 @@ namespace NSF_Export
                     contact.NameInfo = new MapiContactNamePropertySet(nDoc.GetItemValue("FirstName")[0], nDoc.GetItemValue("MiddleInitial")[0], nDoc.GetItemValue("LastName")[0]);
                     contact.ProfessionalInfo = new MapiContactProfessionalPropertySet(nDoc.GetItemValue("CompanyName")[0], nDoc.GetItemValue("JobTitle")[0]);
                     contact.PersonalInfo.PersonalHomePage = nDoc.GetItemValue("WebSite")[0];
-                    contact.PhysicalAddresses.WorkAddress.Address = (nDoc.GetItemValue("OfficeStreetAddress")[0] + nDoc.GetItemValue("OfficeCity")[0] + nDoc.GetItemValue("OfficeState")[0]);
-                    contact.ElectronicAddresses.Email1 = new MapiContactElectronicAddress("Experwas", "SMTP", nDoc.GetItemValue("MailAddress")[0]);
+                    contact.PhysicalAddresses.WorkAddress.Address = string.Join(", ", new string[] { nDoc.GetItemValue("OfficeStreetAddress")[0], nDoc.GetItemValue("OfficeCity")[0], nDoc.GetItemValue("OfficeState")[0], nDoc.GetItemValue("OfficeZip")[0], nDoc.GetItemValue("OfficeCountry")[0] }.Where(part => !string.IsNullOrEmpty(part)));
+                    contact.ElectronicAddresses.Email1 = new MapiContactElectronicAddress(nDoc.GetItemValue("FirstName")[0] + " " + nDoc.GetItemValue("LastName")[0], "SMTP", nDoc.GetItemValue("MailAddress")[0]);
                     contact.Telephones = new MapiContactTelephonePropertySet(nDoc.GetItemValue("PhoneNumber")[0]);
 
                     folder.AddMapiMessageItem(contact);
