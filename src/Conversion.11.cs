@@ -127,9 +127,9 @@ namespace NSF_Export
                         task1.Users.LastAssigner = "";
                         task1.Users.LastDelegate = "";
                         task1.Users.Ownership = Aspose.Email.Outlook.MapiTaskOwnership.Assigner;
-                        task1.Categories = new string[] { "category1", "category2", "category3" };
+                        task1.Categories = new string[] { category };
                         task1.Sensitivity = Aspose.Email.Outlook.Pst.MapiSensitivity.Personal;
-                        task1.Status = Aspose.Email.Outlook.MapiTaskStatus.Complete;
+                        task1.Status = status.StartsWith("Complete", StringComparison.OrdinalIgnoreCase) ? Aspose.Email.Outlook.MapiTaskStatus.Complete : status.StartsWith("In progress", StringComparison.OrdinalIgnoreCase) ? Aspose.Email.Outlook.MapiTaskStatus.InProgress : Aspose.Email.Outlook.MapiTaskStatus.NotStarted;
                         task1.EstimatedEffort = 5;
 
                         task1.Save(System.IO.Path.GetTempPath() + @"todomsg\MapiTask" + k + ".msg", Aspose.Email.Outlook.TaskSaveFormat.Msg);

@@ -123,6 +123,7 @@ namespace Aspose.Email.Outlook
     public enum MapiTaskStatus
     {
         NotStarted = 0,
+        InProgress = 1,
         Complete = 2
     }
 
