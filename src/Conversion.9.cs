@@ -32,7 +32,10 @@ namespace NSF_Export {
                 dbDirectory = session.GetDbDirectory("");
                 try {
                     database = ((Domino.IDbDirectory)dbDirectory).OpenDatabase(global_var.chk_folder[folderIndex, folderIndex], true);
-                } catch {
+                } catch (System.Exception ex) {
+                    // A database that fails to open is reported and skipped.
+                    System.Windows.Forms.MessageBox.Show(ex.Message);
+                    continue;
                 }
                 bool isAddressBook = false;
                 // A database that contains the ($VIMPeopleByLastName) view is treated as an
