@@ -210,7 +210,7 @@ namespace NSF_Export
             {
                 MessageBox.Show("Please select input File naming options...");
             }
-            else if(pstChk.Checked == false && radioButton1.Checked == true && mboxChk.Checked == false && msgChk.Checked == false && pdfChk.Checked == false && pdfChk.Checked == false && emlChk.Checked == false)
+            else if((pstChk.Checked == false && radioButton1.Checked == true && mboxChk.Checked == false && msgChk.Checked == false && pdfChk.Checked == false && pdfChk.Checked == false && emlChk.Checked == false) || (radioButton2.Checked == true && pstchk2.Checked == false && vcfChk.Checked == false && Csvchk.Checked == false) || (radioButton3.Checked == true && IcsChk.Checked == false))
             {
                 MessageBox.Show("select output format");
             }
