@@ -60,8 +60,8 @@ namespace NSF_Export
                     break;
                 }
                 
-                // Any failure for this entry, such as a database that won't open, is swallowed by
-                // the empty catch at the bottom, and the loop moves on to the next entry.
+                // Any failure for this entry, such as a database that won't open, is shown by the
+                // catch at the bottom, and the loop moves on to the next entry.
                 try
                 {
                     global_var.nsf_name = Path.GetFileNameWithoutExtension(global_var.chk_folder[lop, lop]);
@@ -135,7 +135,7 @@ namespace NSF_Export
                                             global_var.chk_folder[lop, lop + 1] == "Rules" ||
                                                 global_var.chk_folder[lop, lop + 1] == "Alarms" || 
                                                     global_var.chk_folder[lop, lop + 1] == "Inbox-Categorized1" || 
-                                                       global_var.chk_folder[lop, lop + 1] == "$Trash" ||
+                                                       global_var.chk_folder[lop, lop + 1] == "Trash" ||
                                                         global_var.chk_folder[lop, lop + 1] == "ToDo" ||
                                                         global_var.chk_folder[lop, lop + 1] == "All")
                         {
@@ -184,10 +184,12 @@ namespace NSF_Export
                             string[] folder_array = global_var.chk_folder[lop, lop + 1].Split('\\');
                             int folderCount = folder_array.Length;
 
-                            // The walk starts from the first segment under the database folder and
-                            // goes through segments 1 to n-1, moving "folder" down the tree as
-                            // segments are found or added.
+                            // The walk starts from the first segment under the database folder,
+                            // adding it if missing, and goes through segments 1 to n-1, moving
+                            // "folder" down the tree as segments are found or added.
                             folder = pstimportFolder.GetSubFolder(folder_array[0]);
+                            if (folder == null)
+                                folder = pstimportFolder.AddSubFolder(folder_array[0]);
 
                             for (int i = 1; i < folderCount; i++)
                             {
@@ -247,12 +249,16 @@ namespace NSF_Export
                                 else
                                 {
 
-                                    // When segment i already exists, the next segment is made
-                                    // under it ahead of time if missing, so the next pass finds it
-                                    // with GetSubFolder.
-                                    nestfolder = folder1.GetSubFolder(folder_array[i + 1]);
-                                    if (nestfolder == null)
-                                        folder1 = folder1.AddSubFolder(folder_array[i + 1]);
+                                    // When segment i already exists, folder moves to it and the
+                                    // next segment, if any, is made under it ahead of time if
+                                    // missing, so the next pass finds it with GetSubFolder.
+                                    folder = folder1;
+                                    if (folderCount != i + 1)
+                                    {
+                                        nestfolder = folder1.GetSubFolder(folder_array[i + 1]);
+                                        if (nestfolder == null)
+                                            folder1 = folder1.AddSubFolder(folder_array[i + 1]);
+                                    }
 
                                 }
 
@@ -361,6 +367,7 @@ namespace NSF_Export
                                         }
                                         catch { }
 
+                                        entity = null;
                                         try { entity = doc.GetMIMEEntity("Body"); } catch { }
 
                                         // Names in hierarchical form such as "CN=Sales Desk/O=Org"
@@ -580,10 +587,10 @@ namespace NSF_Export
 
 
 
-                                            // The task takes its subject, dates and OwnerName from
-                                            // the document; history, ownership, categories,
-                                            // sensitivity, status and effort are always the fixed
-                                            // values set here.
+                                            // The task takes its subject, dates, OwnerName,
+                                            // category and status from the document; history,
+                                            // ownership, sensitivity and effort are always the
+                                            // fixed values set here.
                                             MapiTask t = new MapiTask(subject, "", start_date, due_date);
                                             t.History = MapiTaskHistory.Assigned;
                                             t.LastUpdate = DateTime.Now;
@@ -591,9 +598,9 @@ namespace NSF_Export
                                             t.Users.LastAssigner = "";
                                             t.Users.LastDelegate = "";
                                             t.Users.Ownership = MapiTaskOwnership.AssignersCopy;
-                                            t.Categories = new string[] { "category1", "category2", "category3" };
+                                            t.Categories = new string[] { category };
                                             t.Sensitivity = MapiSensitivity.Personal;
-                                            t.Status = MapiTaskStatus.Complete;
+                                            t.Status = status.StartsWith("Complete", StringComparison.OrdinalIgnoreCase) ? MapiTaskStatus.Complete : status.StartsWith("In progress", StringComparison.OrdinalIgnoreCase) ? MapiTaskStatus.InProgress : MapiTaskStatus.NotStarted;
                                             t.EstimatedEffort = 5;
                                             t.Save(Path.GetTempPath() + "todomsg\\MapiTask" + fd1 + ".msg", TaskSaveFormat.Msg);
                                             task_folder.AddMapiMessageItem(t);
@@ -605,9 +612,13 @@ namespace NSF_Export
 
                                         // The message goes through a Unicode .msg file on disk and
                                         // is read back as a MapiMessage, which is the form that
-                                        // folder.AddMessage takes.
-                                        message.Save(extarct_rfc_path + letterOrDigits.ToString() + fd1 + ".msg", SaveOptions.DefaultMsgUnicode);
-                                        folder.AddMessage(Aspose.Email.Outlook.MapiMessage.FromFile(extarct_rfc_path + letterOrDigits.ToString() + fd1 + ".msg"));
+                                        // folder.AddMessage takes. Calendar and ToDo documents
+                                        // have no mail folder; they went in as items above.
+                                        if (global_var.chk_folder[lop, lop + 1] != "Calendar" && global_var.chk_folder[lop, lop + 1] != "ToDo")
+                                        {
+                                            message.Save(extarct_rfc_path + letterOrDigits.ToString() + fd1 + ".msg", SaveOptions.DefaultMsgUnicode);
+                                            folder.AddMessage(Aspose.Email.Outlook.MapiMessage.FromFile(extarct_rfc_path + letterOrDigits.ToString() + fd1 + ".msg"));
+                                        }
                                         // The builder is cleared so the next document's cleaned
                                         // subject doesn't add to this one's.
                                         letterOrDigits.Clear();
@@ -628,15 +639,14 @@ namespace NSF_Export
                                 }
                         catch (Exception e)
                         {
-
-
-
+                            MessageBox.Show(e.Message);
                         }
 
 
                        
-                        // Counters go up even when the document failed in the try above, so a bad
-                        // document still counts toward the demo limit and the file number.
+                        // Counters go up even when the document failed in the try above (its error
+                        // is shown), so a bad document still counts toward the demo limit and the
+                        // file number.
                         global_var.mail_count++;
 
 
@@ -666,8 +676,9 @@ namespace NSF_Export
                    }
 
                 }
-                catch
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message);
                 }
                 lop++;
                
