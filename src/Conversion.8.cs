@@ -17,8 +17,8 @@ namespace NSF_Export
     {
         /// <summary>
         /// Runs the whole export in one call and returns only when every selected entry has been
-        /// handled or stop is set. It then shows a completion message even if some entries failed,
-        /// because every failure is caught and ignored.
+        /// handled or stop is set. A failed document or entry is shown in a message box and the
+        /// run goes on; the completion message follows at the end.
         /// </summary>
         public static void separate_pst()
         {
@@ -29,7 +29,7 @@ namespace NSF_Export
             // database to be exported disposes it and replaces it with a real output file.
             Aspose.Email.Outlook.Pst.PersonalStorage pst = Aspose.Email.Outlook.Pst.PersonalStorage.Create(Path.GetTempPath() + "test.pst", Aspose.Email.Outlook.Pst.FileFormatVersion.Unicode);
             // A stop already set before the run means nothing is exported and no completion
-            // message is shown.
+            // message is shown; the placeholder PST is then released and deleted at once.
             if (global_var.stp == false)
             {
                 int i = 0;
@@ -108,7 +108,7 @@ namespace NSF_Export
                             // "Inbox" is looked up as "($Inbox)". Any other name, including nested
                             // names such as "Projects\2020", is used as the view name as it
                             // stands.
-                            if (global_var.chk_folder[i, i + 1].Trim() == "Inbox" || global_var.chk_folder[i, i + 1].Trim() == "Sent" || global_var.chk_folder[i, i + 1].Trim() == "JunkMail" || global_var.chk_folder[i, i + 1].Trim() == "Drafts" || global_var.chk_folder[i, i + 1].Trim() == "Rules" || global_var.chk_folder[i, i + 1].Trim() == "Alarms" || global_var.chk_folder[i, i + 1].Trim() == "Inbox-Categorized1" || global_var.chk_folder[i, i + 1].Trim() == "$Trash" || global_var.chk_folder[i, i + 1].Trim() == "ToDo")
+                            if (global_var.chk_folder[i, i + 1].Trim() == "Inbox" || global_var.chk_folder[i, i + 1].Trim() == "Sent" || global_var.chk_folder[i, i + 1].Trim() == "JunkMail" || global_var.chk_folder[i, i + 1].Trim() == "Drafts" || global_var.chk_folder[i, i + 1].Trim() == "Rules" || global_var.chk_folder[i, i + 1].Trim() == "Alarms" || global_var.chk_folder[i, i + 1].Trim() == "Inbox-Categorized1" || global_var.chk_folder[i, i + 1].Trim() == "Trash" || global_var.chk_folder[i, i + 1].Trim() == "ToDo")
                             {
                                 view = db.GetView("($" + global_var.chk_folder[i, i + 1] + ")");
                             }
@@ -187,6 +187,8 @@ namespace NSF_Export
                                 string[] sep = global_var.chk_folder[i, i + 1].Split('\\');
                                 int length = sep.Length;
                                 folder = pst.RootFolder.GetSubFolder(sep[0]);
+                                if (folder == null)
+                                    folder = pst.RootFolder.AddSubFolder(sep[0]);
 
                                 for (int j = 1; j < length; j++)
                                 {
@@ -219,9 +221,13 @@ namespace NSF_Export
                                     }
                                     else
                                     {
-                                        next_folder = sub_folder.GetSubFolder(sep[j + 1]);
-                                        if (next_folder == null)
-                                            sub_folder = sub_folder.AddSubFolder(sep[j + 1]);
+                                        folder = sub_folder;
+                                        if (length != (j + 1))
+                                        {
+                                            next_folder = sub_folder.GetSubFolder(sep[j + 1]);
+                                            if (next_folder == null)
+                                                sub_folder = sub_folder.AddSubFolder(sep[j + 1]);
+                                        }
                                     }
                                 }
 
@@ -308,11 +314,12 @@ namespace NSF_Export
                                         catch(Exception)
                                         { }
 
+                                        // If the body is not MIME, or the call throws, entity is
+                                        // null for this document, and the plain-text fallback
+                                        // below is used.
+                                        entity = null;
                                         try
                                         {
-                                        // If the body is not MIME, or the call throws, entity is
-                                        // not set for this document, and the plain-text fallback
-                                        // below is used.
                                         entity=doc.GetMIMEEntity("Body");
                                         }
                                         catch(Exception)
@@ -434,13 +441,18 @@ namespace NSF_Export
                                             if (Convert.ToDouble(Convert.ToDouble(size_pst.Replace(" MB", "").Replace(" GB", ""))) >= Convert.ToDouble(global_var.split_size.Replace(" MB", "").Replace(" GB", "")))
                                             {
 
-                                                // The split file is named from the incremented an.
-                                                // After three documents an is 3, so the next file is
-                                                // "name(4).pst". It gets a fresh top-level folder
-                                                // named after the current folder, and the remaining
-                                                // documents go there.
+                                                // The split file is named from the incremented an,
+                                                // raised past any "name(n).pst" that already exists:
+                                                // after three documents an is 3, so the next file is
+                                                // "name(4).pst" unless that exists. It gets a fresh
+                                                // top-level folder named after the current folder,
+                                                // and the remaining documents go there.
                                                 pst.Dispose();
                                                 an++;
+                                                while (System.IO.File.Exists(global_var.output + global_var.output_name + "\\PST\\" + global_var.nsf_name + "(" + an + ").pst"))
+                                                {
+                                                    an++;
+                                                }
                                                 pst = Aspose.Email.Outlook.Pst.PersonalStorage.Create(global_var.output + global_var.output_name + "\\PST\\" + global_var.nsf_name + "(" + an + ").pst", Aspose.Email.Outlook.Pst.FileFormatVersion.Unicode);
                                                 pst.RootFolder.AddSubFolder(global_var.chk_folder[i, i + 1]);
                                                 folder = pst.RootFolder.GetSubFolder(global_var.chk_folder[i, i + 1]);
@@ -468,11 +480,10 @@ namespace NSF_Export
                                             string description = doc.GetItemValue("Description")[0];
                                             string owner = doc.GetItemValue("OwnerName")[0];
 
-                                            // The task takes its subject, start date and due date
-                                            // from the document. Its history, ownership,
-                                            // categories, sensitivity, status and effort are fixed
-                                            // values, and only the owner name comes from the
-                                            // document.
+                                            // The task takes its subject, start date, due date,
+                                            // owner name, category and status from the document.
+                                            // Its history, ownership, sensitivity and effort are
+                                            // fixed values.
                                             Aspose.Email.Outlook.MapiTask task = new Aspose.Email.Outlook.MapiTask(subject1, " ", doc.GetItemValue("StartDate")[0], doc.GetItemValue("DueDate")[0]);
 
 
@@ -485,9 +496,9 @@ namespace NSF_Export
                                             task.Users.LastDelegate = "";
                                             task.Users.Ownership = Aspose.Email.Outlook.MapiTaskOwnership.AssignersCopy;
 
-                                            task.Categories = new string[] { "category1", "category2", "category3" };
+                                            task.Categories = new string[] { category };
                                             task.Sensitivity = Aspose.Email.Outlook.Pst.MapiSensitivity.Personal;
-                                            task.Status = Aspose.Email.Outlook.MapiTaskStatus.Complete;
+                                            task.Status = status.StartsWith("Complete", StringComparison.OrdinalIgnoreCase) ? Aspose.Email.Outlook.MapiTaskStatus.Complete : status.StartsWith("In progress", StringComparison.OrdinalIgnoreCase) ? Aspose.Email.Outlook.MapiTaskStatus.InProgress : Aspose.Email.Outlook.MapiTaskStatus.NotStarted;
                                             task.EstimatedEffort = 5;
                                             // save task
                                             task.Save(System.IO.Path.GetTempPath() + @"todomsg\MapiTask" + an + ".msg", Aspose.Email.Outlook.TaskSaveFormat.Msg);
@@ -515,12 +526,12 @@ namespace NSF_Export
                                         break;
                                     }
                                 }
-                                catch (Exception) {
-                                
+                                catch (Exception ex) {
+                                    MessageBox.Show(ex.Message);
                                 }
                                 // The counters advance even when the document failed in the catch
-                                // above, so the licence limit and the file numbering count every
-                                // document attempted.
+                                // above (its error is shown), so the licence limit and the file
+                                // numbering count every document attempted.
                                 global_var.mail_count++;
                                 an++;
                                doc=view.GetNextDocument(doc);
@@ -533,8 +544,9 @@ namespace NSF_Export
                         }
 
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        MessageBox.Show(ex.Message);
                     }
 
                     
@@ -546,6 +558,11 @@ namespace NSF_Export
                 global_var.mail_count = 0;
                 global_var.frmclose = false;
                      pst.Dispose();
+                System.IO.File.Delete(Path.GetTempPath() + "test.pst");
+            }
+            else
+            {
+                pst.Dispose();
                 System.IO.File.Delete(Path.GetTempPath() + "test.pst");
             }
 
