@@ -463,5 +463,112 @@ namespace NSF_Export.Tests
                 Assert.Equal(new[] { "Invoice March.eml" }, Files(dir, "EML", "mail", "Inbox"));
             }, new[] { mail }, "Inbox (4)");
         }
+
+        // Contacts to vCard and to PST: the office address keeps its parts apart (zip and country too), the office,
+        // home and cell numbers land in their own fields, and viewing the VIMPeopleAndGroups view in the main
+        // window first does not make the exported view be looked up under a hidden name.
+        [Theory]
+        [InlineData("vcfChk")]
+        [InlineData("pstchk2")]
+        public void ContactsKeepAddressAndPhonesAfterAnotherViewWasViewed(string box)
+        {
+            File.WriteAllText(names, File.ReadAllText(names).Replace("name=\"PhoneNumber\">+1 555 0202<", "name=\"PhoneNumber\">+1 555 0299<")
+                .Replace("</database>", "<view name=\"($VIMPeopleAndGroups)\"></view></database>"));
+            Run((form, tree) =>
+            {
+                tree.SelectedNode = All(tree.Nodes).First(n => n.Text.StartsWith("VIMPeopleAndGroups"));
+                string dir = Export(form, d => Mode(d, "radioButton2", box));
+                string card = box == "vcfChk" ? File.ReadAllText(Path.Combine(dir, "VCF", "names", "My Contacts", "Carol King.vcf"))
+                    : Pst(dir, "PST", "names", "My Contacts", "names.pst").Single(e => e[2].Contains("Carol"))[2];
+                Assert.All(new[] { "ADR;TYPE=WORK:;;20 Oak Avenue\\, Portland\\, OR\\, 97201\\, USA;;;;", "TEL;TYPE=WORK,VOICE:+1 555 0202", "TEL;TYPE=CELL,VOICE:+1 555 0222" },
+                    line => Assert.Contains(line + "\r\n", card));
+                Assert.Contains("VOICE:+1 555 0299\r\n", card);
+            }, new[] { names }, "My Contacts (3)");
+        }
+
+        // Two databases of the same file name share one top folder of the PST: the second one's nested folder,
+        // already there, still gets its mail.
+        [Fact]
+        public void PstNestedFolderAlreadyMadeByAFileOfTheSameName()
+        {
+            string second = Ui.Sample("mail.nsf");
+            Run((form, tree) =>
+            {
+                string dir = Export(form, d => Format(d, "pstChk"));
+                Assert.Equal(new[] { "Budget 2024", "Budget 2024" }, Items(Pst(dir, "PST", "Belvoto_converted_pst.pst"), "mail\\Projects\\2024"));
+            }, new[] { mail, second });
+        }
+
+        // Each PST routine's tasks keep their own category and status: ToDo.pst (the to-do routine), and the
+        // Tasks folder of the one PST or of the PST per database.
+        [Theory]
+        [InlineData("pstChk")]
+        [InlineData("checkBox3")]
+        public void TasksKeepTheirCategoryAndStatus(string box)
+        {
+            File.WriteAllText(mail, File.ReadAllText(mail).Replace("<item name=\"Status\">Not started</item>", "<item name=\"Status\">Complete</item>"));
+            Run((form, tree) =>
+            {
+                string dir = Export(form, d => { Format(d, "pstChk"); Get<CheckBox>(d, "checkBox3").Checked = box == "checkBox3"; });
+                var tasks = Pst(dir, "ToDo_PST", "ToDo.pst").Concat(box == "pstChk" ? Pst(dir, "PST", "Belvoto_converted_pst.pst") : Pst(dir, "PST", "mail.pst")).Where(e => e[0] == "task").ToList();
+                Assert.Equal(4, tasks.Count);
+                Assert.All(tasks.Where(e => e[2].Contains("SUMMARY:Send the design document")), e => Assert.Contains("STATUS:NEEDS-ACTION\r\nCLASS:PRIVATE\r\nCATEGORIES:Project\r\n", e[2]));
+                Assert.All(tasks.Where(e => e[2].Contains("SUMMARY:Pay the invoice")), e => Assert.Contains("STATUS:COMPLETED\r\nCLASS:PRIVATE\r\nCATEGORIES:Finance\r\n", e[2]));
+            }, new[] { mail }, "ToDo (2)");
+        }
+
+        // A ticked database (its Inbox) that can no longer be opened (damaged after it was added) is reported,
+        // and the run goes on with the next database.
+        [Theory]
+        [InlineData("IcsChk")]
+        [InlineData("pstChk")]
+        [InlineData("checkBox3")]
+        public void DatabaseThatCannotBeOpenedIsReportedAndTheRunGoesOn(string box)
+        {
+            string broken = Path.Combine(Path.GetDirectoryName(mail), "archive.nsf");
+            File.Copy(mail, broken);
+            Run((form, tree) =>
+            {
+                File.WriteAllText(broken, "damaged");
+                string dir = Export(form, d =>
+                {
+                    if (box == "IcsChk") Mode(d, "radioButton3", box); else Format(d, "pstChk");
+                    Get<CheckBox>(d, "checkBox3").Checked = box == "checkBox3";
+                }, progress => { });
+                Assert.Equal(2, Ui.Messages.Count);
+                Assert.DoesNotContain("Conversion Done", Ui.Messages[0]);
+                Assert.StartsWith("Conversion Done Successfully!", Ui.Messages[1]);
+                if (box == "IcsChk") Assert.Equal(2, Files(dir, "ICS", "mail").Length);
+                else Assert.Equal(Inbox, box == "pstChk" ? Items(Pst(dir, "PST", "Belvoto_converted_pst.pst"), "mail\\Inbox") : Items(Pst(dir, "PST", "mail.pst"), "Inbox"));
+            }, new[] { broken, mail }, "Inbox (4)");
+        }
+
+        [Fact]
+        public void ExportDialogAsksForAFormatInContactAndCalendarMode()
+        {
+            Run((form, tree) =>
+            {
+                string output = Ui.NewFolder();
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = Application.OpenForms.OfType<Eml_saving>().FirstOrDefault();
+                    if (dialog == null) { global_var.wait = false; return; }
+                    timer.Stop();
+                    Get<TextBox>(dialog, "textBox1").Text = output;
+                    Get<RadioButton>(dialog, "radioButton2").Checked = true;
+                    Get<Button>(dialog, "button5").PerformClick(); // contacts, no format
+                    Get<RadioButton>(dialog, "radioButton3").Checked = true;
+                    Get<Button>(dialog, "button5").PerformClick(); // calendar, no format
+                    dialog.Close();
+                    timer.Start();
+                };
+                timer.Start();
+                form.button4.PerformClick();
+                timer.Stop();
+                Assert.Equal(new[] { "select output format", "select output format" }, Ui.Messages);
+                Assert.Empty(Directory.GetFileSystemEntries(output));
+            }, new[] { mail });
+        }
     }
 }
