@@ -543,6 +543,21 @@ namespace NSF_Export.Tests
             }, new[] { broken, mail }, "Inbox (4)");
         }
 
+        // A to-do without a due date does not become a task; the PST per database reports it, as the to-do
+        // routine that runs first does, instead of dropping it and reporting only success.
+        [Fact]
+        public void SeparatePstReportsADocumentItCannotConvert()
+        {
+            File.WriteAllText(mail, File.ReadAllText(mail).Replace("<item name=\"DueDate\" type=\"datetime\">2024-03-15T00:00:00</item>", ""));
+            Run((form, tree) =>
+            {
+                string dir = Export(form, d => { Format(d, "pstChk"); Get<CheckBox>(d, "checkBox3").Checked = true; }, progress => { });
+                Assert.Equal(3, Ui.Messages.Count);
+                Assert.StartsWith("Conversion Done Successfully!", Ui.Messages[2]);
+                Assert.Equal(new[] { "Pay the invoice" }, Items(Pst(dir, "PST", "mail.pst"), "Tasks", "task"));
+            }, new[] { mail }, "ToDo (2)");
+        }
+
         [Fact]
         public void ExportDialogAsksForAFormatInContactAndCalendarMode()
         {
