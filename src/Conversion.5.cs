@@ -78,12 +78,21 @@ namespace NSF_Export
                     {
                         // The selected path is tried first; if opening it throws, the fallback
                         // name is the upper-cased base name plus "1.nsf", so "names" becomes
-                        // "NAMES1.nsf", and a failure there propagates out of the method.
+                        // "NAMES1.nsf", and a failure there is shown and the pair is skipped.
                         database = dbDirectory.OpenDatabase(global_var.chk_folder_name, true);
                     }
                     catch
                     {
-                        database = dbDirectory.OpenDatabase(global_var.nsf_name.ToUpper() + "1.nsf", true);
+                        try
+                        {
+                            database = dbDirectory.OpenDatabase(global_var.nsf_name.ToUpper() + "1.nsf", true);
+                        }
+                        catch (Exception ex)
+                        {
+                            MessageBox.Show(ex.Message);
+                            num++;
+                            continue;
+                        }
                     }
 
                     bool hasInbox = false;

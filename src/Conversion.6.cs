@@ -83,14 +83,21 @@ namespace NSF_Export
                     {
 
                         // If opening by the selected path throws, the fallback tries the
-                        // upper-cased base name plus "1.nsf", so "names" becomes "NAMES1.nsf".
+                        // upper-cased base name plus "1.nsf", so "names" becomes "NAMES1.nsf";
+                        // if that fails too, the error is shown and the pair is skipped.
                         db = dirCODIR.OpenDatabase(global_var.chk_folder_name, true);
                     }
                     catch
                     {
-
-                        db = dirCODIR.OpenDatabase(global_var.nsf_name.ToUpper() + "1.nsf", true);
-
+                        try
+                        {
+                            db = dirCODIR.OpenDatabase(global_var.nsf_name.ToUpper() + "1.nsf", true);
+                        }
+                        catch (Exception ex)
+                        {
+                            MessageBox.Show(ex.Message);
+                            continue;
+                        }
                     }
 
                     bool isMailDatabase = false;

@@ -523,24 +523,29 @@ namespace NSF_Export.Tests
         [InlineData("IcsChk")]
         [InlineData("pstChk")]
         [InlineData("checkBox3")]
+        [InlineData("vcfChk")]
+        [InlineData("pstchk2")]
         public void DatabaseThatCannotBeOpenedIsReportedAndTheRunGoesOn(string box)
         {
-            string broken = Path.Combine(Path.GetDirectoryName(mail), "archive.nsf");
-            File.Copy(mail, broken);
+            bool contacts = box == "vcfChk" || box == "pstchk2";
+            string source = contacts ? names : mail, broken = Path.Combine(Path.GetDirectoryName(source), "archive.nsf");
+            File.Copy(source, broken);
             Run((form, tree) =>
             {
                 File.WriteAllText(broken, "damaged");
                 string dir = Export(form, d =>
                 {
-                    if (box == "IcsChk") Mode(d, "radioButton3", box); else Format(d, "pstChk");
+                    if (contacts) Mode(d, "radioButton2", box); else if (box == "IcsChk") Mode(d, "radioButton3", box); else Format(d, "pstChk");
                     Get<CheckBox>(d, "checkBox3").Checked = box == "checkBox3";
                 }, progress => { });
                 Assert.Equal(2, Ui.Messages.Count);
                 Assert.DoesNotContain("Conversion Done", Ui.Messages[0]);
                 Assert.StartsWith("Conversion Done Successfully!", Ui.Messages[1]);
                 if (box == "IcsChk") Assert.Equal(2, Files(dir, "ICS", "mail").Length);
+                else if (box == "vcfChk") Assert.Equal(3, Files(dir, "VCF", "names", "My Contacts").Length);
+                else if (box == "pstchk2") Assert.Equal(3, Items(Pst(dir, "PST", "names", "My Contacts", "names.pst"), "Contacts", "contact").Length);
                 else Assert.Equal(Inbox, box == "pstChk" ? Items(Pst(dir, "PST", "Belvoto_converted_pst.pst"), "mail\\Inbox") : Items(Pst(dir, "PST", "mail.pst"), "Inbox"));
-            }, new[] { broken, mail }, "Inbox (4)");
+            }, new[] { broken, source }, contacts ? "My Contacts (3)" : "Inbox (4)");
         }
 
         // A to-do without a due date does not become a task; the PST per database reports it, as the to-do
