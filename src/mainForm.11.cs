@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -112,6 +113,8 @@ namespace NSF_Export
         //select and unselect form properties
         private void treeView1_MouseClick(object sender, MouseEventArgs e)
         {
+            // Only a click that changed a tick applies the rules; clck_node is cleared below.
+            if (clck_node == null) return;
             TreeNode root = FindRootNode(clck_node);
             // Nodes are matched by text, so any node whose text equals its root's text is treated
             // as the root.
@@ -123,11 +126,12 @@ namespace NSF_Export
             {
                 CheckChildren(root, false);
             }
-            else
+            else if (clck_node.Checked)
             {
-                // Each node with non-blank text is checked. A failure on one node is swallowed so
-                // the rest are still processed. This branch never unchecks anything.
-                foreach (TreeNode n in nodeC)
+                // Ticking a folder ticks its ancestors (the first i entries of nodeC) with
+                // non-blank text. A failure on one node is swallowed so the rest are still
+                // processed. An unticked folder stays unticked.
+                foreach (TreeNode n in nodeC.Take(i))
                 {
                     try
                     {
@@ -138,6 +142,7 @@ namespace NSF_Export
                 }
                 clck_node.Checked = true;
             }
+            clck_node = null;
         }
 
         /// <summary>

@@ -355,5 +355,23 @@ namespace NSF_Export.Tests
                 Assert.True(form.Visible && !form.IsDisposed);
             });
         }
+
+        [Fact]
+        public void UntickedFoldersStayUntickedAndOnlyTheTickedFoldersAncestorsAreTicked()
+        {
+            Run((form, tree) =>
+            {
+                TreeNode root = tree.Nodes[0];
+                Tick(form, root, false);
+                Tick(form, Node(tree, "2024 (1)"), true);
+                Ui.Call(form, "treeView1_MouseClick", Left); // a click that ticks nothing
+                Assert.Equal(new[] { mail, "Folders", "Projects (1)", "2024 (1)" }, Texts(All(new[] { root }).Where(n => n.Checked)));
+                foreach (string folder in new[] { "Folders", "Projects (1)", "2024 (1)" })
+                    Tick(form, Node(tree, folder), false);
+                Tick(form, Node(tree, "Inbox (4)"), true);
+                Assert.Equal(new[] { mail, "Inbox (4)" }, Texts(All(new[] { root }).Where(n => n.Checked)));
+            }, mail);
+        }
+
     }
 }
