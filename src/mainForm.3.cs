@@ -61,6 +61,7 @@ namespace NSF_Export
                         if (node.Text == name)
                         {
                             MessageBox.Show("One or more file already added....", "NSF Export", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            load = false;
                             return;
                         }
                     }
@@ -128,8 +129,8 @@ namespace NSF_Export
                                  catch{}
                              }
                             // Opens by relative name, so "user" becomes "USER1.nsf". If this
-                            // throws, the outer catch skips the rest of this file, and its root
-                            // node stays in the tree.
+                            // throws, the outer catch shows the error and skips the rest of this
+                            // file, and its root node stays in the tree.
                             db1 = dir1.OpenDatabase(global_var.nsf_name.ToUpper() + "1.nsf", true);
 
                         }
@@ -226,7 +227,7 @@ namespace NSF_Export
 
                                     // For "A\\B\\C", the loop runs for i = 0 and i = 1. It adds B
                                     // under the node keyed path + "A", then C under the node keyed
-                                    // path + "B". Both nodes get the entry count of the whole
+                                    // path + "A\\B". Both nodes get the entry count of the whole
                                     // view. If path + "A" has no node yet, nothing is added.
                                     if (aView.Name.Contains("\\"))
                                     {
@@ -236,10 +237,10 @@ namespace NSF_Export
                                         for (int i = 0; i < listCount - 1; i++)
                                         {
 
-                                            // Keys use only the file path and one name segment, so
-                                            // same-named segments in different branches share a
-                                            // key, and Find returns the first match.
-                                            SearchAndAdd(global_var.nsf_path + words[i], global_var.nsf_path + (words[i + 1]), words[i + 1], 4, 4, " (" + aView.EntryCount + ")");
+                                            // Keys are the file path plus the folder path down to
+                                            // the segment, so same-named segments in different
+                                            // branches get nodes of their own.
+                                            SearchAndAdd(global_var.nsf_path + string.Join("\\", words, 0, i + 1), global_var.nsf_path + string.Join("\\", words, 0, i + 2), words[i + 1], 4, 4, " (" + aView.EntryCount + ")");
                                             DirectoryInfo info2 = Directory.CreateDirectory(tmpPath + "NSF\\" + words[i]);
                                             DirectoryInfo infov = Directory.CreateDirectory(tmpPath + "NSF\\" + words[i + 1]);
 
@@ -369,7 +370,9 @@ namespace NSF_Export
                             panel7.Height = 260;
                             panel7.Width = 850;
                             // Six columns: five are 139 pixels wide and one is 140, for a total of
-                            // 835 within the 852-pixel width.
+                            // 835 within the 852-pixel width. They replace those of an earlier
+                            // address book.
+                            listView2.Columns.Clear();
                             listView2.Columns.Add("Name", 139, HorizontalAlignment.Center);
                             listView2.Columns.Add("Email", 139, HorizontalAlignment.Center);
                             listView2.Columns.Add("Phone", 139, HorizontalAlignment.Left);
@@ -384,6 +387,8 @@ namespace NSF_Export
                     }
                     catch (Exception err)
                     {
+                        MessageBox.Show(err.Message);
+                        treeView1.Enabled = true;
                     }
                     // Counts each file attempted, whether it loaded or failed.
                     val++;

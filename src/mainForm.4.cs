@@ -24,8 +24,8 @@ namespace NSF_Export
     {
         private void button7_Click(object sender, EventArgs e)
         {
-            // The load flag is raised before the dialog opens and lowered by the last line of this
-            // handler, so it stays set for the whole scan and tree build.
+            // The load flag is raised before the dialog opens and lowered when this handler
+            // returns, so it stays set for the whole scan and tree build.
             load = true;
             Frm_file_adding obj_add = new Frm_file_adding();
             folderBrowserDialog1.Description = "NSF Export - Select Folder";
@@ -45,6 +45,7 @@ namespace NSF_Export
                         if (((TreeNode)node).Text == item)
                         {
                             MessageBox.Show("One or more file already added....", "NSF Export", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            load = false;
                             return;
                         }
                     }
@@ -103,12 +104,12 @@ namespace NSF_Export
                             }
                             catch (Exception )
                             {
-                                File.Copy(global_var.nsf_path, nsfPath2 + global_var.nsf_name.ToUpper() + "1.nsf");
+                                File.Copy(global_var.nsf_path, nsfPath2 + global_var.nsf_name.ToUpper() + "1.nsf", true);
 
                             }
                             // The copy is opened by bare file name, which the local directory
                             // resolves inside its data folder. If this open throws too, the outer
-                            // catch skips the whole file.
+                            // catch shows the error and skips the whole file.
                             d = db.OpenDatabase(global_var.nsf_name.ToUpper() +"1.nsf", true);
 
                         }
@@ -206,14 +207,15 @@ namespace NSF_Export
                                         {
                                             // A backslash marks a nested folder. Each pair of
                                             // adjacent segments is passed on with keys built from
-                                            // the file path plus the segment. Example:
+                                            // the file path plus the folder path down to the
+                                            // segment. Example:
                                             // "Work\Team\Notes" splits into three parts, and the
                                             // loop runs for i = 0 and 1, giving the pairs (Work,
                                             // Team) and (Team, Notes).
                                             string[] shortPath2 = view.Name.Split('\\');
                                             for (int i = 0, c = shortPath2.Length; i < c - 1; i++)
                                             {
-                                                SearchAndAdd(global_var.nsf_path + shortPath2[i], global_var.nsf_path + shortPath2[i + 1], shortPath2[i + 1], 4, 4, " (" + view.EntryCount + ")");
+                                                SearchAndAdd(global_var.nsf_path + string.Join("\\", shortPath2, 0, i + 1), global_var.nsf_path + string.Join("\\", shortPath2, 0, i + 2), shortPath2[i + 1], 4, 4, " (" + view.EntryCount + ")");
                                                 nodes.Checked = true;
                                                 // A scratch directory is created for every segment
                                                 // by its own name, next to the others under NSF, not
@@ -284,12 +286,12 @@ namespace NSF_Export
                                 }
 
                                 // Only the mail path reaches this line. If anything above throws,
-                                // the empty catch leaves the status label untouched.
+                                // the catch shows the error and leaves the status label untouched.
                                 label4.Text = "Done";
                             }
-                            catch
+                            catch (Exception ex)
                             {
-
+                                MessageBox.Show(ex.Message);
                             }
                         }
                         else
@@ -349,8 +351,9 @@ namespace NSF_Export
                             panel7.Height = 266;
                             panel7.Width = 848;
 
-                            // Six columns are added on every contact file that is loaded, with
-                            // widths adding up to 835 pixels across the 852-pixel grid.
+                            // Six columns replace the grid's columns on every contact file that is
+                            // loaded, with widths adding up to 835 pixels across the 852-pixel grid.
+                            listView2.Columns.Clear();
                             listView2.Columns.Add("Name", 139, HorizontalAlignment.Center);
                             listView2.Columns.Add("Email", 139, HorizontalAlignment.Center);
                             listView2.Columns.Add("Phone", 139, HorizontalAlignment.Left);
@@ -366,14 +369,14 @@ namespace NSF_Export
                         treeView1.ExpandAll();
 
                     }
-                    catch
+                    catch (Exception ex)
                     {
-
+                        MessageBox.Show(ex.Message);
                     }
                     }
 
                 // The progress form closes only after every found file has been tried. Per-file
-                // failures are swallowed by the catch inside the loop.
+                // failures are shown by the catch inside the loop.
                 obj_add.Close();
             }
             load = false;

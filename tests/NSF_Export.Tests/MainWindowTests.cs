@@ -373,5 +373,23 @@ namespace NSF_Export.Tests
             }, mail);
         }
 
+        [Fact]
+        public void AFileThatFailsToLoadIsShownAndContactColumnsAreLaidOutOnce()
+        {
+            string bad = Path.Combine(Ui.NewFolder(), "bad.nsf");
+            File.WriteAllText(bad, "not a database");
+            Run((form, tree) =>
+            {
+                Assert.Equal(6, Get<ListView>(form, "listView2").Columns.Count);
+                Assert.Empty(Ui.Messages);
+                AddFile(form, form.button6.PerformClick, bad);
+                Assert.Single(Ui.Messages);
+                Get<ToolStripMenuItem>(form, "closeAllToolStripMenuItem").PerformClick();
+                Get<FolderBrowserDialog>(form, "folderBrowserDialog1").SelectedPath = Path.GetDirectoryName(bad);
+                Ui.ChooseNext();
+                form.button7.PerformClick();
+                Assert.Equal(2, Ui.Messages.Count);
+            }, names, Ui.Sample("names.nsf"));
+        }
     }
 }
