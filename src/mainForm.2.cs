@@ -155,13 +155,14 @@ namespace NSF_Export
 
                     try
                     {
-                        // If opening the root's file throws, NAMES1.nsf is opened instead. A
-                        // failure there is not caught and ends the handler.
+                        // If opening the root's file throws, the copy that loading made is
+                        // opened instead ("names.nsf" gives NAMES1.nsf). A failure there is not
+                        // caught and ends the handler.
                         db = dir.OpenDatabase(global_var.nsf_file_path, true);
                     }
                     catch
                     {
-                        db = dir.OpenDatabase("NAMES1.nsf", true);
+                        db = dir.OpenDatabase(Path.GetFileNameWithoutExtension(global_var.nsf_file_path).ToUpper() + "1.nsf", true);
 
 
                     }
@@ -471,13 +472,12 @@ namespace NSF_Export
 
 
 
-                            // Columns in order: subject, location, start, end. The fifth column,
-                            // headed Category, receives the Form item's value.
+                            // Columns in order: subject, location, start, end, category.
                             ListViewItem li_1 = new ListViewItem(subject);
                             li_1.SubItems.Add(location);
                             li_1.SubItems.Add(s_date);
                             li_1.SubItems.Add(e_date);
-                            li_1.SubItems.Add(form);
+                            li_1.SubItems.Add(doc.GetItemValue("Categories")[0]);
 
                             itemtext.Text = "Item :" + listView3.Items.Count.ToString();
                             listView3.Items.Add(li_1);
@@ -722,7 +722,7 @@ namespace NSF_Export
                         {
                             // folder_split[1] is "Folders" when the node sits under that node.
                             // Otherwise vi stays null and the next call throws, which the catch
-                            // swallows. doc then stays null and nothing is listed.
+                            // shows. doc then stays null and nothing is listed.
                             if (folder_split[1].Trim() == "Folders")
                             {
                                 vi = db.GetView(folder_path.Trim());
@@ -731,8 +731,8 @@ namespace NSF_Export
                             }
                             doc = vi.GetFirstDocument();
                         }
-                        catch
-                        { }
+                        catch (Exception ex)
+                        { MessageBox.Show(ex.Message); }
                         int j = 0;
                         while (doc != null)
                         {
