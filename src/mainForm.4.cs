@@ -165,13 +165,15 @@ namespace NSF_Export
                                     {
                                         nodes = fileNode.Nodes.Add(view.Name.Replace("$", "").Replace("(", "").Replace(")", "") + " (" + view.EntryCount + ")", view.Name.Replace("$", "").Replace("(", "").Replace(")", "") + " (" + view.EntryCount + ")", 4, 4);
                                         nodes.Checked = true;
+                                        DirectoryInfo org = Directory.CreateDirectory(tempPath + "NSF\\" + view.Name.Replace("$", "").Replace("(", "").Replace(")", ""));
                                     }
                                     else if (view.Name.Contains("($Drafts)"))
                                     {
                                         nodes = fileNode.Nodes.Add(view.Name.Replace("$", "").Replace("(", "").Replace(")", "") + " (" + view.EntryCount + ")", view.Name.Replace("$", "").Replace("(", "").Replace(")", "") + " (" + view.EntryCount + ")", 6, 6);
                                         nodes.Checked = true;
-                                        // Drafts, Sent, JunkMail and Alarms each also get a
-                                        // scratch directory with "2" appended to the cleaned name.
+                                        // Drafts, JunkMail and Alarms each also get a scratch
+                                        // directory with "2" appended to the cleaned name, All and
+                                        // Sent one without it, where their messages' pages go.
                                         // Example: "($Drafts)" gives tempPath + "NSF\Drafts2".
                                         DirectoryInfo org = Directory.CreateDirectory(tempPath + "NSF\\" + view.Name.Replace("$", "").Replace("(", "").Replace(")", "") + 2);
                                     }
@@ -179,7 +181,7 @@ namespace NSF_Export
                                     {
                                         nodes = fileNode.Nodes.Add(view.Name.Replace("$", "").Replace("(", "").Replace(")", "") + " (" + view.EntryCount + ")", view.Name.Replace("$", "").Replace("(", "").Replace(")", "") + " (" + view.EntryCount + ")", 7, 7);
                                         nodes.Checked = true;
-                                        DirectoryInfo org = Directory.CreateDirectory(tempPath + "NSF\\" + view.Name.Replace("$", "").Replace("(", "").Replace(")", "") + 2);
+                                        DirectoryInfo org = Directory.CreateDirectory(tempPath + "NSF\\" + view.Name.Replace("$", "").Replace("(", "").Replace(")", ""));
                                     }
                                     else if (view.Name.Contains("($JunkMail)"))
                                     {

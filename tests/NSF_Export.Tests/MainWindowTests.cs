@@ -391,5 +391,22 @@ namespace NSF_Export.Tests
                 Assert.Equal(2, Ui.Messages.Count);
             }, names, Ui.Sample("names.nsf"));
         }
+
+        [Fact]
+        public void AfterAddFolderSentAndAllListTheirMessages()
+        {
+            foreach (string folder in new[] { "Sent", "All" }) // as on a first run: Add Folder makes them
+                if (Directory.Exists(Path.Combine(Path.GetTempPath(), "NSF", folder))) Directory.Delete(Path.Combine(Path.GetTempPath(), "NSF", folder), true);
+            Run((form, tree) =>
+            {
+                Get<FolderBrowserDialog>(form, "folderBrowserDialog1").SelectedPath = Path.GetDirectoryName(mail);
+                Ui.ChooseNext();
+                form.button7.PerformClick();
+                tree.SelectedNode = Node(tree, "Sent (1)");
+                Assert.Equal(new[] { "Re: Project plan" }, Column(form.listView1, 4));
+                tree.SelectedNode = Node(tree, "All (8)");
+                Assert.Equal(8, form.listView1.Items.Count);
+            });
+        }
     }
 }
