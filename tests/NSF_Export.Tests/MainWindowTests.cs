@@ -355,5 +355,58 @@ namespace NSF_Export.Tests
                 Assert.True(form.Visible && !form.IsDisposed);
             });
         }
+
+        [Fact]
+        public void UntickedFoldersStayUntickedAndOnlyTheTickedFoldersAncestorsAreTicked()
+        {
+            Run((form, tree) =>
+            {
+                TreeNode root = tree.Nodes[0];
+                Tick(form, root, false);
+                Tick(form, Node(tree, "2024 (1)"), true);
+                Ui.Call(form, "treeView1_MouseClick", Left); // a click that ticks nothing
+                Assert.Equal(new[] { mail, "Folders", "Projects (1)", "2024 (1)" }, Texts(All(new[] { root }).Where(n => n.Checked)));
+                foreach (string folder in new[] { "Folders", "Projects (1)", "2024 (1)" })
+                    Tick(form, Node(tree, folder), false);
+                Tick(form, Node(tree, "Inbox (4)"), true);
+                Assert.Equal(new[] { mail, "Inbox (4)" }, Texts(All(new[] { root }).Where(n => n.Checked)));
+            }, mail);
+        }
+
+        [Fact]
+        public void AFileThatFailsToLoadIsShownAndContactColumnsAreLaidOutOnce()
+        {
+            string bad = Path.Combine(Ui.NewFolder(), "bad.nsf");
+            File.WriteAllText(bad, "not a database");
+            Run((form, tree) =>
+            {
+                Assert.Equal(6, Get<ListView>(form, "listView2").Columns.Count);
+                Assert.Empty(Ui.Messages);
+                AddFile(form, form.button6.PerformClick, bad);
+                Assert.Single(Ui.Messages);
+                Get<ToolStripMenuItem>(form, "closeAllToolStripMenuItem").PerformClick();
+                Get<FolderBrowserDialog>(form, "folderBrowserDialog1").SelectedPath = Path.GetDirectoryName(bad);
+                Ui.ChooseNext();
+                form.button7.PerformClick();
+                Assert.Equal(2, Ui.Messages.Count);
+            }, names, Ui.Sample("names.nsf"));
+        }
+
+        [Fact]
+        public void AfterAddFolderSentAndAllListTheirMessages()
+        {
+            foreach (string folder in new[] { "Sent", "All" }) // as on a first run: Add Folder makes them
+                if (Directory.Exists(Path.Combine(Path.GetTempPath(), "NSF", folder))) Directory.Delete(Path.Combine(Path.GetTempPath(), "NSF", folder), true);
+            Run((form, tree) =>
+            {
+                Get<FolderBrowserDialog>(form, "folderBrowserDialog1").SelectedPath = Path.GetDirectoryName(mail);
+                Ui.ChooseNext();
+                form.button7.PerformClick();
+                tree.SelectedNode = Node(tree, "Sent (1)");
+                Assert.Equal(new[] { "Re: Project plan" }, Column(form.listView1, 4));
+                tree.SelectedNode = Node(tree, "All (8)");
+                Assert.Equal(8, form.listView1.Items.Count);
+            });
+        }
     }
 }
