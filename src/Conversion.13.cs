@@ -72,8 +72,8 @@ namespace NSF_Export
                     Directory.CreateDirectory(global_var.output + global_var.output_name + "\\CSV" + "\\" + global_var.nsf_name);
                     string fpath = global_var.output + global_var.output_name + "\\CSV" + "\\" + global_var.nsf_name + "\\" + global_var.chk_folder[j, j + 1] + ".csv";
 
-                    // The same view-name mapping as vsf_vcard, names_folder test included.
-                    if (global_var.chk_folder[j, j + 1] == "CompanyList" || global_var.chk_folder[j, j + 1] == "People" || global_var.chk_folder[j, j + 1] == "ByCategory" || global_var.chk_folder[j, j + 1] == "PeopleGroupsByLang" || global_var.chk_folder[j, j + 1] == "PeopleGroupsCorpHier" || global_var.chk_folder[j, j + 1] == "PeopleGroupsFlat" || global_var.chk_folder[j, j + 1] == "PeopleGroupsHier" || global_var.chk_folder[j, j + 1] == "Users" || global_var.chk_folder[j, j + 1] == "VIMPeople" || global_var.names_folder == "VIMPeopleAndGroups" || global_var.chk_folder[j, j + 1] == "VIMPeopleByLastName")
+                    // The same view-name mapping as vsf_vcard.
+                    if (global_var.chk_folder[j, j + 1] == "CompanyList" || global_var.chk_folder[j, j + 1] == "People" || global_var.chk_folder[j, j + 1] == "ByCategory" || global_var.chk_folder[j, j + 1] == "PeopleGroupsByLang" || global_var.chk_folder[j, j + 1] == "PeopleGroupsCorpHier" || global_var.chk_folder[j, j + 1] == "PeopleGroupsFlat" || global_var.chk_folder[j, j + 1] == "PeopleGroupsHier" || global_var.chk_folder[j, j + 1] == "Users" || global_var.chk_folder[j, j + 1] == "VIMPeople" || global_var.chk_folder[j, j + 1] == "VIMPeopleAndGroups" || global_var.chk_folder[j, j + 1] == "VIMPeopleByLastName")
                     {
                         vw = db.GetView("($" + global_var.chk_folder[j, j + 1] + ")");
                     }

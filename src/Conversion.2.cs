@@ -76,7 +76,7 @@ namespace NSF_Export
                         {
                             continue;
                         }
-                        else if (global_var.chk_folder[folder_count, folder_count + 1] == "Inbox" || global_var.chk_folder[folder_count, folder_count + 1] == "Sent" || global_var.chk_folder[folder_count, folder_count + 1] == "JunkMail" || global_var.chk_folder[folder_count, folder_count + 1] == "Drafts" || global_var.chk_folder[folder_count, folder_count + 1] == "Rules" || global_var.chk_folder[folder_count, folder_count + 1] == "Alarms" || global_var.chk_folder[folder_count, folder_count + 1] == "Inbox-Categorized1" || global_var.chk_folder[folder_count, folder_count + 1] == "$Trash" || global_var.chk_folder[folder_count, folder_count + 1] == "ToDo" || global_var.chk_folder[folder_count, folder_count + 1] == "All")
+                        else if (global_var.chk_folder[folder_count, folder_count + 1] == "Inbox" || global_var.chk_folder[folder_count, folder_count + 1] == "Sent" || global_var.chk_folder[folder_count, folder_count + 1] == "JunkMail" || global_var.chk_folder[folder_count, folder_count + 1] == "Drafts" || global_var.chk_folder[folder_count, folder_count + 1] == "Rules" || global_var.chk_folder[folder_count, folder_count + 1] == "Alarms" || global_var.chk_folder[folder_count, folder_count + 1] == "Inbox-Categorized1" || global_var.chk_folder[folder_count, folder_count + 1] == "Trash" || global_var.chk_folder[folder_count, folder_count + 1] == "ToDo" || global_var.chk_folder[folder_count, folder_count + 1] == "All")
                         {
                             View = Database_Obj.GetView("($" + global_var.chk_folder[folder_count, folder_count + 1] + ")");
                         }

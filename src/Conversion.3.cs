@@ -124,10 +124,10 @@ namespace NSF_Export
 
 
                                 // Built-in folders are read from their hidden views named "($" +
-                                // folder + ")", for example "Inbox" opens "($Inbox)" and "$Trash"
-                                // opens "($$Trash)"; any other folder name is opened as a view
+                                // folder + ")", for example "Inbox" opens "($Inbox)" and "Trash"
+                                // opens "($Trash)"; any other folder name is opened as a view
                                 // directly.
-                                if (global_var.chk_folder[mbox_count, mbox_count + 1] == "Inbox" || global_var.chk_folder[mbox_count, mbox_count + 1] == "Sent" || global_var.chk_folder[mbox_count, mbox_count + 1] == "JunkMail" || global_var.chk_folder[mbox_count, mbox_count + 1] == "Drafts" || global_var.chk_folder[mbox_count, mbox_count + 1] == "Rules" || global_var.chk_folder[mbox_count, mbox_count + 1] == "Alarms" || global_var.chk_folder[mbox_count, mbox_count + 1] == "Inbox-Categorized1" || global_var.chk_folder[mbox_count, mbox_count + 1] == "$Trash" || global_var.chk_folder[mbox_count, mbox_count + 1] == "ToDo" || global_var.chk_folder[mbox_count, mbox_count + 1] == "All")
+                                if (global_var.chk_folder[mbox_count, mbox_count + 1] == "Inbox" || global_var.chk_folder[mbox_count, mbox_count + 1] == "Sent" || global_var.chk_folder[mbox_count, mbox_count + 1] == "JunkMail" || global_var.chk_folder[mbox_count, mbox_count + 1] == "Drafts" || global_var.chk_folder[mbox_count, mbox_count + 1] == "Rules" || global_var.chk_folder[mbox_count, mbox_count + 1] == "Alarms" || global_var.chk_folder[mbox_count, mbox_count + 1] == "Inbox-Categorized1" || global_var.chk_folder[mbox_count, mbox_count + 1] == "Trash" || global_var.chk_folder[mbox_count, mbox_count + 1] == "ToDo" || global_var.chk_folder[mbox_count, mbox_count + 1] == "All")
                                 {
                                     viewText = db.GetView("($" + global_var.chk_folder[mbox_count, mbox_count + 1] + ")");
                                 }

@@ -86,7 +86,7 @@ namespace NSF_Export
                                     }
                                     else
                                     {
-                                        if (global_var.chk_folder[i, i + 1] == "Inbox" || global_var.chk_folder[i, i + 1] == "Sent" || global_var.chk_folder[i, i + 1] == "JunkMail" || global_var.chk_folder[i, i + 1] == "Drafts" || global_var.chk_folder[i, i + 1] == "Rules" || global_var.chk_folder[i, i + 1] == "Alarms" || global_var.chk_folder[i, i + 1] == "Inbox-Categorized1" || global_var.chk_folder[i, i + 1] == "$Trash" || global_var.chk_folder[i, i + 1] == "ToDo" || global_var.chk_folder[i, i + 1] == "All")
+                                        if (global_var.chk_folder[i, i + 1] == "Inbox" || global_var.chk_folder[i, i + 1] == "Sent" || global_var.chk_folder[i, i + 1] == "JunkMail" || global_var.chk_folder[i, i + 1] == "Drafts" || global_var.chk_folder[i, i + 1] == "Rules" || global_var.chk_folder[i, i + 1] == "Alarms" || global_var.chk_folder[i, i + 1] == "Inbox-Categorized1" || global_var.chk_folder[i, i + 1] == "Trash" || global_var.chk_folder[i, i + 1] == "ToDo" || global_var.chk_folder[i, i + 1] == "All")
                                         {
                                             view = db.GetView("($" + global_var.chk_folder[i, i + 1] + ")");
                                         }

@@ -516,10 +516,11 @@ namespace NSF_Export.Tests
 
         // Contacts to vCard and to PST: the office address keeps its parts apart (zip and country too), the office,
         // home and cell numbers land in their own fields, and viewing the VIMPeopleAndGroups view in the main
-        // window first does not make the exported view be looked up under a hidden name.
+        // window first does not make the exported view be looked up under a hidden name (the CSV row checks just that).
         [Theory]
         [InlineData("vcfChk")]
         [InlineData("pstchk2")]
+        [InlineData("Csvchk")]
         public void ContactsKeepAddressAndPhonesAfterAnotherViewWasViewed(string box)
         {
             File.WriteAllText(names, File.ReadAllText(names).Replace("name=\"PhoneNumber\">+1 555 0202<", "name=\"PhoneNumber\">+1 555 0299<")
@@ -528,6 +529,7 @@ namespace NSF_Export.Tests
             {
                 tree.SelectedNode = All(tree.Nodes).First(n => n.Text.StartsWith("VIMPeopleAndGroups"));
                 string dir = Export(form, d => Mode(d, "radioButton2", box));
+                if (box == "Csvchk") { Assert.Contains("\nCarol,J,King,", File.ReadAllText(Path.Combine(dir, "CSV", "names", "My Contacts.csv"))); return; }
                 string card = box == "vcfChk" ? File.ReadAllText(Path.Combine(dir, "VCF", "names", "My Contacts", "Carol King.vcf"))
                     : Pst(dir, "PST", "names", "My Contacts", "names.pst").Single(e => e[2].Contains("Carol"))[2];
                 Assert.All(new[] { "ADR;TYPE=WORK:;;20 Oak Avenue\\, Portland\\, OR\\, 97201\\, USA;;;;", "TEL;TYPE=WORK,VOICE:+1 555 0202", "TEL;TYPE=CELL,VOICE:+1 555 0222" },
