@@ -1,7 +1,8 @@
 /*
  * A stand-in for the Lotus Notes client's Domino COM library. It opens a stand-in database file
  * (plain XML, format in the README) in place of an .nsf and gives the program its views,
- * documents, item values, MIME bodies and attachments. Only the members the program calls.
+ * documents, item values, MIME bodies (with their parts) and attachments. Only the members the
+ * program calls.
  */
 using System;
 using System.Globalization;
@@ -172,7 +173,7 @@ namespace Domino
         public NotesMIMEEntity GetMIMEEntity(string name)
         {
             XElement mime = Find("mime", name);
-            return mime == null || db.Session.ConvertMime ? null : new NotesMIMEEntity(mime.Value);
+            return mime == null || db.Session.ConvertMime ? null : new NotesMIMEEntity(mime);
         }
     }
 
@@ -200,10 +201,38 @@ namespace Domino
         }
     }
 
+    // A <mime> element: its type attribute ("text/html" when absent) gives ContentType and
+    // ContentSubType, its own text is ContentAsText (for a multipart entity, the preamble), and
+    // the <mime> elements inside it are its child entities, in order.
     public class NotesMIMEEntity
     {
-        internal NotesMIMEEntity(string text) { ContentAsText = text; }
+        private readonly XElement element;
+
+        internal NotesMIMEEntity(XElement e)
+        {
+            element = e;
+            string[] type = ((string)e.Attribute("type") ?? "text/html").Split('/');
+            ContentType = type[0];
+            ContentSubType = type.Length > 1 ? type[1] : "";
+            ContentAsText = string.Concat(e.Nodes().OfType<XText>().Select(t => t.Value));
+        }
 
         public string ContentAsText { get; }
+        public string ContentType { get; }
+        public string ContentSubType { get; }
+
+        // Null when the entity has no parts.
+        public NotesMIMEEntity GetFirstChildEntity()
+        {
+            XElement child = element.Elements("mime").FirstOrDefault();
+            return child == null ? null : new NotesMIMEEntity(child);
+        }
+
+        // Null after the last part, and for the top-level entity.
+        public NotesMIMEEntity GetNextSibling()
+        {
+            XElement next = element.Parent.Name == "mime" ? element.ElementsAfterSelf("mime").FirstOrDefault() : null;
+            return next == null ? null : new NotesMIMEEntity(next);
+        }
     }
 }
