@@ -71,7 +71,7 @@ namespace NSF_Export
                 {
                     // Only documents with embedded objects and a $File item are scanned. Each
                     // attachment is saved under its bare file name, so "C:\docs\a.pdf" becomes
-                    // "a.pdf" after a fixed prefix in tempPath.
+                    // "a.pdf" after a fixed prefix in tempPath, or "a(1).pdf" when that is taken.
                     if (nDoc.HasEmbedded && nDoc.HasItem("$File"))
                     { 
                         object[] objItems = nDoc.Items;
@@ -83,7 +83,7 @@ namespace NSF_Export
                             {
                                 at = true;
                                 pAttachment = nItem.Values[0].ToString();
-                                nDoc.GetAttachment(pAttachment).ExtractFile(tempPath + "BelvoTo" + Path.GetFileName(pAttachment));
+                                nDoc.GetAttachment(pAttachment).ExtractFile(FreePath(tempPath + "BelvoTo" + Path.GetFileName(pAttachment)));
                             }
                         }
                     }
@@ -92,27 +92,30 @@ namespace NSF_Export
                     from = nDoc.GetItemValue("from")[0];
                     subject = nDoc.GetItemValue("subject")[0];
                     // Only letters, digits, '.', '_', ' ' and '-' are kept so the subject can
-                    // serve as a file name; "Re: Q3/plan?" becomes "Re Q3plan". This relies on sb
-                    // having been cleared after the previous message.
+                    // serve as a file name; "Re: Q3/plan?" becomes "Re Q3plan". A name already
+                    // written gets "(n)", and the row keeps the name. This relies on sb having
+                    // been cleared after the previous message.
                     foreach (char c in subject) { if ((c >= '0' && c <= '9') || (c >= 'A' && c <= 'Z') || (c >= 'a' && c <= 'z') || c == '.' || c == '_' || c == ' ' || c == '-') { sb.Append(c); } }
+                    sb.Append(Numbered(tempPath + @"NSF\" + treeView1.SelectedNode.Text + "\\" + sb + ".html"));
                     string sendto = nDoc.GetItemValue("sendto")[0];
 
-                    // If PostedDate is missing, the exception is swallowed and date keeps its
-                    // current value.
+                    // If PostedDate is missing, the exception is swallowed and the row shows the
+                    // empty date (DateTime.MinValue).
+                    date = DateTime.MinValue;
                     try
                     {
                         date = nDoc.GetItemValue("PostedDate")[0];
                     }
                     catch { }
 
-                    // The MIME Body entity is tried first. If it is absent or unreadable, the
-                    // plain "body" item is written instead. Both paths write
-                    // tempPath\NSF\<folder>\<filtered subject>.html, so two messages whose
-                    // subjects filter to the same text write to one file, and the later one
-                    // replaces the earlier.
+                    // The MIME Body entity is tried first (a multipart one through its HTML or
+                    // text part). If it is absent or unreadable, the plain "body" item is
+                    // written instead. Both paths write tempPath\NSF\<folder>\<filtered
+                    // subject>.html, numbered above when an earlier message's subject filters
+                    // to the same text.
                     try
                     {
-                        nMime = nDoc.GetMIMEEntity("Body");
+                        nMime = BodyPart(nDoc.GetMIMEEntity("Body"));
                         string body = nMime.ContentAsText.ToString();
                         File.WriteAllText(tempPath + @"NSF\" + treeView1.SelectedNode.Text + "\\" + sb.ToString() + ".html", body);
                     }
@@ -130,6 +133,7 @@ namespace NSF_Export
                     temp.SubItems.Add(from);
                     temp.SubItems.Add(subject);
                     temp.SubItems.Add(date.ToString());
+                    temp.Tag = sb.ToString();
 
                     if (at)
                     {
@@ -148,21 +152,23 @@ namespace NSF_Export
 
             else
             {
-                // Any other folder is opened by its node text. If the view cannot be opened, nDoc
-                // stays null, the loop is skipped, and the list keeps only the blank row.
+                // Any other folder is opened by its node text. If the view cannot be opened, the
+                // error is shown, nDoc stays null, the loop is skipped, and the list keeps only
+                // the blank row.
                 Domino.NotesView nView = null;
                 try
                 {
                     nView = db.GetView(treeView1.SelectedNode.Text);
                     nDoc = nView.GetFirstDocument();
                 }
-                catch { }
+                catch (Exception ex) { MessageBox.Show(ex.Message); }
                 
                 while (nDoc != null)
                 {
                     from = nDoc.GetItemValue("from")[0];
                     subject = nDoc.GetItemValue("subject")[0];
                     foreach (char c in subject) { if ((c >= '0' && c <= '9') || (c >= 'A' && c <= 'Z') || (c >= 'a' && c <= 'z') || c == '.' || c == '_' || c == ' ' || c == '-') { sb.Append(c); } }
+                    sb.Append(Numbered(tempPath + @"NSF\" + treeView1.SelectedNode.Text + "\\" + sb + ".html"));
                     // Here the filtered subject is built first because it prefixes the attachment
                     // name: subject "Report" with "a.pdf" is saved as NSF\Reporta.pdf.
                     if (nDoc.HasEmbedded && nDoc.HasItem("$File"))
@@ -182,6 +188,7 @@ namespace NSF_Export
                     }
                     string sendto = nDoc.GetItemValue("sendto")[0];
 
+                    date = DateTime.MinValue;
                     try
                     {
                         date = nDoc.GetItemValue("PostedDate")[0];
@@ -190,7 +197,7 @@ namespace NSF_Export
 
                     try
                     {
-                        nMime = nDoc.GetMIMEEntity("Body");
+                        nMime = BodyPart(nDoc.GetMIMEEntity("Body"));
                         string body = nMime.ContentAsText.ToString();
                         File.WriteAllText(tempPath + @"NSF\" + treeView1.SelectedNode.Text + "\\" + sb.ToString() + ".html", body);
                     }
@@ -210,6 +217,7 @@ namespace NSF_Export
                     temp.SubItems.Add(from);
                     temp.SubItems.Add(subject);
                     temp.SubItems.Add(date.ToString());
+                    temp.Tag = sb.ToString();
 
                     if(at)
                     {

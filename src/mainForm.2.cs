@@ -530,9 +530,9 @@ namespace NSF_Export
 
                             #region Find File Name
                             // Keeps only ASCII letters, digits, '.', '_', ' ' and '-' for use as a
-                            // file name, so "Re: Q3/plan?" becomes "Re Q3plan". Mails whose
-                            // filtered subjects match write to the same file names, and the later
-                            // one overwrites the earlier.
+                            // file name, so "Re: Q3/plan?" becomes "Re Q3plan". A mail whose
+                            // filtered subject matches an earlier one's gets "(n)" after it, so
+                            // its body and attachment files are its own; the row keeps the name.
                             foreach (char c1 in subject)
                             {
                                 if ((c1 >= '0' && c1 <= '9') || (c1 >= 'A' && c1 <= 'Z') || (c1 >= 'a' && c1 <= 'z') || c1 == '.' || c1 == '_' || c1 == ' ' || c1 == '-')
@@ -540,6 +540,7 @@ namespace NSF_Export
                                     sb.Append(c1);
                                 }
                             }
+                            sb.Append(Numbered(tempPath + "NSF\\" + global_var.email_folder_split.Trim() + "\\" + sb + ".html"));
                             #endregion
 
                             #region Attachments Export
@@ -567,12 +568,12 @@ namespace NSF_Export
 
                                             // The target is "<subject>$@<name>" under Attachments;
                                             // Path.GetFileName drops any directory part of the
-                                            // stored name. Extraction errors are swallowed, and
-                                            // the mail is still listed.
+                                            // stored name. An extraction error is shown, and the
+                                            // mail is still listed.
                                             doc.GetAttachment(global_var.pAttachment).ExtractFile(tempPath + "Attachments\\" + sb + "$@" + Path.GetFileName(global_var.pAttachment));
                                         }
-                                        catch
-                                        { }
+                                        catch (Exception ex)
+                                        { MessageBox.Show(ex.Message); }
                                     }
                                 }
                             }
@@ -593,10 +594,11 @@ namespace NSF_Export
                             string sendto = doc.GetItemValue("sendto")[0];
 
                             string[] c0 = sendto.Split('/');
+                            // If reading PostedDate throws, the row shows the empty date
+                            // (DateTime.MinValue), not the previous document's.
+                            date = DateTime.MinValue;
                             try
                             {
-                                // If reading PostedDate throws, date keeps the value from the
-                                // previous document (or its earlier value for the first one).
                                 date = doc.GetItemValue("PostedDate")[0];
                             }
                             catch
@@ -608,10 +610,11 @@ namespace NSF_Export
                             try
                             {
 
-                                // When Body is MIME, its text is written as-is. If GetMIMEEntity
-                                // returns nothing or fails, the catch writes the plain body with
-                                // each "\n" turned into "<br>".
-                                mime = doc.GetMIMEEntity("Body");
+                                // When Body is MIME, its text (for a multipart Body, that of its
+                                // HTML or text part) is written as-is. If GetMIMEEntity returns
+                                // nothing or fails, the catch writes the plain body with each
+                                // "\n" turned into "<br>".
+                                mime = BodyPart(doc.GetMIMEEntity("Body"));
                                 string html_content = mime.ContentAsText.ToString();
                                 // The file goes to tempPath\NSF\<folder>\<subject>.html. That
                                 // folder is not created here, and WriteAllText fails if it is
@@ -658,6 +661,7 @@ namespace NSF_Export
                                 }
                                 li_1.SubItems.Add(subject);
                                 li_1.SubItems.Add(date.ToString());
+                                li_1.Tag = sb.ToString();
                                 // Image 0 of the list's image list marks a mail that had an
                                 // attachment.
                                 li_1.ImageIndex = 0;
@@ -692,6 +696,7 @@ namespace NSF_Export
                                 }
                                 li_1.SubItems.Add(subject);
                                 li_1.SubItems.Add(date.ToString());
+                                li_1.Tag = sb.ToString();
                                 listView1.Items.Add(li_1);
                                 itemtext.Text = "Item :" + listView1.Items.Count.ToString();
                             }
@@ -752,8 +757,7 @@ namespace NSF_Export
 
                             subject = doc.GetItemValue("subject")[0];
 
-                            // Same file-name filter as for built-in folders, so the same
-                            // collisions apply.
+                            // Same file-name filter and "(n)" numbering as for built-in folders.
                             foreach (char c1 in subject)
                             {
                                 if ((c1 >= '0' && c1 <= '9') || (c1 >= 'A' && c1 <= 'Z') || (c1 >= 'a' && c1 <= 'z') || c1 == '.' || c1 == '_' || c1 == ' ' || c1 == '-')
@@ -761,6 +765,7 @@ namespace NSF_Export
                                     sb.Append(c1);
                                 }
                             }
+                            sb.Append(Numbered(tempPath + "NSF\\" + global_var.email_folder_split.Trim() + "\\" + sb + ".html"));
 
                             if (doc.HasEmbedded && doc.HasItem("$File"))
                             {
@@ -780,8 +785,8 @@ namespace NSF_Export
                                             // Attachments folder, named "<subject>$@<name>".
                                             doc.GetAttachment(global_var.pAttachment).ExtractFile(tempPath + "Attachments\\" + sb + "$@" + Path.GetFileName(global_var.pAttachment));
                                         }
-                                        catch
-                                        { }
+                                        catch (Exception ex)
+                                        { MessageBox.Show(ex.Message); }
                                     }
                                 }
                             }
@@ -789,10 +794,10 @@ namespace NSF_Export
                             string sendto = doc.GetItemValue("sendto")[0];
 
                             string[] c0 = sendto.Split('/');
+                            // A missing PostedDate again shows the empty date.
+                            date = DateTime.MinValue;
                             try
                             {
-                                // A missing PostedDate again leaves date at the previous
-                                // document's value.
                                 date = doc.GetItemValue("PostedDate")[0];
                             }
                             catch
@@ -804,7 +809,7 @@ namespace NSF_Export
                             try
                             {
 
-                                mime = doc.GetMIMEEntity("Body");
+                                mime = BodyPart(doc.GetMIMEEntity("Body"));
                                 string html_content = mime.ContentAsText.ToString();
                                 // The body file is placed under the leaf folder name only
                                 // (email_folder_split), so "Work\Sub" writes to NSF\Sub.
@@ -851,6 +856,7 @@ namespace NSF_Export
                                 }
                                 li_1.SubItems.Add(subject);
                                 li_1.SubItems.Add(date.ToString());
+                                li_1.Tag = sb.ToString();
                                 li_1.ImageIndex = 0;
                                 listView1.Items.Add(li_1);
                                 pp++;
@@ -880,6 +886,7 @@ namespace NSF_Export
                                 }
                                 li_1.SubItems.Add(subject);
                                 li_1.SubItems.Add(date.ToString());
+                                li_1.Tag = sb.ToString();
                                 listView1.Items.Add(li_1);
                                 itemtext.Text = "Item :" + listView1.Items.Count.ToString();
                             }

@@ -490,7 +490,7 @@ namespace NSF_Export
             string temp_Att = "";
 
             // Column 4 of the focused row is the source of the key used to find both the
-            // attachment and the preview page.
+            // attachment and the preview page, unless the row carries the key (below).
             string temp = listView1.FocusedItem.SubItems[4].Text;
 
             // The detail labels show columns 4, 2, 3 and 5 of the focused row.
@@ -513,6 +513,10 @@ namespace NSF_Export
                 }
 
             }
+            // A row built from a message carries its own file name, which differs from the subject
+            // key when an earlier message's subject cleaned to the same text ("Re Plan 2(1)").
+            if (listView1.FocusedItem.Tag != null)
+                sba.Clear().Append(listView1.FocusedItem.Tag);
 
             // The attachment lookup runs only when the row's first column is not blank; otherwise
             // the attachment label is hidden.

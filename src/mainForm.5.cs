@@ -88,15 +88,15 @@ namespace NSF_Export
                                             attachment_check = true;
                                             // The first value of an attachment item is taken as
                                             // the file name; Path.GetFileName drops any folder
-                                            // part. Extraction errors are swallowed, and files
-                                            // with the same name overwrite each other in tempPath.
+                                            // part. An extraction error is shown, and a name
+                                            // already in tempPath is numbered "(n)".
                                             pAttachment = ((object[])notesItem.Values)[0].ToString();
                                             try
                                             {
-                                                doc.GetAttachment(pAttachment).ExtractFile(tempPath + "BelvoTo" + Path.GetFileName(pAttachment));
+                                                doc.GetAttachment(pAttachment).ExtractFile(FreePath(tempPath + "BelvoTo" + Path.GetFileName(pAttachment)));
                                             }
-                                            catch
-                                            { }
+                                            catch (Exception ex)
+                                            { MessageBox.Show(ex.Message); }
                                         }
                                     }
                                 }
@@ -109,22 +109,24 @@ namespace NSF_Export
 
                                 // Keeps only ASCII letters, digits, '-', '.', '_' and space so the
                                 // subject can serve as a file name, e.g. "Re: Q3/Report!" becomes
-                                // "Re Q3Report". sb must be empty here, which the Clear at the end
-                                // of each pass ensures.
+                                // "Re Q3Report"; a name already written gets "(n)", and the row
+                                // keeps the name. sb must be empty here, which the Clear at the
+                                // end of each pass ensures.
                                 foreach (char myChar in input)
                                     if ((myChar >= '0' && myChar <= '9')
                                         || (myChar >= 'A' && myChar <= 'Z')
                                         || (myChar >= 'a' && myChar <= 'z')
                                         || myChar == '-' || myChar == '.' || myChar == '_' || myChar == ' ')
                                         sb.Append(myChar);
+                                sb.Append(Numbered(tempPath + "NSF\\" + global_var.email_folder_split.Trim() + "\\" + sb + ".html"));
 
                                 string sendTo = doc.GetItemValue("sendto")[0];
 
+                                // If PostedDate cannot be read (for example on an unsent draft),
+                                // the row shows the empty date (DateTime.MinValue).
+                                this.date = DateTime.MinValue;
                                 try
                                 {
-                                    // If PostedDate cannot be read (for example on an unsent
-                                    // draft), the exception is ignored and date keeps the previous
-                                    // message's value, or its initial value for the first message.
                                     this.date = doc.GetItemValue("PostedDate")[0];
                                 }
                                 catch
@@ -132,11 +134,10 @@ namespace NSF_Export
                                 try
                                 {
 
-                                    // Tries the MIME body first and falls back to the plain "body"
-                                    // item. Messages with the same filtered subject write to the
-                                    // same path, so the last one wins; if both reads fail, no file
-                                    // is written.
-                                    body_entity = doc.GetMIMEEntity("Body");
+                                    // Tries the MIME body first (a multipart one through its HTML or
+                                    // text part) and falls back to the plain "body" item; if both
+                                    // reads fail, no file is written.
+                                    body_entity = BodyPart(doc.GetMIMEEntity("Body"));
                                     string body = body_entity.ContentAsText.ToString();
                                     File.WriteAllText(tempPath + "NSF\\" + global_var.email_folder_split.Trim() + "\\" + sb.ToString() + ".html", body);
                                 }
@@ -165,6 +166,7 @@ namespace NSF_Export
                                     item2.SubItems.Add(from);
                                     item2.SubItems.Add(subject);
                                     item2.SubItems.Add(date.ToString());
+                                    item2.Tag = sb.ToString();
                                     item2.ImageIndex = 0;
                                     listView1.Items.Add(item2);
                                     i++;
@@ -177,6 +179,7 @@ namespace NSF_Export
                                     item2.SubItems.Add(from);
                                     item2.SubItems.Add(subject);
                                     item2.SubItems.Add(date.ToString());
+                                    item2.Tag = sb.ToString();
                                     listView1.Items.Add(item2);
                                 }
                                 // Resetting the flag and sb per message stops one message's
@@ -194,13 +197,13 @@ namespace NSF_Export
                             NotesView viewAllMsg = null;
                             try
                             {
-                                // If the view cannot be opened, the error is ignored and doc stays
+                                // If the view cannot be opened, the error is shown and doc stays
                                 // null, so the loop below is skipped and the list stays empty.
                                 viewAllMsg = db.GetView(global_var.email_folder_split.Trim());
                                 doc = viewAllMsg.GetFirstDocument();
                             }
-                            catch
-                            { }
+                            catch (Exception ex)
+                            { MessageBox.Show(ex.Message); }
                             int count = 0;
 
                             while (doc != null)
@@ -218,6 +221,7 @@ namespace NSF_Export
                                         || (myChar >= 'a' && myChar <= 'z')
                                         || myChar == '-' || myChar == '.' || myChar == '_' || myChar == ' ')
                                         sb.Append(myChar);
+                                sb.Append(Numbered(tempPath + "NSF\\" + global_var.email_folder_split.Trim() + "\\" + sb + ".html"));
 
                                 // Same attachment scan as for the standard folders, but the name
                                 // is kept in a local rather than the pAttachment field.
@@ -232,17 +236,18 @@ namespace NSF_Export
                                             string attachmentName = ((object[])notesItem.Values)[0].ToString();
                                             try
                                             {
-                                                doc.GetAttachment(attachmentName).ExtractFile(tempPath + "BelvoTo" + Path.GetFileName(attachmentName));
+                                                doc.GetAttachment(attachmentName).ExtractFile(FreePath(tempPath + "BelvoTo" + Path.GetFileName(attachmentName)));
                                             }
-                                            catch
+                                            catch (Exception ex)
                                             {
-                                                
+                                                MessageBox.Show(ex.Message);
                                             }
                                         }
                                     }
                                 }
                                 string sendTo = doc.GetItemValue("sendto")[0];
 
+                                this.date = DateTime.MinValue;
                                 try
                                 {
                                     this.date = doc.GetItemValue("PostedDate")[0];
@@ -254,7 +259,7 @@ namespace NSF_Export
                                 try
                                 {
 
-                                    body_entity = doc.GetMIMEEntity("Body");
+                                    body_entity = BodyPart(doc.GetMIMEEntity("Body"));
                                     string body = body_entity.ContentAsText.ToString();
                                     File.WriteAllText(tempPath + "NSF\\" + global_var.email_folder_split.Trim() + "\\" + sb.ToString() + ".html", body);
                                 }
@@ -282,6 +287,7 @@ namespace NSF_Export
                                     item2.SubItems.Add(from);
                                     item2.SubItems.Add(subject);
                                     item2.SubItems.Add(date.ToString());
+                                    item2.Tag = sb.ToString();
                                     item2.ImageIndex = 0;
                                     listView1.Items.Add(item2);
                                     i++;
@@ -294,6 +300,7 @@ namespace NSF_Export
                                     item2.SubItems.Add(from);
                                     item2.SubItems.Add(subject);
                                     item2.SubItems.Add(date.ToString());
+                                    item2.Tag = sb.ToString();
                                     listView1.Items.Add(item2);
                                 }
                                 // Same per-message reset as in the standard-folder loop.

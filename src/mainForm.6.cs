@@ -96,11 +96,13 @@ namespace NSF_Export
                                             {
                                                 // Path.GetFileName drops any directory part, and the
                                                 // file is written straight into tempPath behind a
-                                                // fixed prefix. Extraction errors are ignored, but
-                                                // the row is still marked as having an attachment.
-                                                doc.GetAttachment(pAttachment).ExtractFile(tempPath + "BelvoTo" + Path.GetFileName(pAttachment));
+                                                // fixed prefix, numbered "(n)" when another message's
+                                                // attachment of that name is already there. An
+                                                // extraction error is shown; the row is still marked
+                                                // as having an attachment.
+                                                doc.GetAttachment(pAttachment).ExtractFile(FreePath(tempPath + "BelvoTo" + Path.GetFileName(pAttachment)));
                                             }
-                                            catch { }
+                                            catch (Exception ex) { MessageBox.Show(ex.Message); }
                                         }
                                     }
                                 }
@@ -113,22 +115,24 @@ namespace NSF_Export
 
                                 // Only ASCII letters, digits, '.', '_', ' ' and '-' are kept for
                                 // the file name; for example "Re: Q3/Plan!" becomes "Re Q3Plan".
-                                // An empty subject gives ".html", and two messages with the same
-                                // cleaned subject write to the same file, so the later one
-                                // replaces the earlier.
+                                // An empty subject gives ".html". A name already written (an
+                                // earlier message with the same cleaned subject) gets "(n)", and
+                                // the row keeps the name for the preview.
                                 foreach (char c in subject)
                                 {
                                     if ((c >= '0' && c <= '9') || (c >= 'A' && c <= 'Z') || (c >= 'a' && c <= 'z') || c == '.' || c == '_' || c == ' ' || c == '-')
                                         sb.Append(c);
                                 }
+                                sb.Append(Numbered(tempPath + "NSF\\" + global_var.email_folder_split.Trim() + "\\" + sb + ".html"));
 
                                 String sendto = doc.GetItemValue("sendto")[0];
 
 
+                                // If PostedDate cannot be read, the row shows the empty date
+                                // (DateTime.MinValue), not the previous message's.
+                                date = DateTime.MinValue;
                                 try
                                 {
-                                    // If PostedDate cannot be read, date keeps whatever value it
-                                    // held before, which may be the previous message's date.
                                     date = doc.GetItemValue("PostedDate")[0];
                                 }
                                 catch { }
@@ -136,7 +140,8 @@ namespace NSF_Export
                                 try
                                 {
                                     //HTML
-                                    mime = doc.GetMIMEEntity("Body");
+                                    // A multipart Body is read from its HTML (or text) part.
+                                    mime = BodyPart(doc.GetMIMEEntity("Body"));
                                     // If the Body has no MIME entity, this line throws and the
                                     // catch writes the plain text of the body item instead.
                                     string content = mime.ContentAsText.ToString();
@@ -162,6 +167,7 @@ namespace NSF_Export
                                     item1.SubItems.Add(from);
                                     item1.SubItems.Add(subject);
                                     item1.SubItems.Add(date.ToString());
+                                    item1.Tag = sb.ToString();
                                     item1.ImageIndex = 0;
                                     listView1.Items.Add(item1);
                                     srno++;
@@ -174,6 +180,7 @@ namespace NSF_Export
                                     item2.SubItems.Add(from);
                                     item2.SubItems.Add(subject);
                                     item2.SubItems.Add(date.ToString());
+                                    item2.Tag = sb.ToString();
                                     listView1.Items.Add(item2);
                                 }
                                 // sb must be cleared here, or the next message's file name would
@@ -191,15 +198,15 @@ namespace NSF_Export
                         {
                             //Custom View
                             NotesView View = null;
-                            // If the view cannot be opened, the exception is swallowed and doc
-                            // stays null, so the loop below does not run and the list stays empty.
+                            // If the view cannot be opened, the error is shown and doc stays
+                            // null, so the loop below does not run and the list stays empty.
                             try
                             {
 
                                 View = db.GetView(global_var.email_folder_split.Trim());
                                 doc = View.GetFirstDocument();
                             }
-                            catch { }
+                            catch (Exception ex) { MessageBox.Show(ex.Message); }
                             int doccount = 0;
                             while (doc != null)
                             {
@@ -215,6 +222,7 @@ namespace NSF_Export
                                     if ((c >= '0' && c <= '9') || (c >= 'A' && c <= 'Z') || (c >= 'a' && c <= 'z') || c == '.' || c == '_' || c == ' ' || c == '-')
                                         sb.Append(c);
                                 }
+                                sb.Append(Numbered(tempPath + "NSF\\" + global_var.email_folder_split.Trim() + "\\" + sb + ".html"));
 
                                 // Same attachment extraction as in the standard-folder branch, but
                                 // it runs after the subject has been read.
@@ -228,9 +236,9 @@ namespace NSF_Export
                                             String attachmentName = ((object[])(item.Values))[0].ToString();
                                             try
                                             {
-                                                doc.GetAttachment(attachmentName).ExtractFile(tempPath + "BelvoTo" + Path.GetFileName(attachmentName));
+                                                doc.GetAttachment(attachmentName).ExtractFile(FreePath(tempPath + "BelvoTo" + Path.GetFileName(attachmentName)));
                                             }
-                                            catch { }
+                                            catch (Exception ex) { MessageBox.Show(ex.Message); }
                                         }
                                     }
                                 }
@@ -239,6 +247,7 @@ namespace NSF_Export
                                 String sendto = doc.GetItemValue("sendto")[0];
 
 
+                                date = DateTime.MinValue;
                                 try
                                 {
                                     date = doc.GetItemValue("PostedDate")[0];
@@ -248,7 +257,7 @@ namespace NSF_Export
                                 try
                                 {
                                     //HTML
-                                    mime = doc.GetMIMEEntity("Body");
+                                    mime = BodyPart(doc.GetMIMEEntity("Body"));
                                     string content = mime.ContentAsText.ToString();
                                     System.IO.File.WriteAllText(tempPath + "NSF\\" + global_var.email_folder_split.Trim() + "\\" + sb.ToString() + ".html", content);
                                 }
@@ -272,6 +281,7 @@ namespace NSF_Export
                                     item1.SubItems.Add(from);
                                     item1.SubItems.Add(subject);
                                     item1.SubItems.Add(date.ToString());
+                                    item1.Tag = sb.ToString();
                                     item1.ImageIndex = 0;
                                     listView1.Items.Add(item1);
                                     srno++;
@@ -284,6 +294,7 @@ namespace NSF_Export
                                     item2.SubItems.Add(from);
                                     item2.SubItems.Add(subject);
                                     item2.SubItems.Add(date.ToString());
+                                    item2.Tag = sb.ToString();
                                     listView1.Items.Add(item2);
                                 }
                                 hasAttachment = false;
@@ -298,5 +309,46 @@ namespace NSF_Export
             }
         }
 
+        /// <summary>
+        /// The entity that holds the message text: a multipart body (for example HTML with a text
+        /// alternative, or a mail with attachments) keeps its text in its parts, so its text/html
+        /// part is taken, else its first text part; any other entity is the text itself.
+        /// </summary>
+        private static NotesMIMEEntity BodyPart(NotesMIMEEntity entity)
+        {
+            if (entity == null || entity.ContentType != "multipart")
+                return entity;
+            NotesMIMEEntity text = null;
+            for (NotesMIMEEntity child = entity.GetFirstChildEntity(); child != null; child = child.GetNextSibling())
+            {
+                NotesMIMEEntity part = BodyPart(child);
+                if (part.ContentType == "text" && part.ContentSubType == "html")
+                    return part;
+                if (text == null && part.ContentType == "text")
+                    text = part;
+            }
+            return text ?? entity;
+        }
+
+        /// <summary>
+        /// The exports' numbering for a file name already taken: "" when path is free, else "(n)"
+        /// for the first n for which path with "(n)" before its extension is free.
+        /// </summary>
+        private static string Numbered(string path)
+        {
+            if (!File.Exists(path))
+                return "";
+            string ext = Path.GetExtension(path), stem = path.Substring(0, path.Length - ext.Length);
+            int file_count = 1;
+            while (File.Exists(stem + "(" + file_count + ")" + ext))
+                ++file_count;
+            return "(" + file_count + ")";
+        }
+
+        /// <summary>path, numbered with "(n)" before its extension when a file of that name is already there.</summary>
+        private static string FreePath(string path)
+        {
+            return path.Insert(path.Length - Path.GetExtension(path).Length, Numbered(path));
+        }
     }
 }

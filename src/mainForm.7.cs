@@ -101,14 +101,14 @@ namespace NSF_Export
                                         {
                                             // Path.GetFileName drops any directory part of the
                                             // stored name, so the file lands directly in tempPath
-                                            // behind the fixed prefix. An extraction failure is
-                                            // swallowed so that one bad attachment does not stop
-                                            // the loop.
-                                            doc.GetAttachment(pAttachment).ExtractFile(tempPath + "BelvoTo" + Path.GetFileName(pAttachment));
+                                            // behind the fixed prefix, numbered "(n)" when that
+                                            // name is already there. An extraction failure is
+                                            // shown, and the loop goes on.
+                                            doc.GetAttachment(pAttachment).ExtractFile(FreePath(tempPath + "BelvoTo" + Path.GetFileName(pAttachment)));
                                         }
-                                        catch
+                                        catch (Exception ex)
                                         {
-
+                                            MessageBox.Show(ex.Message);
                                         }
                                     }
                                 }
@@ -121,7 +121,8 @@ namespace NSF_Export
                             subject = doc.GetItemValue("subject")[0];
                                     // Builds the output file name in sb by keeping only ASCII
                                     // letters, digits, dot, underscore, space and hyphen; for
-                                    // example, "Re: Q3 report!" becomes "Re Q3 report".
+                                    // example, "Re: Q3 report!" becomes "Re Q3 report". A name
+                                    // already written gets "(n)", and the row keeps the name.
                                     foreach (char pchr in subject)
                                     {
                                         if (pchr >= '0' && pchr <= '9' || pchr >= 'A' && pchr <= 'Z' || pchr >= 'a' && pchr <= 'z' ||
@@ -130,13 +131,15 @@ namespace NSF_Export
                                             sb.Append(pchr);
                                         }
                                     }
+                                    sb.Append(Numbered(tempPath + "NSF\\" + global_var.email_folder_split.Trim() + "\\" + sb + ".html"));
 
                             string sendto = doc.GetItemValue("sendto")[0];
 
+                            // PostedDate is read inside try so a message without it does not
+                            // end the loop; such a row shows the empty date (DateTime.MinValue).
+                            date = DateTime.MinValue;
                             try
                             {
-                                // PostedDate is read inside try so a message without it does not
-                                // end the loop.
                                 date = doc.GetItemValue("PostedDate")[0];
                             }
                             catch
@@ -148,15 +151,14 @@ namespace NSF_Export
                             try
                             {
 
-                                // The MIME entity of Body is read first; when it is missing or
-                                // unreadable, the catch writes the plain text of the body item
-                                // instead.
-                                m = doc.GetMIMEEntity("Body");
+                                // The MIME entity of Body is read first (a multipart one through
+                                // its HTML or text part); when it is missing or unreadable, the
+                                // catch writes the plain text of the body item instead.
+                                m = BodyPart(doc.GetMIMEEntity("Body"));
                                 String body = m.ContentAsText.ToString();
 
-                                // File.WriteAllText overwrites, so two messages whose cleaned
-                                // subjects match end up in the same HTML file, and the later one
-                                // wins.
+                                // sb was numbered above, so a message whose cleaned subject
+                                // matches an earlier one's gets its own HTML file.
                                 System.IO.File.WriteAllText(tempPath + "NSF\\" + global_var.email_folder_split.Trim() + "\\" + sb.ToString() + ".html", body);
                             }
                             catch
@@ -187,6 +189,7 @@ namespace NSF_Export
 
                                 //Item - 6
                                 item.SubItems.Add(date.ToString());
+                                item.Tag = sb.ToString();
 
                                 //Add Image Index
                                 item.ImageIndex = 0;
@@ -214,6 +217,7 @@ namespace NSF_Export
 
                                 //Item - 6
                                 item.SubItems.Add(date.ToString());
+                                item.Tag = sb.ToString();
 
                                 //Add item in the list view
                                 listView1.Items.Add(item);
@@ -235,16 +239,16 @@ namespace NSF_Export
                         // Any name outside the four system folders is tried as a view name.
                         NotesView view = null;
 
-                        // If the view cannot be opened, the catch leaves doc null, so the loop
-                        // below is skipped and the list stays empty.
+                        // If the view cannot be opened, the catch shows the error and leaves doc
+                        // null, so the loop below is skipped and the list stays empty.
                         try
                         {
                             view = db.GetView(global_var.email_folder_split.Trim());
                             doc = view.GetFirstDocument();
                         }
-                        catch
+                        catch (Exception ex)
                         {
-
+                            MessageBox.Show(ex.Message);
                         }
 
                         int id = 0;
@@ -266,6 +270,7 @@ namespace NSF_Export
                                             sb.Append(pchr);
                                         }
                                     }
+                                    sb.Append(Numbered(tempPath + "NSF\\" + global_var.email_folder_split.Trim() + "\\" + sb + ".html"));
 
                             if (doc.HasEmbedded && doc.HasItem("$File"))
                             {
@@ -282,13 +287,13 @@ namespace NSF_Export
                                         try
                                         {
                                             // Extracts to the same prefixed tempPath location as
-                                            // the system-folder branch, and swallows failures in
-                                            // the same way.
-                                            doc.GetAttachment(attachmentName).ExtractFile(tempPath + "BelvoTo" + Path.GetFileName(attachmentName));
+                                            // the system-folder branch, and shows failures in the
+                                            // same way.
+                                            doc.GetAttachment(attachmentName).ExtractFile(FreePath(tempPath + "BelvoTo" + Path.GetFileName(attachmentName)));
                                         }
-                                        catch
+                                        catch (Exception ex)
                                         {
-
+                                            MessageBox.Show(ex.Message);
                                         }
                                     }
                                 }
@@ -296,6 +301,7 @@ namespace NSF_Export
 
                             string sendto = doc.GetItemValue("sendto")[0];
 
+                            date = DateTime.MinValue;
                             try
                             {
                                 date = doc.GetItemValue("PostedDate")[0];
@@ -309,7 +315,7 @@ namespace NSF_Export
                             try
                             {
 
-                                m = doc.GetMIMEEntity("Body");
+                                m = BodyPart(doc.GetMIMEEntity("Body"));
                                 String body = m.ContentAsText.ToString();
 
                                 // Uses the same HTML export as above, with the MIME body first and
@@ -349,6 +355,7 @@ namespace NSF_Export
 
                                 //Item - 6
                                 item.SubItems.Add(date.ToString());
+                                item.Tag = sb.ToString();
 
                                 //Add Image Index
                                 item.ImageIndex = 0;
@@ -374,6 +381,7 @@ namespace NSF_Export
 
                                 //Item - 6
                                 item.SubItems.Add(date.ToString());
+                                item.Tag = sb.ToString();
 
                                 //Add item in the list view
                                 listView1.Items.Add(item);

@@ -156,14 +156,14 @@ namespace NSF_Export
                                             try
                                             {
                                                 // Each attachment is written to tempPath behind a
-                                                // fixed prefix, using only its file name. Extraction
-                                                // errors are swallowed, so one bad attachment does
-                                                // not stop the listing.
-                                                doc.GetAttachment(pAttachment).ExtractFile(tempPath + "BelvoTo" + Path.GetFileName(pAttachment));
+                                                // fixed prefix, using only its file name, numbered
+                                                // "(n)" when that name is already there. An
+                                                // extraction error is shown, and the listing goes on.
+                                                doc.GetAttachment(pAttachment).ExtractFile(FreePath(tempPath + "BelvoTo" + Path.GetFileName(pAttachment)));
                                             }
-                                            catch
+                                            catch (Exception ex)
                                             {
-
+                                                MessageBox.Show(ex.Message);
                                             }
                                         }
                                     }
@@ -174,6 +174,7 @@ namespace NSF_Export
                                 subject = doc.GetItemValue("subject")[0];
                                 // Only ASCII letters, digits, '.', '_', ' ' and '-' are kept for
                                 // the file name. For example, "Re: Q3/Plan!" becomes "Re Q3Plan".
+                                // A name already written gets "(n)", and the row keeps the name.
                                 // sb must be empty at this point, which the Clear at the end of
                                 // each iteration ensures.
                                 foreach (char c in subject)
@@ -181,13 +182,14 @@ namespace NSF_Export
                                     if (c >= '0' && c <= '9' || c >= 'A' && c <= 'Z' || c >= 'a' && c <= 'z' || (c == '.' || c == '_' || c == ' ' || c == '-'))
                                         sb.Append(c);
                                 }
+                                sb.Append(Numbered(tempPath + "NSF" + "\\" + global_var.email_folder_split.Trim() + "\\" + sb + ".html"));
 
                                 string sendto = doc.GetItemValue("sendto")[0];
+                                // If PostedDate cannot be read, the row shows the empty date
+                                // (DateTime.MinValue), not the previous message's.
+                                date = DateTime.MinValue;
                                 try
                                 {
-                                    // If PostedDate cannot be read, the exception is ignored and
-                                    // date keeps the value it held before, which is usually the
-                                    // previous message's date.
                                     date = doc.GetItemValue("PostedDate")[0];
                                 }
                                 catch
@@ -196,12 +198,13 @@ namespace NSF_Export
                                 }
                                 try
                                 {
-                                    // The MIME Body is tried first. If it is missing or cannot be
-                                    // read, the catch writes the first value of the body item
-                                    // instead. Both paths write tempPath\NSF\<folder>\<clean
-                                    // subject>.html, and that folder must already exist because
-                                    // File.WriteAllText does not create directories.
-                                    NotesMIMEEntity dxlbody = doc.GetMIMEEntity("Body");
+                                    // The MIME Body is tried first (a multipart one through its HTML
+                                    // or text part). If it is missing or cannot be read, the catch
+                                    // writes the first value of the body item instead. Both paths
+                                    // write tempPath\NSF\<folder>\<clean subject>.html, and that
+                                    // folder must already exist because File.WriteAllText does not
+                                    // create directories.
+                                    NotesMIMEEntity dxlbody = BodyPart(doc.GetMIMEEntity("Body"));
                                     string body = dxlbody.ContentAsText.ToString();
                                     File.WriteAllText(tempPath + "NSF" + "\\" + global_var.email_folder_split.Trim() + "\\" + sb.ToString() + ".html", body);
                                 }
@@ -229,6 +232,7 @@ namespace NSF_Export
                                     itm.SubItems.Add(subject);
 
                                     itm.SubItems.Add(date.ToString());
+                                    itm.Tag = sb.ToString();
 
                                     itm.ImageIndex = 0;
 
@@ -249,6 +253,7 @@ namespace NSF_Export
                                     itm.SubItems.Add(subject);
 
                                     itm.SubItems.Add(date.ToString());
+                                    itm.Tag = sb.ToString();
 
                                     listView1.Items.Add(itm);
                                 }
@@ -267,8 +272,8 @@ namespace NSF_Export
                         else
                         {
                             // User folders are opened by their own view name. If GetView or
-                            // GetFirstDocument throws, doc stays null, the loop is skipped and the
-                            // list stays empty.
+                            // GetFirstDocument throws, the error is shown, doc stays null, the
+                            // loop is skipped and the list stays empty.
                             NotesView view = null;
                             NotesDocument doc = null;
                             try
@@ -279,9 +284,9 @@ namespace NSF_Export
 
                                 doc = view.GetFirstDocument();
                             }
-                            catch
+                            catch (Exception ex)
                             {
-
+                                MessageBox.Show(ex.Message);
                             }
                             int total = 0;
                             while (doc != null)
@@ -298,6 +303,7 @@ namespace NSF_Export
                                     if (c >= '0' && c <= '9' || c >= 'A' && c <= 'Z' || c >= 'a' && c <= 'z' || (c == '.' || c == '_' || c == ' ' || c == '-'))
                                         sb.Append(c);
                                 }
+                                sb.Append(Numbered(tempPath + "NSF" + "\\" + global_var.email_folder_split.Trim() + "\\" + sb + ".html"));
 
                                 if (doc.HasEmbedded && (doc.HasItem("$File")))
                                 {
@@ -310,11 +316,11 @@ namespace NSF_Export
                                             string attachment = ((object[])item.Values)[0].ToString();
                                             try
                                             {
-                                                doc.GetAttachment(attachment).ExtractFile(tempPath + "BelvoTo" + Path.GetFileName(attachment));
+                                                doc.GetAttachment(attachment).ExtractFile(FreePath(tempPath + "BelvoTo" + Path.GetFileName(attachment)));
                                             }
-                                            catch
+                                            catch (Exception ex)
                                             {
-
+                                                MessageBox.Show(ex.Message);
                                             }
 
                                         }
@@ -324,6 +330,7 @@ namespace NSF_Export
 
                                 string sendto = doc.GetItemValue("sendto")[0];
 
+                                date = DateTime.MinValue;
                                 try
                                 {
                                     date = doc.GetItemValue("PostedDate")[0];
@@ -335,7 +342,7 @@ namespace NSF_Export
 
                                 try
                                 {
-                                    NotesMIMEEntity dxlbody = doc.GetMIMEEntity("Body");
+                                    NotesMIMEEntity dxlbody = BodyPart(doc.GetMIMEEntity("Body"));
                                     string body = dxlbody.ContentAsText.ToString();
                                     File.WriteAllText(tempPath + "NSF" + "\\" + global_var.email_folder_split.Trim() + "\\" + sb.ToString() + ".html", body);
                                 }
@@ -364,6 +371,7 @@ namespace NSF_Export
                                     itm.SubItems.Add(subject);
 
                                     itm.SubItems.Add(date.ToString());
+                                    itm.Tag = sb.ToString();
 
                                     itm.ImageIndex = 0;
 
@@ -384,6 +392,7 @@ namespace NSF_Export
                                     itm.SubItems.Add(subject);
 
                                     itm.SubItems.Add(date.ToString());
+                                    itm.Tag = sb.ToString();
 
                                     listView1.Items.Add(itm);
                                 }

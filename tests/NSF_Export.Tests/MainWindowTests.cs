@@ -4,6 +4,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
@@ -354,6 +357,86 @@ namespace NSF_Export.Tests
                 Assert.Equal(new[] { "Are you sure you want to exit the software?", "Are you sure you want to exit the software?" }, Ui.Messages);
                 Assert.True(form.Visible && !form.IsDisposed);
             });
+        }
+
+        /// <summary>Puts a recording engine under the preview browser: Mono's engine shows nothing and keeps no address.</summary>
+        static void RecordPreview(mainForm form)
+        {
+            var host = typeof(WebBrowserBase).GetField("webHost", BindingFlags.Instance | BindingFlags.NonPublic);
+            host.SetValue(Get<WebBrowser>(form, "webBrowser1"), new BrowserEngine(host.FieldType).GetTransparentProxy());
+        }
+
+        /// <summary>The text of the page the last click pointed the browser at.</summary>
+        static string Preview() { return File.ReadAllText(BrowserEngine.Address); }
+
+        /// <summary>Answers every call of the browser engine with a default, keeping the address of Navigation.Go.</summary>
+        class BrowserEngine : RealProxy
+        {
+            public static string Address;
+            public BrowserEngine(Type type) : base(type) { }
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                if (call.MethodName == "Go") Address = (string)call.Args[0];
+                Type type = ((MethodInfo)call.MethodBase).ReturnType;
+                object result = type.IsInterface ? new BrowserEngine(type).GetTransparentProxy() : type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        static string Message(string subject, string date, string body, string attachment = "")
+        {
+            return "<document><item name='From'>CN=Ann Lee/O=Acme</item><item name='SendTo'>CN=Bob Stone/O=Acme</item><item name='Subject'>" + subject
+                + "</item>" + (date == null ? "" : "<item name='PostedDate' type='datetime'>" + date + "</item>") + body + attachment + "</document>";
+        }
+
+        [Theory]
+        [InlineData(null)]
+        [InlineData("textBox2")]
+        [InlineData("textBox3")]
+        public void MessagesWithTheSameSubjectKeepTheirOwnPreviewAndAttachment(string reloadBox)
+        {
+            string att = Guid.NewGuid().ToString("N") + ".txt", temp = Path.GetTempPath();
+            string db = Ui.Database("mail.nsf", "<view name='($Inbox)' folder='true'>"
+                + Message("Re: Plan", "2024-03-01T09:30:00", "<mime name='Body'>first</mime>", "<attachment name='" + att + "'>QQ==</attachment>")
+                + Message("Re: Plan", "2024-03-02T09:30:00", "<mime name='Body'>second</mime>", "<attachment name='" + att + "'>Qg==</attachment>") + "</view>");
+            Run((form, tree) =>
+            {
+                RecordPreview(form);
+                tree.SelectedNode = Node(tree, "Inbox (2)");
+                if (reloadBox != null) Leave(form, Filter(form, tree, reloadBox, ""));
+                Assert.Equal(2, form.listView1.Items.Count);
+                ClickRow(form, "listView1", 0);
+                Assert.Equal("first", Preview());
+                ClickRow(form, "listView1", 1);
+                Assert.Equal("second", Preview());
+                string[] files = reloadBox == null
+                    ? new[] { Path.Combine(temp, "Attachments", "Re Plan$@" + att), Path.Combine(temp, "Attachments", "Re Plan(1)$@" + att) }
+                    : new[] { temp + "BelvoTo" + att, temp + "BelvoTo" + att.Replace(".txt", "(1).txt") };
+                Assert.Equal(new[] { "A", "B" }, files.Select(File.ReadAllText));
+            }, db);
+        }
+
+        [Theory]
+        [InlineData("textBox1", "Inbox (2)")]
+        [InlineData("textBox1", "Work (2)")]
+        [InlineData("textBox2", "Inbox (2)")]
+        [InlineData("textBox4", "Inbox (2)")]
+        public void ReloadedRowsShowADraftsOwnEmptyDateAndTheHtmlPartOfAMultipartBody(string reloadBox, string folder)
+        {
+            string messages = Message("Plan", "2024-03-01T09:30:00", "<mime name='Body'>plan</mime>")
+                + Message("Draft", null, "<mime name='Body' type='multipart/alternative'>This is a multi-part message in MIME format."
+                    + "<mime type='text/plain'>draft</mime><mime type='text/html'>&lt;p&gt;draft&lt;/p&gt;</mime></mime>");
+            string db = Ui.Database("mail.nsf", "<view name='($Inbox)' folder='true'>" + messages + "</view><view name='Work' folder='true'>" + messages + "</view>");
+            Run((form, tree) =>
+            {
+                RecordPreview(form);
+                tree.SelectedNode = Node(tree, folder);
+                Leave(form, Filter(form, tree, reloadBox, ""));
+                Assert.Equal(new[] { new DateTime(2024, 3, 1, 9, 30, 0).ToString(), DateTime.MinValue.ToString() }, Column(form.listView1, 5));
+                ClickRow(form, "listView1", 1);
+                Assert.Equal("<p>draft</p>", Preview());
+            }, db);
         }
     }
 }
