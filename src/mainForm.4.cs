@@ -488,6 +488,9 @@ namespace NSF_Export
             // The attachment name stays empty unless a file in the Attachments folder matches, so
             // the label can show "Attachments : " with nothing after it.
             string temp_Att = "";
+            // The blank row the list holds after start has no columns to show.
+            if (listView1.FocusedItem.SubItems.Count < 6)
+                return;
 
             // Column 4 of the focused row is the source of the key used to find both the
             // attachment and the preview page, unless the row carries the key (below).

@@ -438,5 +438,15 @@ namespace NSF_Export.Tests
                 Assert.Equal("<p>draft</p>", Preview());
             }, db);
         }
+
+        [Fact]
+        public void ClickingTheBlankRowShownAtStartShowsNoMessage()
+        {
+            Run((form, tree) =>
+            {
+                ClickRow(form, "listView1", 0);
+                Assert.False(Get<Panel>(form, "panel5").Visible);
+            });
+        }
     }
 }
