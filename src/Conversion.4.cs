@@ -25,7 +25,7 @@ namespace NSF_Export
         {
             Aspose.Email.License nl = new Aspose.Email.License(); 
             nl.SetLicense("Aspose.Email.lic");            
-            global_var.nsf_name = Path.GetFileNameWithoutExtension(global_var.nsf_file_path);
+            global_var.nsf_name = Path.GetFileNameWithoutExtension(global_var.chk_folder[0, 0]);
             
                 int i = 0;
                 if (global_var.stp == false)

@@ -344,11 +344,14 @@ namespace NSF_Export.Tests
             }, new[] { mail }, "Inbox (4)", "ToDo (2)");
         }
 
+        // The one PDF is made from the exported database's pages, not from the database viewed last.
         [Fact]
         public void PdfAllMailsInOneWithAttachmentsEmbedded()
         {
             Run((form, tree) =>
             {
+                tree.SelectedNode = All(tree.Nodes).First(n => n.Text.StartsWith("My Contacts")); // another database viewed last
+                Tick(form, tree.Nodes[1], false);
                 string dir = Export(form, d => { Format(d, "pdfChk"); Get<RadioButton>(d, "radioButton13").Checked = true; });
                 Assert.Equal(new[] { "mail.pdf" }, Files(dir));
                 Assert.Equal(4, new PdfReader(Path.Combine(dir, "mail.pdf")).NumberOfPages);
@@ -357,7 +360,7 @@ namespace NSF_Export.Tests
                 var embedded = Embedded(dir, "mail.pdf");
                 Assert.Equal(new[] { "invoice.csv", "notes.txt", "plan.txt" }, embedded.Keys.OrderBy(k => k));
                 Assert.StartsWith("Phase 1: design", embedded["plan.txt"]);
-            }, new[] { mail }, "Inbox (4)");
+            }, new[] { mail, names }, "Inbox (4)");
         }
 
         [Fact]
