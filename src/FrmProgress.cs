@@ -193,4 +193,26 @@ namespace NSF_Export
             btnStop.Enabled = false;
         }
     }
+
+    /// <summary>
+    /// The routines run on the worker thread above and end in MessageBox.Show; by its name in this
+    /// namespace this class takes those calls and shows each box on the UI thread, as a worker
+    /// thread that draws text while the UI thread draws corrupts Mono's text drawing (libgdiplus)
+    /// and ends the program.
+    /// </summary>
+    static class MessageBox
+    {
+        public static DialogResult Show(string text)
+        {
+            return Show(text, "", MessageBoxButtons.OK, MessageBoxIcon.None);
+        }
+
+        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            Form main = Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
+            if (main != null && main.InvokeRequired)
+                return (DialogResult)main.Invoke((Func<DialogResult>)(() => Show(text, caption, buttons, icon)));
+            return System.Windows.Forms.MessageBox.Show(text, caption, buttons, icon);
+        }
+    }
 }

@@ -95,6 +95,10 @@ namespace NSF_Export.Tests
                 finally
                 {
                     foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) f.Dispose();
+                    // Finalizers free drawing objects (libgdiplus) that are not safe to free while this
+                    // thread draws: run them now, while it waits.
+                    GC.Collect();
+                    GC.WaitForPendingFinalizers();
                     done.Set();
                 }
             }));
