@@ -239,15 +239,7 @@ namespace NSF_Export
                                                                 string[] split_from = s_from.Split('<');
                                                                                
                                                                 string pdf_name = foldername + sb.ToString() + email_PostedDate;
-                                                                if (File.Exists(pdf_name + ".pdf"))
-                                                                {
-                                                                    email_count_ = 1;
-                                                                    while (File.Exists(pdf_name + "(" + email_count_.ToString() + ").pdf"))
-                                                                    {
-                                                                        email_count_ += 1;
-                                                                    }
-                                                                    pdf_name += "(" + email_count_.ToString() + ")";
-                                                                }
+                                                                pdf_name += mainForm.Numbered(pdf_name + ".pdf");
                                                                 File.WriteAllBytes(pdf_name + ".pdf", pdfBytes);
                                                                 if (doc.HasEmbedded && doc.HasItem("$File"))
                                                                 {
@@ -282,15 +274,7 @@ namespace NSF_Export
                                                                 string[] split_from = (s_from.Contains("<") ? s_from : "<" + s_from.Replace("/", "").Replace("\\", "")).Split('<');
                                                                 
                                                                 string pdf_name = foldername + split_from[1].Replace(">", "") + sb.ToString() + email_PostedDate;
-                                                                if (File.Exists(pdf_name + ".pdf"))
-                                                                {
-                                                                    email_count_ = 1;
-                                                                    while (File.Exists(pdf_name + "(" + email_count_.ToString() + ").pdf"))
-                                                                    {
-                                                                        email_count_ += 1;
-                                                                    }
-                                                                    pdf_name += "(" + email_count_.ToString() + ")";
-                                                                }
+                                                                pdf_name += mainForm.Numbered(pdf_name + ".pdf");
                                                                 File.WriteAllBytes(pdf_name + ".pdf", pdfBytes);
                                                                 if (doc.HasEmbedded && doc.HasItem("$File"))
                                                                 {
@@ -325,15 +309,7 @@ namespace NSF_Export
                                                                 string[] split_from = (s_from.Contains("<") ? s_from : "<" + s_from.Replace("/", "").Replace("\\", "")).Split('<');
                                                                 
                                                                 string pdf_name = foldername + email_PostedDate + split_from[1].Replace(">", "") + sb.ToString();
-                                                                if (File.Exists(pdf_name + ".pdf"))
-                                                                {
-                                                                    email_count_ = 1;
-                                                                    while (File.Exists(pdf_name + "(" + email_count_.ToString() + ").pdf"))
-                                                                    {
-                                                                        email_count_ += 1;
-                                                                    }
-                                                                    pdf_name += "(" + email_count_.ToString() + ")";
-                                                                }
+                                                                pdf_name += mainForm.Numbered(pdf_name + ".pdf");
                                                                 File.WriteAllBytes(pdf_name + ".pdf", pdfBytes);
                                                                 if (doc.HasEmbedded && doc.HasItem("$File"))
                                                                 {
@@ -368,15 +344,7 @@ namespace NSF_Export
                                                                 string[] split_from = (s_from.Contains("<") ? s_from : "<" + s_from.Replace("/", "").Replace("\\", "")).Split('<');
                                                                
                                                                 string pdf_name = foldername + email_PostedDate + sb.ToString() + split_from[1].Replace(">", "");
-                                                                if (File.Exists(pdf_name + ".pdf"))
-                                                                {
-                                                                    email_count_ = 1;
-                                                                    while (File.Exists(pdf_name + "(" + email_count_.ToString() + ").pdf"))
-                                                                    {
-                                                                        email_count_ += 1;
-                                                                    }
-                                                                    pdf_name += "(" + email_count_.ToString() + ")";
-                                                                }
+                                                                pdf_name += mainForm.Numbered(pdf_name + ".pdf");
                                                                 File.WriteAllBytes(pdf_name + ".pdf", pdfBytes);
                                                                 if (doc.HasEmbedded && doc.HasItem("$File"))
                                                                 {
@@ -411,15 +379,7 @@ namespace NSF_Export
                                                                 string[] split_from = (s_from.Contains("<") ? s_from : "<" + s_from.Replace("/", "").Replace("\\", "")).Split('<');
 
                                                                 string pdf_name = foldername + email_PostedDate + sb.ToString() + split_from[1].Replace(">", "");
-                                                                if (File.Exists(pdf_name + ".pdf"))
-                                                                {
-                                                                    email_count_ = 1;
-                                                                    while (File.Exists(pdf_name + "(" + email_count_.ToString() + ").pdf"))
-                                                                    {
-                                                                        email_count_ += 1;
-                                                                    }
-                                                                    pdf_name += "(" + email_count_.ToString() + ")";
-                                                                }
+                                                                pdf_name += mainForm.Numbered(pdf_name + ".pdf");
                                                                 File.WriteAllBytes(pdf_name + ".pdf", pdfBytes);
                                                                 if (doc.HasEmbedded && doc.HasItem("$File"))
                                                                 {
@@ -454,15 +414,7 @@ namespace NSF_Export
                                                                 string[] split_from = s_from.Split('<');
                                                                
                                                                 string pdf_name = foldername + email_PostedDate + sb.ToString();
-                                                                if (File.Exists(pdf_name + ".pdf"))
-                                                                {
-                                                                    email_count_ = 1;
-                                                                    while (File.Exists(pdf_name + "(" + email_count_.ToString() + ").pdf"))
-                                                                    {
-                                                                        email_count_ += 1;
-                                                                    }
-                                                                    pdf_name += "(" + email_count_.ToString() + ")";
-                                                                }
+                                                                pdf_name += mainForm.Numbered(pdf_name + ".pdf");
                                                                 File.WriteAllBytes(pdf_name + ".pdf", pdfBytes);
                                                                 if (doc.HasEmbedded && doc.HasItem("$File"))
                                                                 {

@@ -334,7 +334,7 @@ namespace NSF_Export
         /// The exports' numbering for a file name already taken: "" when path is free, else "(n)"
         /// for the first n for which path with "(n)" before its extension is free.
         /// </summary>
-        private static string Numbered(string path)
+        internal static string Numbered(string path)
         {
             if (!File.Exists(path))
                 return "";
