@@ -183,13 +183,17 @@ namespace NSF_Export.Tests
                     Get<CheckBox>(dialog, "emlChk").Checked = false;
                     Get<ComboBox>(dialog, "comboBox1").Text = "Subject";
                     convert.PerformClick(); // no format
+                    Get<RadioButton>(dialog, "radioButton2").Checked = true;
+                    convert.PerformClick(); // contacts, no format
+                    Get<RadioButton>(dialog, "radioButton3").Checked = true;
+                    convert.PerformClick(); // calendar, no format
                     dialog.Close();
                     timer.Start();
                 };
                 timer.Start();
                 form.button4.PerformClick();
                 timer.Stop();
-                Assert.Equal(new[] { "Please select saving location...", "Please select input File naming options...", "select output format" }, Ui.Messages);
+                Assert.Equal(new[] { "Please select saving location...", "Please select input File naming options...", "select output format", "select output format", "select output format" }, Ui.Messages);
                 Assert.Empty(Directory.GetFileSystemEntries(output));
             }, new[] { mail });
         }
@@ -616,34 +620,6 @@ namespace NSF_Export.Tests
                 Assert.StartsWith("Conversion Done Successfully!", Ui.Messages[2]);
                 Assert.Equal(new[] { "Pay the invoice" }, Items(Pst(dir, "PST", "mail.pst"), "Tasks", "task"));
             }, new[] { mail }, "ToDo (2)");
-        }
-
-        [Fact]
-        public void ExportDialogAsksForAFormatInContactAndCalendarMode()
-        {
-            Run((form, tree) =>
-            {
-                string output = Ui.NewFolder();
-                var timer = new Timer { Interval = 100 };
-                timer.Tick += (s, e) =>
-                {
-                    var dialog = Application.OpenForms.OfType<Eml_saving>().FirstOrDefault();
-                    if (dialog == null) { global_var.wait = false; return; }
-                    timer.Stop();
-                    Get<TextBox>(dialog, "textBox1").Text = output;
-                    Get<RadioButton>(dialog, "radioButton2").Checked = true;
-                    Get<Button>(dialog, "button5").PerformClick(); // contacts, no format
-                    Get<RadioButton>(dialog, "radioButton3").Checked = true;
-                    Get<Button>(dialog, "button5").PerformClick(); // calendar, no format
-                    dialog.Close();
-                    timer.Start();
-                };
-                timer.Start();
-                form.button4.PerformClick();
-                timer.Stop();
-                Assert.Equal(new[] { "select output format", "select output format" }, Ui.Messages);
-                Assert.Empty(Directory.GetFileSystemEntries(output));
-            }, new[] { mail });
         }
     }
 }
