@@ -144,7 +144,7 @@ namespace NSF_Export
                         {
                             // On any read or save error the message is shown and the loop advances
                             // to the next document, so the same document is not retried.
-                            MessageBox.Show(ex.Message);
+                            show_error(ex.Message);
                             mail = view.GetNextDocument(mail);
                             continue;
                         }

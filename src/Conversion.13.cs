@@ -139,7 +139,7 @@ namespace NSF_Export
                     }
                 }
 
-                MessageBox.Show("Conversion Done Successfully!" + Environment.NewLine + "Your Output files are saved in your selected location", "NSF Export", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(done_text() + Environment.NewLine + "Your Output files are saved in your selected location", "NSF Export", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 global_var.mail_count = 0;
                 global_var.frmclose = false;
             }

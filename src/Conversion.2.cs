@@ -385,7 +385,7 @@ namespace NSF_Export
                                                     }
                                                     catch (Exception ex)
                                                     {
-                                                        MessageBox.Show(ex.Message);
+                                                        show_error(ex.Message);
                                                     }
                                                 }
                                             }
@@ -451,7 +451,7 @@ namespace NSF_Export
                                                     }
                                                     catch (Exception ex)
                                                     {
-                                                        MessageBox.Show(ex.Message);
+                                                        show_error(ex.Message);
                                                     }
                                                 }
                                             }
@@ -517,7 +517,7 @@ namespace NSF_Export
                                                     }
                                                     catch (Exception ex)
                                                     {
-                                                        MessageBox.Show(ex.Message);
+                                                        show_error(ex.Message);
                                                     }
                                                 }
                                             }
@@ -583,7 +583,7 @@ namespace NSF_Export
                                                     }
                                                     catch (Exception ex)
                                                     {
-                                                        MessageBox.Show(ex.Message);
+                                                        show_error(ex.Message);
                                                     }
                                                 }
                                             }
@@ -632,7 +632,7 @@ namespace NSF_Export
                                                 }
                                                 catch (Exception ex)
                                                 {
-                                                    MessageBox.Show(ex.Message);
+                                                    show_error(ex.Message);
                                                 }
                                             }
                                         }
@@ -795,7 +795,7 @@ namespace NSF_Export
                                                     }
                                                     catch (Exception ex)
                                                     {
-                                                        MessageBox.Show(ex.Message);
+                                                        show_error(ex.Message);
                                                     }
                                                 }
                                             }
@@ -860,7 +860,7 @@ namespace NSF_Export
                                                     }
                                                     catch (Exception ex)
                                                     {
-                                                        MessageBox.Show(ex.Message);
+                                                        show_error(ex.Message);
                                                     }
                                                 }
                                             }
@@ -925,7 +925,7 @@ namespace NSF_Export
                                                     }
                                                     catch (Exception ex)
                                                     {
-                                                        MessageBox.Show(ex.Message);
+                                                        show_error(ex.Message);
                                                     }
                                                 }
                                             }
@@ -990,7 +990,7 @@ namespace NSF_Export
                                                     }
                                                     catch (Exception ex)
                                                     {
-                                                        MessageBox.Show(ex.Message);
+                                                        show_error(ex.Message);
                                                     }
                                                 }
                                             }
@@ -1037,7 +1037,7 @@ namespace NSF_Export
                                                 }
                                                 catch (Exception ex)
                                                 {
-                                                    MessageBox.Show(ex.Message);
+                                                    show_error(ex.Message);
                                                 }
                                             }
                                         }
@@ -1055,7 +1055,7 @@ namespace NSF_Export
                                 }
                                 catch (Exception ex)
                                 {
-                                    MessageBox.Show(ex.Message);
+                                    show_error(ex.Message);
                                     Note_Doc = View.GetNextDocument(Note_Doc);
                                 }
                             }
@@ -1064,12 +1064,12 @@ namespace NSF_Export
                     }
                     catch (Exception ex)
                     {
-                        MessageBox.Show(ex.Message);
+                        show_error(ex.Message);
                         continue;
                     }
                 }
 
-                MessageBox.Show("Conversion Done Successfully!" + Environment.NewLine + "Your Output files are saved in your selected location", "NSF Export", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(done_text() + Environment.NewLine + "Your Output files are saved in your selected location", "NSF Export", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 global_var.mail_count = 0;
                 global_var.frmclose = false;
             }

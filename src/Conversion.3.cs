@@ -59,7 +59,8 @@ namespace NSF_Export
                             global_var.chk_folder_name = global_var.chk_folder[mbox_count, mbox_count];
                             // Attachments from every message are extracted into this one temp
                             // folder, keyed only by file name, so a later attachment with the same
-                            // name replaces the earlier file.
+                            // name replaces the earlier file; they are deleted once their message
+                            // is written.
                             string pick = Path.GetTempPath() + @"MBOX_Attachments";
                             DirectoryInfo di = Directory.CreateDirectory(pick);
                             // CreateDirectory does nothing if the folder already exists, so
@@ -345,6 +346,11 @@ namespace NSF_Export
 
                                                     mbox.WriteMessage(mailMsg);
                                                     File.Delete(emlPath + r.ToString() + xy + ".msg");
+                                                    // The attachments extracted for this message are
+                                                    // released and deleted once it is written.
+                                                    mailMessage.Dispose();
+                                                    foreach (string extracted in Directory.GetFiles(pick))
+                                                        File.Delete(extracted);
 
                                                     // mail_count only rises after the message is
                                                     // written, so failed documents do not count toward
@@ -388,12 +394,12 @@ namespace NSF_Export
                         {
                             // Any failure while opening or exporting a folder is shown, then the
                             // export moves on to the next selected entry.
-                            MessageBox.Show(ex.Message);
+                            show_error(ex.Message);
                             continue;
                         }
 
                     }
-                    MessageBox.Show("Conversion Done Successfully!" + Environment.NewLine + "Your Output files are saved in your selected location", "NSF Export", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    MessageBox.Show(done_text() + Environment.NewLine + "Your Output files are saved in your selected location", "NSF Export", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     // Shared counters and frmclose are reset once all entries are done, after the
                     // message box is dismissed.
                     global_var.mail_count = 0;

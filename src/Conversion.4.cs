@@ -472,7 +472,7 @@ namespace NSF_Export
                                                                 }
                                                                 catch (Exception Ex)
                                                                 {
-                                                                    MessageBox.Show(Ex.Message);
+                                                                    show_error(Ex.Message);
                                                                 }
                                                             }
                                                         }
@@ -485,7 +485,7 @@ namespace NSF_Export
                                                 }
                                                 catch (Exception Ex)
                                                 {
-                                                    MessageBox.Show(Ex.Message);
+                                                    show_error(Ex.Message);
                                                 }
                                                 global_var.mail_count++;
                                                 email_count_++;
@@ -499,7 +499,7 @@ namespace NSF_Export
                         }
                         catch (Exception Ex)
                         {
-                            MessageBox.Show(Ex.Message);
+                            show_error(Ex.Message);
                         }
                         i++;
                     }
@@ -516,7 +516,7 @@ namespace NSF_Export
                             }
                         }
                     }                    
-                    MessageBox.Show("Conversion Done Successfully!" + System.Environment.NewLine + "Your Output files are saved in your selected location", "NSF Export", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    MessageBox.Show(done_text() + System.Environment.NewLine + "Your Output files are saved in your selected location", "NSF Export", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     if (global_var.email_optn == "NO_OPTION" && global_var.email_att == "EMBED_ATT")
                         System.IO.Directory.Delete(global_var.output + global_var.output_name + "\\Attachments", true);
                     if (global_var.email_optn == "ALL_OPTION" && global_var.email_att == "EMBED_ATT")

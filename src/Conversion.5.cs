@@ -89,7 +89,7 @@ namespace NSF_Export
                         }
                         catch (Exception ex)
                         {
-                            MessageBox.Show(ex.Message);
+                            show_error(ex.Message);
                             num++;
                             continue;
                         }
@@ -257,7 +257,7 @@ namespace NSF_Export
                                     }
                                     catch (Exception ex)
                                     {
-                                        MessageBox.Show(ex.Message);
+                                        show_error(ex.Message);
                                     }
 
                                     // The next document is fetched outside the try, so a document
@@ -282,7 +282,7 @@ namespace NSF_Export
 
                 // This message also appears after a run ended early by stop, since breaking out of
                 // the loop still reaches this line.
-                MessageBox.Show("Conversion Done Successfully!" + Environment.NewLine + "Your Output files are saved in your selected location", "NSF Export", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(done_text() + Environment.NewLine + "Your Output files are saved in your selected location", "NSF Export", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 // Counters and the close flag are reset only on this path; a run that was skipped
                 // at the start leaves them unchanged.
                 global_var.mail_count = 0;

@@ -95,7 +95,7 @@ namespace NSF_Export
                         }
                         catch (Exception ex)
                         {
-                            MessageBox.Show(ex.Message);
+                            show_error(ex.Message);
                             continue;
                         }
                     }
@@ -323,7 +323,7 @@ namespace NSF_Export
                                 // Any failure while reading or saving a document is shown and
                                 // skips that contact but still moves to the next document, so
                                 // one bad entry cannot stall the loop.
-                                MessageBox.Show(ex.Message);
+                                show_error(ex.Message);
                                 ndoc = vw.GetNextDocument(ndoc);
 
                             }
@@ -333,7 +333,7 @@ namespace NSF_Export
 
                 // This message is also shown when the loop ended early because of a stop or the
                 // trial limit.
-                MessageBox.Show("Conversion Done Successfully!" + Environment.NewLine + "Your Output files are saved in your selected location", "NSF Export", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(done_text() + Environment.NewLine + "Your Output files are saved in your selected location", "NSF Export", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 global_var.mail_count = 0;
 
                 // Clears frmclose once the run has finished, and mail_count was reset just before.

@@ -527,7 +527,7 @@ namespace NSF_Export
                                     }
                                 }
                                 catch (Exception ex) {
-                                    MessageBox.Show(ex.Message);
+                                    show_error(ex.Message);
                                 }
                                 // The counters advance even when the document failed in the catch
                                 // above (its error is shown), so the licence limit and the file
@@ -546,15 +546,15 @@ namespace NSF_Export
                     }
                     catch (Exception ex)
                     {
-                        MessageBox.Show(ex.Message);
+                        show_error(ex.Message);
                     }
 
                     
                 }
-                // After the last entry, the success message is shown, frmclose is cleared, the
+                // After the last entry, the completion message is shown, frmclose is cleared, the
                 // last PST is released so its file is complete, and the placeholder temp PST is
                 // deleted.
-                MessageBox.Show("Conversion Done Successfully!" + Environment.NewLine + "Your Output files are saved in your selected location", "NSF Export", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(done_text() + Environment.NewLine + "Your Output files are saved in your selected location", "NSF Export", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 global_var.mail_count = 0;
                 global_var.frmclose = false;
                      pst.Dispose();

@@ -34,7 +34,7 @@ namespace NSF_Export {
                     database = ((Domino.IDbDirectory)dbDirectory).OpenDatabase(global_var.chk_folder[folderIndex, folderIndex], true);
                 } catch (System.Exception ex) {
                     // A database that fails to open is reported and skipped.
-                    MessageBox.Show(ex.Message);
+                    show_error(ex.Message);
                     continue;
                 }
                 bool isAddressBook = false;
@@ -84,7 +84,7 @@ namespace NSF_Export {
                     }
                 }
             }
-            MessageBox.Show("Conversion Done Successfully!" + System.Environment.NewLine + "Your Output files are saved in your selected location", "NSF Export", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
+            MessageBox.Show(done_text() + System.Environment.NewLine + "Your Output files are saved in your selected location", "NSF Export", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
             global_var.mail_count = 0;
             global_var.frmclose = false;
         }

@@ -1,5 +1,6 @@
 /*
- * Adds one public static long field to the internal partial Conversion class.
+ * Adds one public static long field to the internal partial Conversion class, and the two helpers
+ * with which the routines report a failure and end.
  */
 using System.Security.Cryptography;
 using System.Windows;
@@ -17,6 +18,25 @@ namespace NSF_Export
         /// Has no initializer, so it starts at zero.
         /// </summary>
         public static long a;
+
+        /// <summary>
+        /// Shows a failure that a routine steps over and notes it in global_var.failed, so the
+        /// routine's last message does not call the run a success.
+        /// </summary>
+        static void show_error(string message)
+        {
+            global_var.failed = true;
+            MessageBox.Show(message);
+        }
+
+        /// <summary>
+        /// The first line of a routine's last message: stopped, done with failures shown on the
+        /// way, or done.
+        /// </summary>
+        static string done_text()
+        {
+            return global_var.stp ? "Conversion Stopped!" : global_var.failed ? "Conversion Done With Errors!" : "Conversion Done Successfully!";
+        }
 
     }
 }

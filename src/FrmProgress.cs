@@ -1,6 +1,6 @@
 /*
  * The progress window that Eml_saving opens modally once the export choices are in global_var. On
- * load it clears the stop and pause flags, notes the start time and runs the routine of Conversion
+ * load it clears the stop, failure and pause flags, notes the start time and runs the routine of Conversion
  * that the chosen format names on a BackgroundWorker; the routine ends in its own message box. A
  * timer shows the database, folder and item counts that the routines keep in global_var, and the
  * time since the start. Stop sets global_var.stp and Pause toggles global_var.pause; the routines
@@ -91,6 +91,7 @@ namespace NSF_Export
         private void FrmProgress_Load(object sender, EventArgs e)
         {
             global_var.stp = false;
+            global_var.failed = false;
             global_var.pause = false;
             global_var.srt_time = DateTime.Now;
             timer1_Tick(null, null);

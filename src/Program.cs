@@ -61,7 +61,10 @@ namespace NSF_Export
                 }
                 
                 // Any failure for this entry, such as a database that won't open, is shown by the
-                // catch at the bottom, and the loop moves on to the next entry.
+                // catch at the bottom, which also does the entry's cleanup, and the loop moves on
+                // to the next entry.
+                string extarct_rfc_path = null;
+                Domino.NotesSession ses = null;
                 try
                 {
                     global_var.nsf_name = Path.GetFileNameWithoutExtension(global_var.chk_folder[lop, lop]);
@@ -83,10 +86,10 @@ namespace NSF_Export
 
                     // Each folder gets its own temp folder for .msg files, and the whole folder is
                     // deleted once that folder's documents are done.
-                    string extarct_rfc_path = Path.GetTempPath() + "BelvoTo-PST\\" + global_var.chk_folder[lop, lop + 1] + "\\";
+                    extarct_rfc_path = Path.GetTempPath() + "BelvoTo-PST\\" + global_var.chk_folder[lop, lop + 1] + "\\";
                     DirectoryInfo att_remove = Directory.CreateDirectory(extarct_rfc_path);
 
-                    Domino.NotesSession ses = new Domino.NotesSession();
+                    ses = new Domino.NotesSession();
                     ses.Initialize("");
                     // With ConvertMime off, MIME bodies stay as MIME, so GetMIMEEntity("Body") can
                     // return the HTML content; it is turned back on after the folder is finished.
@@ -639,7 +642,7 @@ namespace NSF_Export
                                 }
                         catch (Exception e)
                         {
-                            MessageBox.Show(e.Message);
+                            show_error(e.Message);
                         }
 
 
@@ -678,7 +681,11 @@ namespace NSF_Export
                 }
                 catch (Exception ex)
                 {
-                    MessageBox.Show(ex.Message);
+                    show_error(ex.Message);
+                    if (ses != null)
+                        ses.ConvertMime = true;
+                    if (extarct_rfc_path != null && Directory.Exists(extarct_rfc_path))
+                        Directory.Delete(extarct_rfc_path, true);
                 }
                 lop++;
                
@@ -687,10 +694,10 @@ namespace NSF_Export
 
           
 
-            // Disposing flushes and closes the last PST file; this runs after a stop as well, so
-            // the same success message is shown even when the run was cut short.
+            // Disposing flushes and closes the last PST file; this runs after a stop as well, and
+            // the completion message then says the run was stopped.
             personalStorage.Dispose();
-            MessageBox.Show("Conversion Done Successfully!" + Environment.NewLine + "Your Output files are saved in your selected location", "NSF Export", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(done_text() + Environment.NewLine + "Your Output files are saved in your selected location", "NSF Export", MessageBoxButtons.OK, MessageBoxIcon.Information);
             // mail_count is reset for the next run, and frmclose is set false for the form to read
             // once conversion ends.
             global_var.mail_count = 0;

@@ -43,6 +43,7 @@ namespace NSF_Export
         public static int search_item;
         public static int read_count;
         public static bool stp;
+        public static bool failed;
         public static bool frmclose;
         public static bool pause;
         public static DateTime srt_time;

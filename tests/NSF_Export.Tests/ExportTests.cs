@@ -502,22 +502,26 @@ namespace NSF_Export.Tests
             }, new[] { AnnInbox("Plan|2024-03-01T09:00:00|a.txt", "Plan|2024-03-01T15:00:00|b.txt") }, "Inbox (2)");
         }
 
-        // A mail (too long a name) or a folder (unreadable database) that fails is shown before the success
-        // message, and the export goes on.
+        // A mail (too long a name) or a folder (unreadable database) that fails is shown, the export goes on,
+        // and the last message says that it failed in part; the PST leaves no scratch folder behind.
         [Theory]
-        [InlineData("msgChk")]
-        [InlineData("mboxChk")]
-        [InlineData("pdfChk")]
-        public void FailuresAreShownAndTheExportGoesOn(string box)
+        [InlineData("msgChk", false)]
+        [InlineData("mboxChk", true)]
+        [InlineData("pdfChk", true)]
+        [InlineData("pstChk", false)]
+        [InlineData("pstChk", true)]
+        public void FailuresAreShownAndTheExportGoesOn(string box, bool damaged)
         {
             string db = AnnInbox(new string('x', 300) + "|2024-03-01T09:00:00", "Plan|2024-03-02T09:00:00");
             Run((form, tree) =>
             {
-                string dir = Export(form, d => { Format(d, box, "Subject"); if (box != "msgChk") File.WriteAllText(db, "not a database"); }, progress => { });
+                string dir = Export(form, d => { Format(d, box, "Subject"); if (damaged) File.WriteAllText(db, "not a database"); }, progress => { });
                 Assert.Equal(2, Ui.Messages.Count);
                 Assert.DoesNotContain("Conversion Done", Ui.Messages[0]);
-                Assert.StartsWith("Conversion Done Successfully!", Ui.Messages[1]);
+                Assert.StartsWith("Conversion Done With Errors!", Ui.Messages[1]);
                 if (box == "msgChk") Assert.Equal(new[] { "Plan.msg" }, Files(dir, "MSG", "mail", "Inbox"));
+                if (box == "pstChk") Assert.False(Directory.Exists(Path.Combine(Path.GetTempPath(), "BelvoTo-PST", "Inbox")));
+                if (box == "pstChk" && !damaged) Assert.Equal(new[] { "Plan" }, Items(Pst(dir, "PST", "Belvoto_converted_pst.pst"), "mail\\Inbox"));
             }, new[] { db }, "Inbox (2)");
         }
 
@@ -599,7 +603,7 @@ namespace NSF_Export.Tests
                 }, progress => { });
                 Assert.Equal(2, Ui.Messages.Count);
                 Assert.DoesNotContain("Conversion Done", Ui.Messages[0]);
-                Assert.StartsWith("Conversion Done Successfully!", Ui.Messages[1]);
+                Assert.StartsWith("Conversion Done With Errors!", Ui.Messages[1]);
                 if (box == "IcsChk") Assert.Equal(2, Files(dir, "ICS", "mail").Length);
                 else if (box == "vcfChk") Assert.Equal(3, Files(dir, "VCF", "names", "My Contacts").Length);
                 else if (box == "pstchk2") Assert.Equal(3, Items(Pst(dir, "PST", "names", "My Contacts", "names.pst"), "Contacts", "contact").Length);
@@ -617,7 +621,7 @@ namespace NSF_Export.Tests
             {
                 string dir = Export(form, d => { Format(d, "pstChk"); Get<CheckBox>(d, "checkBox3").Checked = true; }, progress => { });
                 Assert.Equal(3, Ui.Messages.Count);
-                Assert.StartsWith("Conversion Done Successfully!", Ui.Messages[2]);
+                Assert.StartsWith("Conversion Done With Errors!", Ui.Messages[2]);
                 Assert.Equal(new[] { "Pay the invoice" }, Items(Pst(dir, "PST", "mail.pst"), "Tasks", "task"));
             }, new[] { mail }, "ToDo (2)");
         }
