@@ -129,8 +129,8 @@ namespace NSF_Export
                                  catch{}
                              }
                             // Opens by relative name, so "user" becomes "USER1.nsf". If this
-                            // throws, the outer catch shows the error and skips the rest of this
-                            // file, and its root node stays in the tree.
+                            // throws, the outer catch shows the error, skips the rest of this
+                            // file and removes its root node from the tree.
                             db1 = dir1.OpenDatabase(global_var.nsf_name.ToUpper() + "1.nsf", true);
 
                         }
@@ -388,6 +388,8 @@ namespace NSF_Export
                     catch (Exception err)
                     {
                         MessageBox.Show(err.Message);
+                        label4.Text = err.Message;
+                        treeView1.Nodes.RemoveByKey(name);
                         treeView1.Enabled = true;
                     }
                     // Counts each file attempted, whether it loaded or failed.

@@ -109,7 +109,7 @@ namespace NSF_Export
                             }
                             // The copy is opened by bare file name, which the local directory
                             // resolves inside its data folder. If this open throws too, the outer
-                            // catch shows the error and skips the whole file.
+                            // catch shows the error, skips the whole file and removes its node.
                             d = db.OpenDatabase(global_var.nsf_name.ToUpper() +"1.nsf", true);
 
                         }
@@ -288,12 +288,15 @@ namespace NSF_Export
                                 }
 
                                 // Only the mail path reaches this line. If anything above throws,
-                                // the catch shows the error and leaves the status label untouched.
+                                // the catch shows the error in a message and the status label, and
+                                // removes the file's partly built node.
                                 label4.Text = "Done";
                             }
                             catch (Exception ex)
                             {
                                 MessageBox.Show(ex.Message);
+                                label4.Text = ex.Message;
+                                fileNode.Remove();
                             }
                         }
                         else
@@ -374,6 +377,7 @@ namespace NSF_Export
                     catch (Exception ex)
                     {
                         MessageBox.Show(ex.Message);
+                        treeView1.Nodes.RemoveByKey(item);
                     }
                     }
 

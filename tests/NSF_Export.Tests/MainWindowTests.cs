@@ -387,11 +387,13 @@ namespace NSF_Export.Tests
                 Assert.Empty(Ui.Messages);
                 AddFile(form, form.button6.PerformClick, bad);
                 Assert.Single(Ui.Messages);
+                Assert.Equal(2, tree.Nodes.Count);
                 Get<ToolStripMenuItem>(form, "closeAllToolStripMenuItem").PerformClick();
                 Get<FolderBrowserDialog>(form, "folderBrowserDialog1").SelectedPath = Path.GetDirectoryName(bad);
                 Ui.ChooseNext();
                 form.button7.PerformClick();
                 Assert.Equal(2, Ui.Messages.Count);
+                Assert.Empty(tree.Nodes);
             }, names, Ui.Sample("names.nsf"));
         }
 
