@@ -552,7 +552,6 @@ namespace NSF_Export
                                 {
                                     if (IT_TYPE.ATTACHMENT == item.type)
                                     {
-                                        l = true;
                                         // The first value of an attachment item is the
                                         // attachment's file name, which GetAttachment uses to find
                                         // it.
@@ -569,8 +568,10 @@ namespace NSF_Export
                                             // The target is "<subject>$@<name>" under Attachments;
                                             // Path.GetFileName drops any directory part of the
                                             // stored name. An extraction error is shown, and the
-                                            // mail is still listed.
+                                            // mail is still listed; only an extracted attachment
+                                            // marks it.
                                             doc.GetAttachment(global_var.pAttachment).ExtractFile(tempPath + "Attachments\\" + sb + "$@" + Path.GetFileName(global_var.pAttachment));
+                                            l = true;
                                         }
                                         catch (Exception ex)
                                         { MessageBox.Show(ex.Message); }
@@ -630,8 +631,8 @@ namespace NSF_Export
 
                             #endregion
                             #region Attachments List Exeport
-                            // l is true if this document had any attachment item; such rows get a
-                            // running number and an icon.
+                            // l is true if any attachment of this document was extracted; such
+                            // rows get a running number and an icon.
                             if (l == true)
                             {
 
@@ -773,8 +774,6 @@ namespace NSF_Export
                                 {
                                     if (IT_TYPE.ATTACHMENT == item.type)
                                     {
-                                        l = true;
-
                                         global_var.pAttachment = ((object[])item.Values)[0].ToString();
 
                                         try
@@ -784,6 +783,7 @@ namespace NSF_Export
                                             // Attachments from sub-folders go to the same
                                             // Attachments folder, named "<subject>$@<name>".
                                             doc.GetAttachment(global_var.pAttachment).ExtractFile(tempPath + "Attachments\\" + sb + "$@" + Path.GetFileName(global_var.pAttachment));
+                                            l = true;
                                         }
                                         catch (Exception ex)
                                         { MessageBox.Show(ex.Message); }

@@ -76,7 +76,7 @@ namespace NSF_Export
                             while (doc != null)
                             {
                                 // Only documents with embedded objects and a $File item are
-                                // scanned, and any ATTACHMENT item found flags the row for the
+                                // scanned, and any ATTACHMENT item extracted flags the row for the
                                 // attachment icon.
                                 if (doc.HasEmbedded && doc.HasItem("$File"))
                                 {
@@ -85,7 +85,6 @@ namespace NSF_Export
                                         NotesItem notesItem = (NotesItem)ItemItem;
                                         if (Domino.IT_TYPE.ATTACHMENT == notesItem.type)
                                         {
-                                            attachment_check = true;
                                             // The first value of an attachment item is taken as
                                             // the file name; Path.GetFileName drops any folder
                                             // part. An extraction error is shown, and a name
@@ -94,6 +93,7 @@ namespace NSF_Export
                                             try
                                             {
                                                 doc.GetAttachment(pAttachment).ExtractFile(FreePath(tempPath + "BelvoTo" + Path.GetFileName(pAttachment)));
+                                                attachment_check = true;
                                             }
                                             catch (Exception ex)
                                             { MessageBox.Show(ex.Message); }
@@ -232,11 +232,11 @@ namespace NSF_Export
                                         NotesItem notesItem = (NotesItem)ItemItem;
                                         if (Domino.IT_TYPE.ATTACHMENT == notesItem.type)
                                         {
-                                            attachment_check = true;
                                             string attachmentName = ((object[])notesItem.Values)[0].ToString();
                                             try
                                             {
                                                 doc.GetAttachment(attachmentName).ExtractFile(FreePath(tempPath + "BelvoTo" + Path.GetFileName(attachmentName)));
+                                                attachment_check = true;
                                             }
                                             catch (Exception ex)
                                             {

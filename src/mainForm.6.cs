@@ -88,7 +88,6 @@ namespace NSF_Export
                                     {
                                         if (IT_TYPE.ATTACHMENT == item.type)
                                         {
-                                            hasAttachment = true;
                                             // The first value of an attachment item is its file
                                             // name, kept in pAttachment.
                                             pAttachment = ((object[])(item.Values))[0].ToString();
@@ -98,9 +97,10 @@ namespace NSF_Export
                                                 // file is written straight into tempPath behind a
                                                 // fixed prefix, numbered "(n)" when another message's
                                                 // attachment of that name is already there. An
-                                                // extraction error is shown; the row is still marked
-                                                // as having an attachment.
+                                                // extraction error is shown; only an extracted
+                                                // attachment marks the row as having one.
                                                 doc.GetAttachment(pAttachment).ExtractFile(FreePath(tempPath + "BelvoTo" + Path.GetFileName(pAttachment)));
+                                                hasAttachment = true;
                                             }
                                             catch (Exception ex) { MessageBox.Show(ex.Message); }
                                         }
@@ -232,11 +232,11 @@ namespace NSF_Export
                                     {
                                         if (IT_TYPE.ATTACHMENT == item.type)
                                         {
-                                            hasAttachment = true;
                                             String attachmentName = ((object[])(item.Values))[0].ToString();
                                             try
                                             {
                                                 doc.GetAttachment(attachmentName).ExtractFile(FreePath(tempPath + "BelvoTo" + Path.GetFileName(attachmentName)));
+                                                hasAttachment = true;
                                             }
                                             catch (Exception ex) { MessageBox.Show(ex.Message); }
                                         }

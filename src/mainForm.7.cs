@@ -92,7 +92,6 @@ namespace NSF_Export
                                 {
                                     if (IT_TYPE.ATTACHMENT == item.type)
                                     {
-                                        flag = true;
                                         // The first value of an attachment item is used as the
                                         // attachment's stored file name.
                                         pAttachment = ((object[])item.Values)[0].ToString();
@@ -105,6 +104,7 @@ namespace NSF_Export
                                             // name is already there. An extraction failure is
                                             // shown, and the loop goes on.
                                             doc.GetAttachment(pAttachment).ExtractFile(FreePath(tempPath + "BelvoTo" + Path.GetFileName(pAttachment)));
+                                            flag = true;
                                         }
                                         catch (Exception ex)
                                         {
@@ -278,7 +278,6 @@ namespace NSF_Export
                                 {
                                     if (IT_TYPE.ATTACHMENT == item.type)
                                     {
-                                        flag = true;
                                         // Unlike the branch above, the attachment name is kept in
                                         // a local variable rather than in the shared pAttachment
                                         // field.
@@ -290,6 +289,7 @@ namespace NSF_Export
                                             // the system-folder branch, and shows failures in the
                                             // same way.
                                             doc.GetAttachment(attachmentName).ExtractFile(FreePath(tempPath + "BelvoTo" + Path.GetFileName(attachmentName)));
+                                            flag = true;
                                         }
                                         catch (Exception ex)
                                         {

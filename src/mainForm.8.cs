@@ -94,7 +94,7 @@ namespace NSF_Export
                     textBox3.Text = "<Filter>";
 
                     // i numbers only the rows whose message has an attachment, starting at 1. flag
-                    // records whether the current document had one.
+                    // records whether one of the current document's was extracted.
                     int i = 1;
                     bool flag = false;
 
@@ -139,8 +139,8 @@ namespace NSF_Export
                             while (doc != null)
                             {
                                 // Only documents with embedded objects and a $File item are
-                                // scanned for attachments. Every item of attachment type sets
-                                // flag, so the row is numbered even if the extraction below fails.
+                                // scanned for attachments. Every attachment extracted sets flag,
+                                // so the row is numbered only if an extraction below succeeds.
                                 if (doc.HasEmbedded && (doc.HasItem("$File")))
                                 {
                                     object[] values = (object[])doc.Items;
@@ -148,7 +148,6 @@ namespace NSF_Export
                                     {
                                         if (IT_TYPE.ATTACHMENT == item.type)
                                         {
-                                            flag = true;
                                             // The first value of an attachment item is the
                                             // attachment's name. It is kept in the pAttachment
                                             // field and reused to build the output path.
@@ -160,6 +159,7 @@ namespace NSF_Export
                                                 // "(n)" when that name is already there. An
                                                 // extraction error is shown, and the listing goes on.
                                                 doc.GetAttachment(pAttachment).ExtractFile(FreePath(tempPath + "BelvoTo" + Path.GetFileName(pAttachment)));
+                                                flag = true;
                                             }
                                             catch (Exception ex)
                                             {
@@ -312,11 +312,11 @@ namespace NSF_Export
                                     {
                                         if (IT_TYPE.ATTACHMENT == item.type)
                                         {
-                                            flag = true;
                                             string attachment = ((object[])item.Values)[0].ToString();
                                             try
                                             {
                                                 doc.GetAttachment(attachment).ExtractFile(FreePath(tempPath + "BelvoTo" + Path.GetFileName(attachment)));
+                                                flag = true;
                                             }
                                             catch (Exception ex)
                                             {
