@@ -272,19 +272,8 @@ namespace NSF_Export
                                                 string date = postdate.ToString("dd/MM/yyyy");
                                                 date = date.Replace("/", "-").Replace("\\", "-");
 
-                                                if (File.Exists(path_msg + illegal.ToString() + date + ".msg"))
-                                                {
-                                                    file_count = 1;
-                                                    while (File.Exists(path_msg + illegal.ToString() + date + "(" + file_count + ").msg"))
-                                                    {
-                                                        ++file_count;
-                                                    }
-                                                    msg.Save(path_msg + illegal.ToString() + date + "(" + file_count + ").msg", SaveOptions.DefaultMsgUnicode);
-                                                }
-                                                else
-                                                {
-                                                    msg.Save(path_msg + illegal.ToString() + date + ".msg", SaveOptions.DefaultMsgUnicode);
-                                                }
+                                                string name = path_msg + illegal.ToString() + date;
+                                                msg.Save(name + mainForm.Numbered(name + ".msg") + ".msg", SaveOptions.DefaultMsgUnicode);
                                             }
                                             else if (global_var.emails_format == "SUBJECT")
                                             {
@@ -685,19 +674,8 @@ namespace NSF_Export
                                                 string date = postdate.ToString("dd/MM/yyyy");
                                                 date = date.Replace("/", "-").Replace("\\", "-");
 
-                                                if (File.Exists(path_eml + illegal.ToString() + date + ".eml"))
-                                                {
-                                                    file_count = 1;
-                                                    while (File.Exists(path_eml + illegal.ToString() + date + "(" + file_count + ").eml"))
-                                                    {
-                                                        ++file_count;
-                                                    }
-                                                    msg.Save(path_eml + illegal.ToString() + date + "(" + file_count + ").eml", SaveOptions.DefaultEml);
-                                                }
-                                                else
-                                                {
-                                                    msg.Save(path_eml + illegal.ToString() + date + ".eml", SaveOptions.DefaultEml);
-                                                }
+                                                string name = path_eml + illegal.ToString() + date;
+                                                msg.Save(name + mainForm.Numbered(name + ".eml") + ".eml", SaveOptions.DefaultEml);
                                             }
                                             else if (global_var.emails_format == "SUBJECT")
                                             {
