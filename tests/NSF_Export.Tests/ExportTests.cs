@@ -423,7 +423,7 @@ namespace NSF_Export.Tests
         }
 
         // While the demo value is stored the mail routines stop a folder before its 20th item
-        // (Conversion.2.cs, Conversion.3.cs, Program.cs, Conversion.8.cs: mail_count >= 19).
+        // (Conversion.MsgEml.cs, Conversion.Mbox.cs, Program.cs, Conversion.SeparatePst.cs: mail_count >= 19).
         [Theory]
         [InlineData("emlChk")]
         [InlineData("mboxChk")]
