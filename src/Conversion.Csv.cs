@@ -1,9 +1,9 @@
 /*
  * Exports the selected address-book views of Lotus Notes databases as CSV files, one file per
- * view, in the same walk as vsf_vcard: each selected database and view pair is opened through a
+ * view, in the same walk as vcard_convert: each selected database and view pair is opened through a
  * Notes session, a database that has an inbox view is skipped, and the view name is resolved the
  * same way. Each file has a header row of the Notes item names and one row per contact with the
- * items vsf_vcard reads. The stp, pause and lic flags are checked before each document, and
+ * items vcard_convert reads. The stp, pause and lic flags are checked before each document, and
  * mail_count and total_count are reset for every view.
  */
 using System;
@@ -17,7 +17,7 @@ namespace NSF_Export
     partial class Conversion
     {
         /// <summary>
-        /// The contact items read by vsf_vcard, in column order; the header row repeats them.
+        /// The contact items read by vcard_convert, in column order; the header row repeats them.
         /// </summary>
         private static string[] csv_items = { "FirstName", "MiddleInitial", "LastName", "JobTitle", "CompanyName", "Categories", "Department", "Location", "Manager", "WebSite", "OfficeStreetAddress", "OfficeCity", "OfficeState", "OfficeZip", "OfficeCountry", "OfficePhoneNumber", "PhoneNumber_9", "MailAddress", "miscPhone3", "OfficeFAXPhoneNumber", "CellPhoneNumber", "PhoneNumber_6", "StreetAddress", "City", "State", "Zip", "Country", "PhoneNumber", "PhoneNumber_10", "miscPhone1", "HomeFaxPhoneNumber", "PersPager", "PhoneNumber_8", "miscPhone2" };
 
@@ -72,7 +72,7 @@ namespace NSF_Export
                     Directory.CreateDirectory(global_var.output + global_var.output_name + "\\CSV" + "\\" + global_var.nsf_name);
                     string fpath = global_var.output + global_var.output_name + "\\CSV" + "\\" + global_var.nsf_name + "\\" + global_var.chk_folder[j, j + 1] + ".csv";
 
-                    // The same view-name mapping as vsf_vcard.
+                    // The same view-name mapping as vcard_convert.
                     if (global_var.chk_folder[j, j + 1] == "CompanyList" || global_var.chk_folder[j, j + 1] == "People" || global_var.chk_folder[j, j + 1] == "ByCategory" || global_var.chk_folder[j, j + 1] == "PeopleGroupsByLang" || global_var.chk_folder[j, j + 1] == "PeopleGroupsCorpHier" || global_var.chk_folder[j, j + 1] == "PeopleGroupsFlat" || global_var.chk_folder[j, j + 1] == "PeopleGroupsHier" || global_var.chk_folder[j, j + 1] == "Users" || global_var.chk_folder[j, j + 1] == "VIMPeople" || global_var.chk_folder[j, j + 1] == "VIMPeopleAndGroups" || global_var.chk_folder[j, j + 1] == "VIMPeopleByLastName")
                     {
                         vw = db.GetView("($" + global_var.chk_folder[j, j + 1] + ")");
@@ -109,7 +109,7 @@ namespace NSF_Export
                             {
                                 Application.DoEvents();
                             }
-                            // The same demo limit as vsf_vcard: 20 contacts per view.
+                            // The same demo limit as vcard_convert: 20 contacts per view.
                             if (global_var.lic == "ZGVtbw" || global_var.lic == "Expired")
                             {
                                 if (global_var.mail_count >= 20)
@@ -130,7 +130,7 @@ namespace NSF_Export
                             }
                             catch (Exception ex)
                             {
-                                // A contact that can't be read is left out, as in vsf_vcard.
+                                // A contact that can't be read is left out, as in vcard_convert.
                             }
                             ndoc = vw.GetNextDocument(ndoc);
                         }

@@ -22,7 +22,7 @@ namespace NSF_Export
         /// <summary>
         /// Method to convert the nsf file to pst
         /// </summary>
-        public static void test()
+        public static void my_contacts_pst()
         {
             Aspose.Email.License lic = new Aspose.Email.License();
             // Licenses Aspose.Email before any PST work starts.

@@ -105,7 +105,7 @@ namespace NSF_Export
                                             global_var.nsf_folder_name = global_var.chk_folder[i, i + 1];
                                             if (global_var.nsf_mail_search != null)
                                             {
-                                                a = view.FTSearch("*" + global_var.nsf_mail_search + "*", global_var.search_item);
+                                                search_hits = view.FTSearch("*" + global_var.nsf_mail_search + "*", global_var.search_item);
                                             }
                                             doc = view.GetFirstDocument();
                                             int email_count_ = 0;

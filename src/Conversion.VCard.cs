@@ -1,6 +1,6 @@
 /*
  * Exports the selected address-book views of Lotus Notes databases as vCard files, one file per
- * contact, with all input and progress kept in shared fields of global_var. vsf_vcard walks each
+ * contact, with all input and progress kept in shared fields of global_var. vcard_convert walks each
  * selected database and view pair and opens the database through a late-bound Notes COM session.
  * It skips any database that has an inbox view, then resolves the view and copies each document's
  * contact items into an Aspose MapiContact, which it saves as a .vcf file. The stp, pause and lic
@@ -29,7 +29,7 @@ namespace NSF_Export
         /// is done or a stop is seen. Pausing relies on Application.DoEvents, so it works only when
         /// this runs on the UI thread.
         /// </summary>
-        public static void vsf_vcard()
+        public static void vcard_convert()
         {
             Aspose.Email.License lis = new Aspose.Email.License();
             // The license file is named by a relative path, so it is looked up from the process's

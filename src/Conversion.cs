@@ -1,6 +1,6 @@
 /*
- * Adds one public static long field to the internal partial Conversion class, and the two helpers
- * with which the routines report a failure and end.
+ * The two helpers of the internal partial Conversion class with which the routines report a
+ * failure and end.
  */
 using System.Security.Cryptography;
 using System.Windows;
@@ -14,11 +14,6 @@ namespace NSF_Export
 {
     internal partial class Conversion
     {
-        /// <summary>
-        /// Has no initializer, so it starts at zero.
-        /// </summary>
-        public static long a;
-
         /// <summary>
         /// Shows a failure that a routine steps over and notes it in global_var.failed, so the
         /// routine's last message does not call the run a success.

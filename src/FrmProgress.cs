@@ -111,7 +111,7 @@ namespace NSF_Export
                 if (global_var.convar_format == "PST")
                 {
                     Conversion.todo_pst();
-                    Conversion.pst_convert2();
+                    Conversion.pst_convert();
                 }
                 else if (global_var.convar_format == "SEPARATE_PST")
                 {
@@ -138,7 +138,7 @@ namespace NSF_Export
             }
             else if (global_var.convar_format2 == "VCF")
             {
-                Conversion.vsf_vcard();
+                Conversion.vcard_convert();
             }
             else if (global_var.convar_format2 == "CSV")
             {

@@ -20,7 +20,7 @@ namespace NSF_Export
 {
     partial class Conversion
     {
-        public static void pst_convert2 ()
+        public static void pst_convert()
         {
 
             // The license is loaded before any Aspose object is made, so PersonalStorage and

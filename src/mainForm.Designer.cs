@@ -421,7 +421,7 @@ namespace NSF_Export
             this.stpbtn.Size = new System.Drawing.Size(75, 24);
             this.stpbtn.Text = "Stop";
             this.stpbtn.Visible = false;
-            this.stpbtn.Click += new System.EventHandler(this.strtBtn_Click);
+            this.stpbtn.Click += new System.EventHandler(this.stpbtn_Click);
             // 
             // splitContainer1 (mail: filters and message list above, details and preview below)
             // 
@@ -435,7 +435,7 @@ namespace NSF_Export
             this.splitContainer1.Size = new System.Drawing.Size(852, 507);
             this.splitContainer1.SplitterDistance = 230;
             // 
-            // listView1 (messages; columns are added in Form1_Load)
+            // listView1 (messages; columns are added in mainForm_Load)
             // 
             this.listView1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.listView1.HideSelection = false;
@@ -695,7 +695,7 @@ namespace NSF_Export
             this.Text = "BelvoTo NSF Export - Demo Version";
             this.Activated += new System.EventHandler(this.mainForm_Activated);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.mainForm_FormClosing);
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.mainForm_Load);
             this.MouseClick += new System.Windows.Forms.MouseEventHandler(this.mainForm_MouseClick);
             this.MouseHover += new System.EventHandler(this.mainForm_MouseHover);
             this.menuStrip1.ResumeLayout(false);

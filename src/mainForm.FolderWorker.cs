@@ -294,7 +294,7 @@ namespace NSF_Export
         /// The only effect of a Yes answer is to set the shared stop flag; nothing else happens
         /// here.
         /// </summary>
-        private void strtBtn_Click(object sender, EventArgs e)
+        private void stpbtn_Click(object sender, EventArgs e)
         {
             if (MessageBox.Show("Do you want to stop?", "NSF Export", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {

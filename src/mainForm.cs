@@ -41,7 +41,7 @@ namespace NSF_Export
         private StringBuilder sb = new System.Text.StringBuilder();
         private StringBuilder sba = new System.Text.StringBuilder();
         /// <summary>
-        /// Writable per-user registry key from Form1_Load; it is closed there only in the branch
+        /// Writable per-user registry key from mainForm_Load; it is closed there only in the branch
         /// that creates it.
         /// </summary>
         private RegistryKey key;
@@ -125,7 +125,7 @@ namespace NSF_Export
         private System.ComponentModel.IContainer components = null;
 
         /// <summary>
-        /// InitializeComponent creates the designer controls, which Form1_Load relies on when it
+        /// InitializeComponent creates the designer controls, which mainForm_Load relies on when it
         /// configures them.
         /// </summary>
         public mainForm()
@@ -134,7 +134,7 @@ namespace NSF_Export
         }
 
         
-        private void Form1_Load(object sender, EventArgs e)
+        private void mainForm_Load(object sender, EventArgs e)
         {
             // The second argument opens the key writable; OpenSubKey returns null when the subkey
             // does not exist, which is taken as the first run.
