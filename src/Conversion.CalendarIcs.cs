@@ -24,14 +24,14 @@ namespace NSF_Export {
                 System.IO.Directory.CreateDirectory(global_var.output + global_var.output_name + @"\ICS\" + global_var.nsf_name);
                 global_var.pst_path = global_var.output + global_var.output_name + @"\ICS\" + global_var.nsf_name + @"\";
                 Domino.NotesSession session = new Domino.NotesSession();
-                ((Domino.ISession)session).Initialize("");
+                session.Initialize("");
                 Domino.NotesDbDirectory dbDirectory = null;
                 Domino.NotesDatabase database = null;
                 Domino.NotesDocument document = null;
                 Domino.NotesView view = null;
                 dbDirectory = session.GetDbDirectory("");
                 try {
-                    database = ((Domino.IDbDirectory)dbDirectory).OpenDatabase(global_var.chk_folder[folderIndex, folderIndex], true);
+                    database = dbDirectory.OpenDatabase(global_var.chk_folder[folderIndex, folderIndex], true);
                 } catch (System.Exception ex) {
                     // A database that fails to open is reported and skipped.
                     show_error(ex.Message);

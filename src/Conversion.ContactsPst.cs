@@ -141,12 +141,12 @@ namespace NSF_Export
 
                             // One PST per view, named after the database, so a second run over the
                             // same output folder targets the same path.
-                            PersonalStorage storage = PersonalStorage.Create(path + global_var.nsf_name + ".pst", (FileFormatVersion)0);
+                            PersonalStorage storage = PersonalStorage.Create(path + global_var.nsf_name + ".pst", FileFormatVersion.Unicode);
                             try
                             {
                                 // All contacts go into a single predefined folder created once per
                                 // PST.
-                                FolderInfo contactsFolder = storage.CreatePredefinedFolder("Contacts", (StandardIpmFolder)5);
+                                FolderInfo contactsFolder = storage.CreatePredefinedFolder("Contacts", StandardIpmFolder.Contacts);
                                 while (document != null)
                                 {
                                     try
@@ -271,7 +271,7 @@ namespace NSF_Export
                                 // through stop, the licence cap or an exception.
                                 if (storage != null)
                                 {
-                                    ((IDisposable)storage).Dispose();
+                                    storage.Dispose();
                                 }
                             }
                         }

@@ -86,7 +86,7 @@ namespace NSF_Export
                     global_var.total_count = 0;
                     try
                     {
-                        global_var.total_count = (int)vw.EntryCount;
+                        global_var.total_count = vw.EntryCount;
                     }
                     catch
                     {

@@ -438,7 +438,7 @@ namespace NSF_Export
                                             // 524288000 bytes gives 524288000 / 1048576 = 500.00,
                                             // which is at least 500, so a new PST is started
                                             // before this document is written.
-                                            if (Convert.ToDouble(Convert.ToDouble(size_pst.Replace(" MB", "").Replace(" GB", ""))) >= Convert.ToDouble(global_var.split_size.Replace(" MB", "").Replace(" GB", "")))
+                                            if (Convert.ToDouble(size_pst.Replace(" MB", "").Replace(" GB", "")) >= Convert.ToDouble(global_var.split_size.Replace(" MB", "").Replace(" GB", "")))
                                             {
 
                                                 // The split file is named from the incremented an,

@@ -152,7 +152,7 @@ namespace NSF_Export
                     // vw is null, the exception is swallowed and total_count stays 0.
                     try
                     {
-                        global_var.total_count = (int)vw.EntryCount;
+                        global_var.total_count = vw.EntryCount;
 
                     }
                     catch

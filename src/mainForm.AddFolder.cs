@@ -40,9 +40,9 @@ namespace NSF_Export
                 // file is opened.
                 foreach (var item in dirs)
                 {
-                    foreach (var node in treeView1.Nodes)
+                    foreach (TreeNode node in treeView1.Nodes)
                     {
-                        if (((TreeNode)node).Text == item)
+                        if (node.Text == item)
                         {
                             MessageBox.Show("One or more file already added....", "NSF Export", MessageBoxButtons.OK, MessageBoxIcon.Information);
                             load = false;

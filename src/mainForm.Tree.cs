@@ -3,15 +3,8 @@ using System.ComponentModel;
 using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
-
-
-// pdf 1
 using iTextSharp.text.pdf;
-
-//iText aspose
 using Aspose.Email;
-
-//pdf 2
 using NReco.PdfGenerator;
 
 namespace NSF_Export

@@ -19,17 +19,7 @@ namespace Domino
         TEXT = 1280
     }
 
-    public interface ISession
-    {
-        void Initialize(string password);
-    }
-
-    public interface IDbDirectory
-    {
-        NotesDatabase OpenDatabase(string path, bool failover);
-    }
-
-    public class NotesSession : ISession
+    public class NotesSession
     {
         // As in the client, MIME is converted (GetMIMEEntity gives null) until this is set false.
         public bool ConvertMime { get; set; } = true;
@@ -42,7 +32,7 @@ namespace Domino
         }
     }
 
-    public class NotesDbDirectory : IDbDirectory
+    public class NotesDbDirectory
     {
         private readonly NotesSession session;
 
