@@ -38,25 +38,25 @@ namespace NSF_Export {
 
                 NotesSession ns = new NotesSession();
                 ns.Initialize("");
-                NotesDbDirectory db = null;
-                db = ns.GetDbDirectory("");
+                NotesDbDirectory dir = null;
+                dir = ns.GetDbDirectory("");
 
-                NotesDatabase dbs = null;
+                NotesDatabase db = null;
                 NotesDocument ndoc = null;
                 NotesView nview = null;
 
-                // Open failures are swallowed, which leaves dbs null so the database is skipped.
+                // Open failures are swallowed, which leaves db null so the database is skipped.
                 try
                 {
-                    dbs = db.OpenDatabase(global_var.chk_folder[i, i], true);
+                    db = dir.OpenDatabase(global_var.chk_folder[i, i], true);
                 }
                 catch { }
 
-                if (dbs == null)
+                if (db == null)
                     continue;
 
                 bool skip = false;
-                foreach (NotesView s in dbs.Views)
+                foreach (NotesView s in db.Views)
                 {
                     if (s.Name == "($VIMPeopleByLastName)")
                     {
@@ -69,7 +69,7 @@ namespace NSF_Export {
                     continue;
 
                 if (global_var.chk_folder[i, i + 1].Trim() == "ToDo")
-                    nview = dbs.GetView("($" + global_var.chk_folder[i, i + 1].Trim() + ")");
+                    nview = db.GetView("($" + global_var.chk_folder[i, i + 1].Trim() + ")");
                 else
                     continue;
                 
@@ -105,7 +105,7 @@ namespace NSF_Export {
 
                     // Only the first value of each item is used, and Convert.ToString formats
                     // dates in the current culture.
-                    string fn = ndoc.GetItemValue("subject")[0];
+                    string subject = ndoc.GetItemValue("subject")[0];
                     string DueDate = Convert.ToString(ndoc.GetItemValue("DueDate")[0]);
                     string priority = ndoc.GetItemValue("Priority")[0];
                     string Status = ndoc.GetItemValue("Status")[0];
@@ -119,7 +119,7 @@ namespace NSF_Export {
                     string Docpath = Environment.CurrentDirectory;
 
                     // FileMode.Create overwrites any existing file with the same name.
-                    PdfWriter.GetInstance(document, new FileStream(global_var.pst_path + ToFileNamePart(fn) + pp + ".pdf", FileMode.Create));
+                    PdfWriter.GetInstance(document, new FileStream(global_var.pst_path + ToFileNamePart(subject) + pp + ".pdf", FileMode.Create));
 
                     document.Open();
 
@@ -129,7 +129,7 @@ namespace NSF_Export {
                     document.Add(new Paragraph("Priority : " + priority));
                     document.Add(new Paragraph("________________________________________________________________________"));
 
-                    document.Add(new Paragraph(fn));
+                    document.Add(new Paragraph(subject));
 
                     document.Close();
 

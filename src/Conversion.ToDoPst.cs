@@ -112,10 +112,10 @@ namespace NSF_Export
                         string subject_todo = mail.GetItemValue("subject")[0];
                         string priority = mail.GetItemValue("Priority")[0];
                         string status = mail.GetItemValue("Status")[0];
-                        string owner = mail.GetItemValue("AssignedTo")[0];
+                        string assign = mail.GetItemValue("AssignedTo")[0];
                         string category = mail.GetItemValue("Category")[0];
                         string description = mail.GetItemValue("Description")[0];
-                        string manager = mail.GetItemValue("OwnerName")[0];
+                        string owner = mail.GetItemValue("OwnerName")[0];
 
                         // The task takes its start and due dates from the document's StartDate and
                         // DueDate items.
@@ -123,7 +123,7 @@ namespace NSF_Export
 
                         task1.History = Aspose.Email.Outlook.MapiTaskHistory.Assigned;
                         task1.LastUpdate = DateTime.Now;
-                        task1.Users.Owner = manager;
+                        task1.Users.Owner = owner;
                         task1.Users.LastAssigner = "";
                         task1.Users.LastDelegate = "";
                         task1.Users.Ownership = Aspose.Email.Outlook.MapiTaskOwnership.Assigner;

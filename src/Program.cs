@@ -34,7 +34,7 @@ namespace NSF_Export
                 return;
             }
 
-            string kb = "";
+            string size_pst = "";
             int lop = 0;
             FolderInfo pstimportFolder = null;
             FolderInfo folder = null;
@@ -63,7 +63,7 @@ namespace NSF_Export
                 // Any failure for this entry, such as a database that won't open, is shown by the
                 // catch at the bottom, which also does the entry's cleanup, and the loop moves on
                 // to the next entry.
-                string extarct_rfc_path = null;
+                string msg_temp_path = null;
                 Domino.NotesSession ses = null;
                 try
                 {
@@ -86,8 +86,8 @@ namespace NSF_Export
 
                     // Each folder gets its own temp folder for .msg files, and the whole folder is
                     // deleted once that folder's documents are done.
-                    extarct_rfc_path = Path.GetTempPath() + "BelvoTo-PST\\" + global_var.chk_folder[lop, lop + 1] + "\\";
-                    DirectoryInfo att_remove = Directory.CreateDirectory(extarct_rfc_path);
+                    msg_temp_path = Path.GetTempPath() + "BelvoTo-PST\\" + global_var.chk_folder[lop, lop + 1] + "\\";
+                    Directory.CreateDirectory(msg_temp_path);
 
                     ses = new Domino.NotesSession();
                     ses.Initialize("");
@@ -348,7 +348,7 @@ namespace NSF_Export
                                         }
 
                                         string sender_name = "";
-                                        string sender_email = "";
+                                        string mail_subject = "";
                                         string to_name = "";
                                         string plain_text = "";
                                         DateTime delivery_date = System.DateTime.Now;
@@ -362,7 +362,7 @@ namespace NSF_Export
                                         {
 
                                             sender_name = doc.GetItemValue("from")[0].ToString();
-                                            sender_email = doc.GetItemValue("subject")[0].ToString();
+                                            mail_subject = doc.GetItemValue("subject")[0].ToString();
                                             to_name = doc.GetItemValue("sendto")[0].ToString();
                                             plain_text = doc.GetItemValue("body")[0].ToString();
                                             delivery_date = (DateTime)doc.GetItemValue("PostedDate")[0];
@@ -389,7 +389,7 @@ namespace NSF_Export
                                         // kept so the text can be used in a file name; for example
                                         // "Re: Q3/plan?" becomes "Re Q3plan" and, with fd1 = 7,
                                         // the file is "Re Q3plan7.msg".
-                                        foreach (var chr in sender_email)
+                                        foreach (var chr in mail_subject)
                                         {
                                             if (chr >= '0' && chr <= '9' || chr >= 'A' && chr <= 'Z' || chr >= 'a' && chr <= 'z' || chr == '.' || chr == '_' || chr == ' ' || chr == '-')
                                             {
@@ -494,11 +494,11 @@ namespace NSF_Export
 
                                             if (global_var.split_size.Contains("MB") == true)
                                             {
-                                                kb = (Convert.ToDouble(pst_file.Length) / 1048576).ToString(".00") + " MB";
+                                                size_pst = (Convert.ToDouble(pst_file.Length) / 1048576).ToString(".00") + " MB";
                                             }
                                             else if (global_var.split_size.Contains("GB") == true)
                                             {
-                                                kb = (Convert.ToDouble(pst_file.Length) / (1024.0 * 1024 * 1024)).ToString(".00") + " GB";
+                                                size_pst = (Convert.ToDouble(pst_file.Length) / (1024.0 * 1024 * 1024)).ToString(".00") + " GB";
 
                                             }
 
@@ -506,7 +506,7 @@ namespace NSF_Export
                                             // the numbers compared; at 500.00 against 500 the
                                             // current file is closed and a new numbered file is
                                             // started.
-                                            if (Convert.ToDouble(kb.Replace(" MB", "").Replace(" GB", "")) >= Convert.ToDouble(global_var.split_size.Replace(" MB", "").Replace(" GB", "")))
+                                            if (Convert.ToDouble(size_pst.Replace(" MB", "").Replace(" GB", "")) >= Convert.ToDouble(global_var.split_size.Replace(" MB", "").Replace(" GB", "")))
                                             {
                                                 personalStorage.Dispose();
 
@@ -545,13 +545,13 @@ namespace NSF_Export
                                             string APPT_TYPE = doc.GetItemValue("AppointmentType")[0].ToString();
                                             var location = doc.GetItemValue("location")[0];
                                             var subject = doc.GetItemValue("subject")[0];
-                                            var organizer_email = doc.GetItemValue("Form")[0];
+                                            var form = doc.GetItemValue("Form")[0];
                                             var start = doc.GetItemValue("StartDateTime")[0];
-                                            var start1 = doc.GetItemValue("EndDateTime")[0];
+                                            var end = doc.GetItemValue("EndDateTime")[0];
 
 
 
-                                            MapiCalendar appointment = new MapiCalendar(location, subject, organizer_email, start, start1);
+                                            MapiCalendar appointment = new MapiCalendar(location, subject, form, start, end);
                                             cal_folder.AddMapiMessageItem(appointment);
 
                                         }
@@ -566,7 +566,7 @@ namespace NSF_Export
                                             string assign = doc.GetItemValue("AssignedTo")[0].ToString();
                                             string category = doc.GetItemValue("Category")[0].ToString();
                                             string body = doc.GetItemValue("Description")[0].ToString();
-                                            string sender = doc.GetItemValue("OwnerName")[0].ToString();
+                                            string owner = doc.GetItemValue("OwnerName")[0].ToString();
                                             DateTime start_date, due_date;
 
                                             try
@@ -597,7 +597,7 @@ namespace NSF_Export
                                             MapiTask t = new MapiTask(subject, "", start_date, due_date);
                                             t.History = MapiTaskHistory.Assigned;
                                             t.LastUpdate = DateTime.Now;
-                                            t.Users.Owner = sender;
+                                            t.Users.Owner = owner;
                                             t.Users.LastAssigner = "";
                                             t.Users.LastDelegate = "";
                                             t.Users.Ownership = MapiTaskOwnership.AssignersCopy;
@@ -619,8 +619,8 @@ namespace NSF_Export
                                         // have no mail folder; they went in as items above.
                                         if (global_var.chk_folder[lop, lop + 1] != "Calendar" && global_var.chk_folder[lop, lop + 1] != "ToDo")
                                         {
-                                            message.Save(extarct_rfc_path + letterOrDigits.ToString() + fd1 + ".msg", SaveOptions.DefaultMsgUnicode);
-                                            folder.AddMessage(Aspose.Email.Outlook.MapiMessage.FromFile(extarct_rfc_path + letterOrDigits.ToString() + fd1 + ".msg"));
+                                            message.Save(msg_temp_path + letterOrDigits.ToString() + fd1 + ".msg", SaveOptions.DefaultMsgUnicode);
+                                            folder.AddMessage(Aspose.Email.Outlook.MapiMessage.FromFile(msg_temp_path + letterOrDigits.ToString() + fd1 + ".msg"));
                                         }
                                         // The builder is cleared so the next document's cleaned
                                         // subject doesn't add to this one's.
@@ -668,7 +668,7 @@ namespace NSF_Export
 
                         // Deleting the folder's temp directory removes all of its .msg files at
                         // once; the shared attachment folder is left in place.
-                        Directory.Delete(extarct_rfc_path, true);
+                        Directory.Delete(msg_temp_path, true);
 
             
 
@@ -684,8 +684,8 @@ namespace NSF_Export
                     show_error(ex.Message);
                     if (ses != null)
                         ses.ConvertMime = true;
-                    if (extarct_rfc_path != null && Directory.Exists(extarct_rfc_path))
-                        Directory.Delete(extarct_rfc_path, true);
+                    if (msg_temp_path != null && Directory.Exists(msg_temp_path))
+                        Directory.Delete(msg_temp_path, true);
                 }
                 lop++;
                

@@ -75,16 +75,16 @@ namespace NSF_Export
                         // database directory is taken from it.
                         NotesSession s = new NotesSession();
                         s.Initialize("");
-                        NotesDbDirectory db = null;
-                        NotesDatabase d = null;
-                        db = s.GetDbDirectory("");
+                        NotesDbDirectory dir = null;
+                        NotesDatabase db = null;
+                        dir = s.GetDbDirectory("");
                         string username = Environment.UserName;
                         try
                         {
                             // The second argument asks the directory to create the database if it
                             // is absent; any failure here falls through to the copy-and-reopen
                             // path.
-                            d = db.OpenDatabase(global_var.nsf_path, true);
+                            db = dir.OpenDatabase(global_var.nsf_path, true);
                         }
                         catch
                         {
@@ -110,14 +110,14 @@ namespace NSF_Export
                             // The copy is opened by bare file name, which the local directory
                             // resolves inside its data folder. If this open throws too, the outer
                             // catch shows the error, skips the whole file and removes its node.
-                            d = db.OpenDatabase(global_var.nsf_name.ToUpper() +"1.nsf", true);
+                            db = dir.OpenDatabase(global_var.nsf_name.ToUpper() +"1.nsf", true);
 
                         }
 
 
                         // Mail is detected only by a view named exactly "($Inbox)". Every other
                         // database is handled as an address book.
-                        foreach (NotesView view in d.Views)
+                        foreach (NotesView view in db.Views)
                         {
                             if (view.Name == "($Inbox)")
                             {
@@ -142,7 +142,7 @@ namespace NSF_Export
                                 webBrowser1.Visible = true;
                                 listView2.Visible = false;
 
-                                foreach (NotesView view in d.Views)
+                                foreach (NotesView view in db.Views)
                                 {
                                     // The progress labels are refreshed for every view, and
                                     // DoEvents repaints them during the loop.
@@ -304,7 +304,7 @@ namespace NSF_Export
 
                             //Nsf Type - Contact
 
-                            foreach (NotesView view in d.Views)
+                            foreach (NotesView view in db.Views)
                             {
                                 obj_add.label3.Text = global_var.nsf_name + ".nsf File Added.......";
                                 obj_add.label2.Text = "Adding folders :" + view.Name.Replace("$", "").Replace("(", "").Replace(")", "");
