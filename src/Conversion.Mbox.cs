@@ -61,19 +61,19 @@ namespace NSF_Export
                             // folder, keyed only by file name, so a later attachment with the same
                             // name replaces the earlier file; they are deleted once their message
                             // is written.
-                            string pick = Path.GetTempPath() + @"MBOX_Attachments";
-                            DirectoryInfo di = Directory.CreateDirectory(pick);
+                            string attach_temp_path = Path.GetTempPath() + @"MBOX_Attachments";
+                            DirectoryInfo di = Directory.CreateDirectory(attach_temp_path);
                             // CreateDirectory does nothing if the folder already exists, so
                             // re-running into the same output reuses it; for nsf_name "mail1" and
                             // folder "Inbox" the path ends in \MBOX\mail1\Inbox.
-                            DirectoryInfo Demo = Directory.CreateDirectory(global_var.output + global_var.output_name + @"\MBOX\" + global_var.nsf_name + @"\" + global_var.chk_folder[mbox_count, mbox_count + 1]);
+                            Directory.CreateDirectory(global_var.output + global_var.output_name + @"\MBOX\" + global_var.nsf_name + @"\" + global_var.chk_folder[mbox_count, mbox_count + 1]);
                             mbox_folder = global_var.output + global_var.output_name + @"\MBOX\" + global_var.nsf_name + @"\" + global_var.chk_folder[mbox_count, mbox_count + 1] + @"\";
-                            //creates temp meg file path
-                            string emlPath = Path.GetTempPath() + @"\BelvoTo-MBOX\" + global_var.chk_folder[mbox_count, mbox_count + 1] + @"\";
+                            //creates temp msg file path
+                            string msg_temp_path = Path.GetTempPath() + @"\BelvoTo-MBOX\" + global_var.chk_folder[mbox_count, mbox_count + 1] + @"\";
 
                             // The per-folder temp directory receives the intermediate .msg files
                             // that are read back before each message goes into the mbox.
-                            DirectoryInfo d = Directory.CreateDirectory(emlPath);
+                            DirectoryInfo d = Directory.CreateDirectory(msg_temp_path);
 
 
                            
@@ -87,7 +87,7 @@ namespace NSF_Export
                                 Domino.NotesDatabase db = null;
                                 Domino.NotesDocument doc = null;
                                 Domino.NotesMIMEEntity mentity = null;
-                                Domino.NotesView viewText = null;
+                                Domino.NotesView view = null;
 
                                 dir = s.GetDbDirectory("");
 
@@ -97,9 +97,9 @@ namespace NSF_Export
                                 bool skip_db = false;
                                 // A database that has a ($VIMPeopleByLastName) view is treated as
                                 // an address book and the whole entry is skipped.
-                                foreach (NotesView i in db.Views)
+                                foreach (NotesView v in db.Views)
                                 {
-                                    if (i.Name == "($VIMPeopleByLastName)") { skip_db = true; break; }
+                                    if (v.Name == "($VIMPeopleByLastName)") { skip_db = true; break; }
 
                                 }
                                 if (skip_db)
@@ -130,16 +130,16 @@ namespace NSF_Export
                                 // directly.
                                 if (global_var.chk_folder[mbox_count, mbox_count + 1] == "Inbox" || global_var.chk_folder[mbox_count, mbox_count + 1] == "Sent" || global_var.chk_folder[mbox_count, mbox_count + 1] == "JunkMail" || global_var.chk_folder[mbox_count, mbox_count + 1] == "Drafts" || global_var.chk_folder[mbox_count, mbox_count + 1] == "Rules" || global_var.chk_folder[mbox_count, mbox_count + 1] == "Alarms" || global_var.chk_folder[mbox_count, mbox_count + 1] == "Inbox-Categorized1" || global_var.chk_folder[mbox_count, mbox_count + 1] == "Trash" || global_var.chk_folder[mbox_count, mbox_count + 1] == "ToDo" || global_var.chk_folder[mbox_count, mbox_count + 1] == "All")
                                 {
-                                    viewText = db.GetView("($" + global_var.chk_folder[mbox_count, mbox_count + 1] + ")");
+                                    view = db.GetView("($" + global_var.chk_folder[mbox_count, mbox_count + 1] + ")");
                                 }
                                 else
                                 {
-                                    viewText = db.GetView(global_var.chk_folder[mbox_count, mbox_count + 1]);
+                                    view = db.GetView(global_var.chk_folder[mbox_count, mbox_count + 1]);
                                 }
 
                                 // GetView returns null when no view has that name, and such a
                                 // folder is skipped.
-                                if (viewText == null) //check whether folder has a view
+                                if (view == null) //check whether folder has a view
                                 {
                                     continue;
                                 }
@@ -148,33 +148,33 @@ namespace NSF_Export
                                 // separately.
                                 global_var.mail_count = 0;
                                 global_var.total_count = 0;
-                                global_var.total_count = viewText.EntryCount;
+                                global_var.total_count = view.EntryCount;
                                 global_var.nsf_folder_name = global_var.chk_folder[mbox_count, mbox_count + 1];
                                 if (global_var.nsf_mail_search != null)
                                 {
                                     // The search text is wrapped in wildcards; FTSearch filters
                                     // the view to matching documents, so GetFirstDocument and
                                     // GetNextDocument then walk only the hits.
-                                    Conversion.search_hits = viewText.FTSearch("*" + global_var.nsf_mail_search + "*", global_var.search_item);
+                                    Conversion.search_hits = view.FTSearch("*" + global_var.nsf_mail_search + "*", global_var.search_item);
                                 }
-                                doc = viewText.GetFirstDocument();
-                                int xy = 0;
+                                doc = view.GetFirstDocument();
+                                int msg_index = 0;
                                 int last_found = 0;
                                 // Finds the last backslash in the folder name (the final character
                                 // is not examined) so only the leaf name becomes the file name:
                                 // "Projects\2020" gives last_found 8, Remove leaves "\2020" and
                                 // Replace yields "2020.mbox"; a name with no backslash keeps
                                 // last_found 0 and is used whole.
-                                string old_val = global_var.chk_folder[mbox_count, mbox_count + 1];
-                                for (int k = 0; k < old_val.Length - 1; k++)
+                                string folder_name = global_var.chk_folder[mbox_count, mbox_count + 1];
+                                for (int k = 0; k < folder_name.Length - 1; k++)
                                 {
-                                    if (old_val[k].ToString().Contains(@"\"))
+                                    if (folder_name[k].ToString().Contains(@"\"))
                                     {
                                         last_found = k;
                                     }
                                 }
                                 // FileMode.Create overwrites an existing mbox of the same name.
-                                using (Stream stream = new FileStream(mbox_folder + old_val.Remove(0, last_found).Replace(@"\", "") + ".mbox", FileMode.Create)) //creates output file with folder name
+                                using (Stream stream = new FileStream(mbox_folder + folder_name.Remove(0, last_found).Replace(@"\", "") + ".mbox", FileMode.Create)) //creates output file with folder name
                                 {
                                     using (MboxStorageWriter mbox = new MboxrdStorageWriter(stream, true))
                                     {
@@ -236,16 +236,16 @@ namespace NSF_Export
                                                     {
                                                     }
 
-                                                    StringBuilder r = new StringBuilder();
+                                                    StringBuilder safe_sender = new StringBuilder();
                                                     // Keeps only letters, digits, '.', '_', ' ' and '-'
                                                     // so the sender can be part of a file name: "A.
-                                                    // B/Dept@Host" becomes "A. BDeptHost", and with xy 0
+                                                    // B/Dept@Host" becomes "A. BDeptHost", and with msg_index 0
                                                     // the file is "A. BDeptHost0.msg".
                                                     foreach (char c in sender)//changing sender mail id to printable form
                                                     {
                                                         if ((c >= '0' && c <= '9') || (c >= 'A' && c <= 'Z') ||
                                                             (c >= 'a' && c <= 'z') || c == '.' || c == '_' || c == ' ' || c == '-')
-                                                            r.Append(c);
+                                                            safe_sender.Append(c);
                                                     }
                                                     Aspose.Email.Mail.MailMessage mailMessage = new Aspose.Email.Mail.MailMessage();
 
@@ -311,7 +311,7 @@ namespace NSF_Export
                                                                 string fileName = ((dynamic[])item.Values)[0].ToString();
                                                                 try
                                                                 {
-                                                                    string extractPath = Path.Combine(pick, Path.GetFileName(fileName));
+                                                                    string extractPath = Path.Combine(attach_temp_path, Path.GetFileName(fileName));
                                                                     doc.GetAttachment(fileName).ExtractFile(extractPath);
                                                                     // An attachment that fails to extract or attach is
                                                                     // silently left out while the message itself is
@@ -330,7 +330,7 @@ namespace NSF_Export
                                                     // MapiMessage; the interpreter chosen by its message
                                                     // class turns it into the MailMessage that the mbox
                                                     // writer receives.
-                                                    mailMessage.Save(emlPath + r.ToString() + xy + ".msg", SaveOptions.DefaultMsg); //saving messages which were successfully converted for export as MBOX
+                                                    mailMessage.Save(msg_temp_path + safe_sender.ToString() + msg_index + ".msg", SaveOptions.DefaultMsg); //saving messages which were successfully converted for export as MBOX
 
                                                     MapiMessage mapi;
 
@@ -338,18 +338,18 @@ namespace NSF_Export
 
                                                     MailMessage mailMsg;
 
-                                                    mapi = MapiMessage.FromFile(emlPath + r.ToString() + xy + ".msg");
+                                                    mapi = MapiMessage.FromFile(msg_temp_path + safe_sender.ToString() + msg_index + ".msg");
 
                                                     mailinterpretor = MailMessageInterpretorFactory.Instance.GetIntepretor(mapi.MessageClass);
 
                                                     mailMsg = mailinterpretor.Interpret(mapi);
 
                                                     mbox.WriteMessage(mailMsg);
-                                                    File.Delete(emlPath + r.ToString() + xy + ".msg");
+                                                    File.Delete(msg_temp_path + safe_sender.ToString() + msg_index + ".msg");
                                                     // The attachments extracted for this message are
                                                     // released and deleted once it is written.
                                                     mailMessage.Dispose();
-                                                    foreach (string extracted in Directory.GetFiles(pick))
+                                                    foreach (string extracted in Directory.GetFiles(attach_temp_path))
                                                         File.Delete(extracted);
 
                                                     // mail_count only rises after the message is
@@ -357,14 +357,14 @@ namespace NSF_Export
                                                     // the trial cap.
                                                     global_var.mail_count++;
 
-                                                    // xy makes each .msg name unique within the folder
+                                                    // msg_index makes each .msg name unique within the folder
                                                     // even when several messages share a sender.
-                                                    xy++;
+                                                    msg_index++;
                                                     // Advancing here and in the catch below means a
                                                     // document that throws anywhere in its conversion is
                                                     // skipped rather than retried forever.
-                                                    doc = viewText.GetNextDocument(doc);
-                                                    r.Clear();
+                                                    doc = view.GetNextDocument(doc);
+                                                    safe_sender.Clear();
                                                 }
                                                 else
                                                 {
@@ -375,7 +375,7 @@ namespace NSF_Export
                                             }
                                             catch
                                             {
-                                                doc = viewText.GetNextDocument(doc);
+                                                doc = view.GetNextDocument(doc);
                                             }
 
                                         }
