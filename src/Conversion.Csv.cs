@@ -42,23 +42,23 @@ namespace NSF_Export
 
                     NotesSession vSession = new NotesSession();
                     vSession.Initialize("");
-                    NotesDbDirectory dirCODIR = vSession.GetDbDirectory("");
+                    NotesDbDirectory db_dir = vSession.GetDbDirectory("");
                     NotesDatabase db = null;
                     NotesView vw = null;
 
                     try
                     {
-                        db = dirCODIR.OpenDatabase(global_var.chk_folder_name, true);
+                        db = db_dir.OpenDatabase(global_var.chk_folder_name, true);
                     }
                     catch
                     {
-                        db = dirCODIR.OpenDatabase(global_var.nsf_name.ToUpper() + "1.nsf", true);
+                        db = db_dir.OpenDatabase(global_var.nsf_name.ToUpper() + "1.nsf", true);
                     }
 
                     bool isMailDatabase = false;
-                    foreach (NotesView vie in db.Views)
+                    foreach (NotesView view in db.Views)
                     {
-                        if (vie.Name == "($Inbox)")
+                        if (view.Name == "($Inbox)")
                         {
                             isMailDatabase = true;
                             break;

@@ -84,9 +84,8 @@ namespace NSF_Export
                         bool skip_db = false;
                         // Any database that has a view with this exact name is skipped for this
                         // entry without exporting anything.
-                        foreach (var item in db.Views)
+                        foreach (NotesView v in db.Views)
                         {
-                            NotesView v = (NotesView)item;
 
                             if (v.Name == "($VIMPeopleByLastName)")
                             {

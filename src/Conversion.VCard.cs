@@ -70,14 +70,14 @@ namespace NSF_Export
                     dynamic vSession = new NotesSession();
                     vSession.Initialize("");
 
-                    NotesDbDirectory dirCODIR = null;
+                    NotesDbDirectory db_dir = null;
                     NotesDocument ndoc = null;
                     NotesMIMEEntity nEntity = null;
                     NotesView vw = null;
 
                     NotesDatabase db = null;
 
-                    dirCODIR = vSession.GetDbDirectory("");
+                    db_dir = vSession.GetDbDirectory("");
 
                     try
                     {
@@ -85,13 +85,13 @@ namespace NSF_Export
                         // If opening by the selected path throws, the fallback tries the
                         // upper-cased base name plus "1.nsf", so "names" becomes "NAMES1.nsf";
                         // if that fails too, the error is shown and the pair is skipped.
-                        db = dirCODIR.OpenDatabase(global_var.chk_folder_name, true);
+                        db = db_dir.OpenDatabase(global_var.chk_folder_name, true);
                     }
                     catch
                     {
                         try
                         {
-                            db = dirCODIR.OpenDatabase(global_var.nsf_name.ToUpper() + "1.nsf", true);
+                            db = db_dir.OpenDatabase(global_var.nsf_name.ToUpper() + "1.nsf", true);
                         }
                         catch (Exception ex)
                         {
@@ -104,11 +104,10 @@ namespace NSF_Export
 
                     // A database that has a view named "($Inbox)" is treated as a mail file and
                     // skipped before any output folder is created for it.
-                    foreach (dynamic view in db.Views)
+                    foreach (NotesView view in db.Views)
                     {
-                        NotesView vie = (NotesView)view;
 
-                        if (vie.Name == "($Inbox)")
+                        if (view.Name == "($Inbox)")
                         {
 
                             isMailDatabase = true;
@@ -233,7 +232,7 @@ namespace NSF_Export
                                     string OfficePhoneNumber = ndoc.GetItemValue("OfficePhoneNumber")[0];
                                     string PhoneNumber_9 = ndoc.GetItemValue("PhoneNumber_9")[0];
                                     string MailAddress = ndoc.GetItemValue("MailAddress")[0];
-                                    string miscPhone = ndoc.GetItemValue("miscPhone3")[0];
+                                    string miscPhone3 = ndoc.GetItemValue("miscPhone3")[0];
                                     string FaxPhoneNumber = ndoc.GetItemValue("OfficeFAXPhoneNumber")[0];
                                     string CellPhoneNumber = ndoc.GetItemValue("CellPhoneNumber")[0];
                                     string PhoneNumber_6 = ndoc.GetItemValue("PhoneNumber_6")[0];
@@ -252,7 +251,7 @@ namespace NSF_Export
                                     string PhoneNumber_8 = ndoc.GetItemValue("PhoneNumber_8")[0];
                                     string miscPhone2 = ndoc.GetItemValue("miscPhone2")[0];
 
-                                    var dataToLoadOrSave = new MapiContact();
+                                    var contact = new MapiContact();
 
                                     try
                                     {
@@ -260,7 +259,7 @@ namespace NSF_Export
                                         // removed from the name parts, the same way the file name
                                         // is cleaned below. If building the name set throws, the
                                         // contact is still saved, just without name info.
-                                        dataToLoadOrSave.NameInfo = new MapiContactNamePropertySet(firstname.Replace("\"", "").Replace("\\", "").Replace("/", ""), middlename.Replace("\"", "").Replace("\\", "").Replace("/", ""), lastname.Replace("\"", "").Replace("\\", "").Replace("/", ""));
+                                        contact.NameInfo = new MapiContactNamePropertySet(firstname.Replace("\"", "").Replace("\\", "").Replace("/", ""), middlename.Replace("\"", "").Replace("\\", "").Replace("/", ""), lastname.Replace("\"", "").Replace("\\", "").Replace("/", ""));
                                     }
                                     catch
                                     {
@@ -268,20 +267,20 @@ namespace NSF_Export
                                     }
 
                                     // The document holds no gender, so none is stated.
-                                    dataToLoadOrSave.PersonalInfo.Gender = MapiContactGender.Unspecified;
-                                    dataToLoadOrSave.ProfessionalInfo = new MapiContactProfessionalPropertySet(Company, JobTitle);
+                                    contact.PersonalInfo.Gender = MapiContactGender.Unspecified;
+                                    contact.ProfessionalInfo = new MapiContactProfessionalPropertySet(Company, JobTitle);
                                     // The filled office address parts are joined with ", ", so
                                     // "1 Main St", "Springfield", "IL", "62701" and "USA" become
                                     // "1 Main St, Springfield, IL, 62701, USA".
-                                    dataToLoadOrSave.PhysicalAddresses.WorkAddress.Address = string.Join(", ", new[] { OfficeStreetAddress, OfficeCity, OfficeState, OfficeZip, OfficeCountry }.Where(part => !string.IsNullOrEmpty(part)));
+                                    contact.PhysicalAddresses.WorkAddress.Address = string.Join(", ", new[] { OfficeStreetAddress, OfficeCity, OfficeState, OfficeZip, OfficeCountry }.Where(part => !string.IsNullOrEmpty(part)));
                                     // The business, home and mobile telephone fields receive the
                                     // Notes office, home (PhoneNumber) and cell phone numbers.
-                                    dataToLoadOrSave.Telephones.BusinessTelephoneNumber = OfficePhoneNumber;
-                                    dataToLoadOrSave.Telephones.HomeTelephoneNumber = PhoneNumber;
-                                    dataToLoadOrSave.Telephones.MobileTelephoneNumber = CellPhoneNumber;
-                                    dataToLoadOrSave.ElectronicAddresses.Email1 = (MapiContactElectronicAddress)MailAddress;
-                                    dataToLoadOrSave.ProfessionalInfo.CompanyName = Company;
-                                    dataToLoadOrSave.PersonalInfo.PersonalHomePage = WebSite;
+                                    contact.Telephones.BusinessTelephoneNumber = OfficePhoneNumber;
+                                    contact.Telephones.HomeTelephoneNumber = PhoneNumber;
+                                    contact.Telephones.MobileTelephoneNumber = CellPhoneNumber;
+                                    contact.ElectronicAddresses.Email1 = (MapiContactElectronicAddress)MailAddress;
+                                    contact.ProfessionalInfo.CompanyName = Company;
+                                    contact.PersonalInfo.PersonalHomePage = WebSite;
 
 
                                     // Naming example: if "John Smith.vcf" already exists, k starts
@@ -295,12 +294,12 @@ namespace NSF_Export
                                         {
                                             k++;
                                         }
-                                        dataToLoadOrSave.Save(fpath + firstname.Replace("\"", "").Replace("\\", "").Replace("/", "") + " " + lastname.Replace("\"", "").Replace("\\", "").Replace("/", "") + "(" + k.ToString() + ")" + ".vcf", ContactSaveFormat.VCard);
+                                        contact.Save(fpath + firstname.Replace("\"", "").Replace("\\", "").Replace("/", "") + " " + lastname.Replace("\"", "").Replace("\\", "").Replace("/", "") + "(" + k.ToString() + ")" + ".vcf", ContactSaveFormat.VCard);
                                     }
                                     else
                                     {
 
-                                        dataToLoadOrSave.Save(fpath + firstname.Replace("\"", "").Replace("\\", "").Replace("/", "") + " " + lastname.Replace("\"", "").Replace("\\", "").Replace("/", "") + ".vcf", ContactSaveFormat.VCard);
+                                        contact.Save(fpath + firstname.Replace("\"", "").Replace("\\", "").Replace("/", "") + " " + lastname.Replace("\"", "").Replace("\\", "").Replace("/", "") + ".vcf", ContactSaveFormat.VCard);
                                     }
 
 
