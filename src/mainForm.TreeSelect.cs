@@ -15,13 +15,13 @@ namespace NSF_Export
 
             // The top-level node found here supplies the text used as the database path for
             // OpenDatabase. Its children are also scanned for the address-book view.
-            TreeNode trv = FindRootNode(treeView1.SelectedNode);
+            TreeNode root_node = FindRootNode(treeView1.SelectedNode);
             if (treeView1.SelectedNode.Text == "Folders")
                 return;
 
             // The comparison is on text, not identity, so any node whose text equals the root's
             // also returns without loading anything.
-            if (treeView1.SelectedNode.Text == trv.Text) return;
+            if (treeView1.SelectedNode.Text == root_node.Text) return;
             else
             {
 
@@ -30,31 +30,31 @@ namespace NSF_Export
                 // "Inbox (12)" (length 10), z runs from 9 down to 6 and i ends at 4. Only index 0
                 // is never checked.
                 int i = 1;
-                string i_val = treeView1.SelectedNode.Text;
-                for (int z = i_val.Length - 1; z > 0; z--)
+                string node_text = treeView1.SelectedNode.Text;
+                for (int z = node_text.Length - 1; z > 0; z--)
                 {
-                    if (i_val[z].ToString().Contains('('))
+                    if (node_text[z].ToString().Contains('('))
                         break;
                     i++;
                 }
                 // Remove(10 - 4, 4) turns "Inbox (12)" into "Inbox " (callers trim it). If there
                 // is no '(' after the first character, i reaches the full length and the result is
                 // an empty string.
-                global_var.email_folder_split = i_val.Remove(i_val.Length - i, i);
+                global_var.email_folder_split = node_text.Remove(node_text.Length - i, i);
                 // Mail handling is the default; the scan of the root's children below may switch
                 // this to Names.
                 global_var.nsf_check = "Mails";
                 #endregion
 
-                if (!trv.IsSelected)
+                if (!root_node.IsSelected)
                 {
-                    trv.Checked = true;
+                    root_node.Checked = true;
                     treeView1.SelectedNode.Checked = true;
                 }
 
                 // FullPath joins node texts with a backslash. "x.nsf\Folders\Work (5)\Sub (2)"
                 // with the root text removed becomes "\Folders\Work (5)\Sub (2)".
-                string folder_level = treeView1.SelectedNode.FullPath.Replace(trv.Text, "");
+                string folder_level = treeView1.SelectedNode.FullPath.Replace(root_node.Text, "");
 
                 string nsf_folder_name = "";
                 string folder_name = "";
@@ -102,7 +102,7 @@ namespace NSF_Export
                 #region check contact nsf
                 // Any child of the root whose text before '(' contains VIMPeopleByLastName marks
                 // the whole database as an address book, whichever child was selected.
-                foreach (TreeNode tn in trv.Nodes)
+                foreach (TreeNode tn in root_node.Nodes)
                 {
 
                     string[] nsf_name_split = tn.Text.Split('(');
@@ -130,7 +130,7 @@ namespace NSF_Export
                     listView2.Visible = true;
 
                     // The root node's text is used directly as the database file name.
-                    global_var.nsf_file_path = trv.Text;
+                    global_var.nsf_file_path = root_node.Text;
 
                     if (treeView1.SelectedNode.Text == global_var.nsf_file_path)
                     {
@@ -215,16 +215,16 @@ namespace NSF_Export
                         string last_name = doc.GetItemValue("LastName")[0];
                         string Job_title = doc.GetItemValue("JobTitle")[0];
 
-                        string Company_asset = doc.GetItemValue("CompanyName")[0];
+                        string company_name = doc.GetItemValue("CompanyName")[0];
                         string Category = doc.GetItemValue("Categories")[0];
-                        string Departmnet = doc.GetItemValue("Department")[0];
+                        string department = doc.GetItemValue("Department")[0];
                         string location = doc.GetItemValue("Location")[0];
                         string manager = doc.GetItemValue("Manager")[0];
                         string web_site = doc.GetItemValue("WebSite")[0];
                         string address_1 = doc.GetItemValue("OfficeStreetAddress")[0];
                         string city_1 = doc.GetItemValue("OfficeCity")[0];
                         string state_1 = doc.GetItemValue("OfficeState")[0];
-                        string ziip_1 = doc.GetItemValue("OfficeZip")[0];
+                        string zip_1 = doc.GetItemValue("OfficeZip")[0];
                         string country_1 = doc.GetItemValue("OfficeCountry")[0];
                         string fnum_1 = doc.GetItemValue("OfficePhoneNumber")[0];
                         string phnum_9 = doc.GetItemValue("PhoneNumber_9")[0];
@@ -236,7 +236,7 @@ namespace NSF_Export
                         string address_4 = doc.GetItemValue("StreetAddress")[0];
                         string city_4 = doc.GetItemValue("City")[0];
                         string state_4 = doc.GetItemValue("State")[0];
-                        string ziip_4 = doc.GetItemValue("Zip")[0];
+                        string zip_4 = doc.GetItemValue("Zip")[0];
                         string country_4 = doc.GetItemValue("Country")[0];
                         string fnum_4 = doc.GetItemValue("PhoneNumber")[0];
                         string phnum_10 = doc.GetItemValue("PhoneNumber_10")[0];
@@ -251,7 +251,7 @@ namespace NSF_Export
 
                         li_1.SubItems.Add(email_add);
                         li_1.SubItems.Add("Home: " + fnum_4 + "\nMobile:" + phnum_7);
-                        li_1.SubItems.Add(Company_asset);
+                        li_1.SubItems.Add(company_name);
                         li_1.SubItems.Add(web_site);
                         li_1.SubItems.Add("");
                         listView2.Items.Add(li_1);
@@ -282,7 +282,7 @@ namespace NSF_Export
                     int pp = 1;
                     bool l = false;
 
-                    global_var.nsf_file_path = trv.Text;
+                    global_var.nsf_file_path = root_node.Text;
 
                     if (treeView1.SelectedNode.Text == global_var.nsf_file_path)
                     {
@@ -383,12 +383,12 @@ namespace NSF_Export
                             string owner = doc.GetItemValue("Owner")[0];
                             string category = doc.GetItemValue("Category")[0];
                             string description = doc.GetItemValue("Description")[0];
-                            string description_1 = Convert.ToString(doc.GetItemValue("StartDate")[0]);
+                            string start_date = Convert.ToString(doc.GetItemValue("StartDate")[0]);
 
 
                             // Columns in order: subject, StartDate, DueDate, owner, category.
                             ListViewItem li_1 = new ListViewItem(task);
-                            li_1.SubItems.Add(description_1);
+                            li_1.SubItems.Add(start_date);
                             li_1.SubItems.Add(d_date);
                             li_1.SubItems.Add(owner);
                             li_1.SubItems.Add(category);
@@ -465,7 +465,7 @@ namespace NSF_Export
                             string e_date = Convert.ToString(doc.GetItemValue("EndDateTime")[0]);
                             string form = doc.GetItemValue("Form")[0];
                             string type = doc.GetItemValue("AppointmentType")[0];
-                            string idcar = doc.GetItemValue("body")[0];
+                            string body = doc.GetItemValue("body")[0];
                             string location = doc.GetItemValue("location")[0];
 
 
@@ -588,13 +588,13 @@ namespace NSF_Export
 
 
 
-                            string[] col2 = from.Split('/');
+                            string[] split_from = from.Split('/');
 
                             // Only the first value of sendto is used, so a mail to several
                             // recipients shows just the first one.
                             string sendto = doc.GetItemValue("sendto")[0];
 
-                            string[] c0 = sendto.Split('/');
+                            string[] split_sendto = sendto.Split('/');
                             // If reading PostedDate throws, the row shows the empty date
                             // (DateTime.MinValue), not the previous document's.
                             date = DateTime.MinValue;
@@ -645,7 +645,7 @@ namespace NSF_Export
 
                                 if (sendto.Contains('/'))
                                 {
-                                    li_1.SubItems.Add(c0[0].Replace("CN", "").Replace("=", ""));
+                                    li_1.SubItems.Add(split_sendto[0].Replace("CN", "").Replace("=", ""));
 
                                 }
                                 else
@@ -654,7 +654,7 @@ namespace NSF_Export
                                 }
                                 if (from.Contains('/'))
                                 {
-                                    li_1.SubItems.Add(col2[0].Replace("CN", "").Replace("=", ""));
+                                    li_1.SubItems.Add(split_from[0].Replace("CN", "").Replace("=", ""));
                                 }
                                 else
                                 {
@@ -680,7 +680,7 @@ namespace NSF_Export
                                 li_1.SubItems.Add("");
                                 if (sendto.Contains('/'))
                                 {
-                                    li_1.SubItems.Add(c0[0].Replace("CN", "").Replace("=", ""));
+                                    li_1.SubItems.Add(split_sendto[0].Replace("CN", "").Replace("=", ""));
 
                                 }
                                 else
@@ -689,7 +689,7 @@ namespace NSF_Export
                                 }
                                 if (from.Contains('/'))
                                 {
-                                    li_1.SubItems.Add(col2[0].Replace("CN", "").Replace("=", ""));
+                                    li_1.SubItems.Add(split_from[0].Replace("CN", "").Replace("=", ""));
                                 }
                                 else
                                 {
@@ -754,7 +754,7 @@ namespace NSF_Export
                             j++;
 
                             from = doc.GetItemValue("from")[0];
-                            string[] col2 = from.Split('/');
+                            string[] split_from = from.Split('/');
 
                             subject = doc.GetItemValue("subject")[0];
 
@@ -793,7 +793,7 @@ namespace NSF_Export
 
                             string sendto = doc.GetItemValue("sendto")[0];
 
-                            string[] c0 = sendto.Split('/');
+                            string[] split_sendto = sendto.Split('/');
                             // A missing PostedDate again shows the empty date.
                             date = DateTime.MinValue;
                             try
@@ -839,7 +839,7 @@ namespace NSF_Export
 
                                 if (sendto.Contains('/'))
                                 {
-                                    li_1.SubItems.Add(c0[0].Replace("CN", "").Replace("=", ""));
+                                    li_1.SubItems.Add(split_sendto[0].Replace("CN", "").Replace("=", ""));
 
                                 }
                                 else
@@ -848,7 +848,7 @@ namespace NSF_Export
                                 }
                                 if (from.Contains('/'))
                                 {
-                                    li_1.SubItems.Add(col2[0].Replace("CN", "").Replace("=", ""));
+                                    li_1.SubItems.Add(split_from[0].Replace("CN", "").Replace("=", ""));
                                 }
                                 else
                                 {
@@ -869,7 +869,7 @@ namespace NSF_Export
                                 li_1.SubItems.Add("");
                                 if (sendto.Contains('/'))
                                 {
-                                    li_1.SubItems.Add(c0[0].Replace("CN", "").Replace("=", ""));
+                                    li_1.SubItems.Add(split_sendto[0].Replace("CN", "").Replace("=", ""));
 
                                 }
                                 else
@@ -878,7 +878,7 @@ namespace NSF_Export
                                 }
                                 if (from.Contains('/'))
                                 {
-                                    li_1.SubItems.Add(col2[0].Replace("CN", "").Replace("=", ""));
+                                    li_1.SubItems.Add(split_from[0].Replace("CN", "").Replace("=", ""));
                                 }
                                 else
                                 {

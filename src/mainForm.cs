@@ -242,13 +242,13 @@ namespace NSF_Export
                         // Overwritten for each ticked root, so after the loop it holds the text of
                         // the last ticked file.
                         global_var.NSF_PATH = node.Text;
-                        foreach (TreeNode chlid_Node in node.Nodes)
+                        foreach (TreeNode child_Node in node.Nodes)
                         {
-                            if ((chlid_Node.Checked) && (chlid_Node.Text != "Folders"))
+                            if ((child_Node.Checked) && (child_Node.Text != "Folders"))
                             {
                                 // Drops the count suffix: "Inbox (12)" splits at '(' into "Inbox "
                                 // and "12)", and the first part trimmed gives "Inbox".
-                                words = chlid_Node.Text.Split('(');
+                                words = child_Node.Text.Split('(');
                                 // Entry k goes in row k: the file name at column k and the folder
                                 // at column k+1. With pos 0 that is [0,0] and [0,1]; with pos 1 it
                                 // is [1,1] and [1,2].
@@ -257,11 +257,11 @@ namespace NSF_Export
                                 global_var.pos++;
                             }
 
-                            else if ((chlid_Node.Checked) && (chlid_Node.Text == "Folders"))
+                            else if ((child_Node.Checked) && (child_Node.Text == "Folders"))
                             {
-                                foreach (TreeNode chlid_Node1 in chlid_Node.Nodes)
+                                foreach (TreeNode child_Node1 in child_Node.Nodes)
                                 {
-                                    if (chlid_Node1.Checked)
+                                    if (child_Node1.Checked)
                                     {
                                         // Counts characters from the end back to the last '(' and
                                         // removes them. For "Drafts (3)" (length 10) l rises to 3
@@ -270,7 +270,7 @@ namespace NSF_Export
                                         // text without '(' gets l equal to its length and becomes
                                         // an empty string.
                                         int l = 1;
-                                        string s = chlid_Node1.Text;
+                                        string s = child_Node1.Text;
                                         for (int nj = s.Length - 1; nj > 0; nj--)
                                         {
                                             if (s[nj].ToString().Contains('('))
@@ -283,18 +283,18 @@ namespace NSF_Export
                                                 l++;
                                             }
                                         }
-                                        string test = s.Remove(s.Length - l, l);
+                                        string folder_name = s.Remove(s.Length - l, l);
                                         global_var.chk_folder[global_var.pos, global_var.pos] = node.Text;
-                                        global_var.chk_folder[global_var.pos, global_var.pos + 1] = test.Trim();
+                                        global_var.chk_folder[global_var.pos, global_var.pos + 1] = folder_name.Trim();
                                         global_var.pos++;
                                     }
 
-                                        // This loop sits outside the Checked test above, so ticked
+                                        // This loop sits outside the Checked folder_name above, so ticked
                                         // subfolders are gathered even when their parent is
                                         // unticked.
-                                        foreach (TreeNode chlid_Node2 in chlid_Node1.Nodes)
+                                        foreach (TreeNode child_Node2 in child_Node1.Nodes)
                                         {
-                                            if (chlid_Node2.Checked)
+                                            if (child_Node2.Checked)
                                             {
                                                 // Builds a path relative to the "Folders" node.
                                                 // FullPath "a.nsf\Folders (0)\Projects (4)\Alpha
@@ -304,7 +304,7 @@ namespace NSF_Export
                                                 // "\\Folders\Projects\Alpha"; removing "\Folders\"
                                                 // leaves "\Projects\Alpha", and Remove(0, 1) gives
                                                 // "Projects\Alpha".
-                                                string Folder = chlid_Node2.FullPath.Replace(node.Text, "");
+                                                string Folder = child_Node2.FullPath.Replace(node.Text, "");
 
                                                 string Folder2 = "";
                                                 string[] checktemp_folder = Folder.Split('\\');
@@ -322,13 +322,13 @@ namespace NSF_Export
                                             // Third-level nodes are visited under every
                                             // second-level node, but only a ticked one is recorded
                                             // and has its children walked.
-                                            foreach (TreeNode chlid_Node3 in chlid_Node2.Nodes)
+                                            foreach (TreeNode child_Node3 in child_Node2.Nodes)
                                             {
-                                                if (chlid_Node3.Checked)
+                                                if (child_Node3.Checked)
                                                 {
                                                     // Same path building as for the second level, one
                                                     // segment deeper.
-                                                    string Folder = chlid_Node3.FullPath.Replace(node.Text, "");
+                                                    string Folder = child_Node3.FullPath.Replace(node.Text, "");
 
                                                     string Folder2 = "";
                                                     string[] checktemp_folder = Folder.Split('\\');
@@ -347,10 +347,10 @@ namespace NSF_Export
                                                     // Every child of a ticked third-level node is added
                                                     // whether it is ticked or not, and nodes below this
                                                     // level are never visited.
-                                                    foreach (TreeNode chlid_Node4 in chlid_Node3.Nodes)
+                                                    foreach (TreeNode child_Node4 in child_Node3.Nodes)
                                                     {
 
-                                                        string Folder_1 = chlid_Node4.FullPath.Replace(node.Text, "");
+                                                        string Folder_1 = child_Node4.FullPath.Replace(node.Text, "");
 
                                                         string Folder2_1 = "";
                                                         string[] checktemp_folder_1 = Folder_1.Split('\\');
