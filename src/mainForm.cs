@@ -289,7 +289,7 @@ namespace NSF_Export
                                         global_var.pos++;
                                     }
 
-                                        // This loop sits outside the Checked folder_name above, so ticked
+                                        // This loop sits outside the Checked test above, so ticked
                                         // subfolders are gathered even when their parent is
                                         // unticked.
                                         foreach (TreeNode child_Node2 in child_Node1.Nodes)
