@@ -245,7 +245,7 @@ namespace NSF_Export
                     DirectoryInfo output_folder = System.IO.Directory.CreateDirectory(global_var.output + global_var.output_name);
                     DirectoryInfo output_format_folder = System.IO.Directory.CreateDirectory(global_var.output + global_var.output_name + "\\PDF");
                     DirectoryInfo tempdir = System.IO.Directory.CreateDirectory(tempDir);
-                    DirectoryInfo attachmnetstemp = System.IO.Directory.CreateDirectory(System.IO.Path.GetTempPath() + "\\PDF_Attachments");
+                    System.IO.Directory.CreateDirectory(System.IO.Path.GetTempPath() + "\\PDF_Attachments");
                 }
                 else if (emlChk.Checked == true && radioButton1.Checked == true)
                 {

@@ -47,7 +47,7 @@ namespace NSF_Export
             TreeNode node5,node1;
             // Base for every temp folder made below, which all go under tmpPath plus "NSF\\".
             string tmpPath = Path.GetTempPath();
-            bool exitsflag = false;
+            bool existsflag = false;
             
 
             file_browse.Title = "BelvoTo NSF Export - Open File";
@@ -395,7 +395,7 @@ namespace NSF_Export
                     // Counts each file attempted, whether it loaded or failed.
                     val++;
                 }
-                if (exitsflag)
+                if (existsflag)
                 {
                     MessageBox.Show("One or more file already added....", "NSF Export", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }

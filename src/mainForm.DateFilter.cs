@@ -40,17 +40,17 @@ namespace NSF_Export
                 // Numbers only the rows that have attachments, so messages without, with, with
                 // give first-column texts "", "1", "2".
                 int count = 1;
-                NotesSession s = new NotesSession();
-                s.Initialize("");
+                NotesSession session = new NotesSession();
+                session.Initialize("");
                 // Turned off so MIME bodies stay available through GetMIMEEntity during the loop;
                 // it is set back to true after each branch's loop ends.
-                s.ConvertMime = false;
+                session.ConvertMime = false;
                 NotesDbDirectory dir = null;
                 NotesDatabase db = null;
                 NotesDocument doc = null;
-                NotesMIMEEntity m = null;
+                NotesMIMEEntity mime = null;
 
-                dir = s.GetDbDirectory("");
+                dir = session.GetDbDirectory("");
                 db = dir.OpenDatabase(global_var.nsf_file_path, true);
 
                 // Stores the trimmed folder selection in shared state before any early exit, so it
@@ -154,8 +154,8 @@ namespace NSF_Export
                                 // The MIME entity of Body is read first (a multipart one through
                                 // its HTML or text part); when it is missing or unreadable, the
                                 // catch writes the plain text of the body item instead.
-                                m = BodyPart(doc.GetMIMEEntity("Body"));
-                                String body = m.ContentAsText.ToString();
+                                mime = BodyPart(doc.GetMIMEEntity("Body"));
+                                String body = mime.ContentAsText.ToString();
 
                                 // sb was numbered above, so a message whose cleaned subject
                                 // matches an earlier one's gets its own HTML file.
@@ -232,7 +232,7 @@ namespace NSF_Export
                         }
                         // Restores the session's MIME conversion setting once all documents have
                         // been read.
-                        s.ConvertMime = true;
+                        session.ConvertMime = true;
                     }
                     else
                     {
@@ -315,8 +315,8 @@ namespace NSF_Export
                             try
                             {
 
-                                m = BodyPart(doc.GetMIMEEntity("Body"));
-                                String body = m.ContentAsText.ToString();
+                                mime = BodyPart(doc.GetMIMEEntity("Body"));
+                                String body = mime.ContentAsText.ToString();
 
                                 // Uses the same HTML export as above, with the MIME body first and
                                 // the plain body item as fallback, in the folder named after the
@@ -393,7 +393,7 @@ namespace NSF_Export
                             sb.Clear();
                         }
                         // Turns MIME conversion back on after the custom view has been walked.
-                        s.ConvertMime = true;
+                        session.ConvertMime = true;
                     }
                 }
             }

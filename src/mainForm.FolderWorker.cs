@@ -181,8 +181,8 @@ namespace NSF_Export
                             if (Domino.IT_TYPE.ATTACHMENT == nItem.type)
                             {
                                 at = true;
-                                string aTry = nItem.Values[0].ToString();
-                                nDoc.GetAttachment(aTry).ExtractFile(tempPath + @"NSF\" + sb.ToString() + Path.GetFileName(aTry));
+                                string attachment_name = nItem.Values[0].ToString();
+                                nDoc.GetAttachment(attachment_name).ExtractFile(tempPath + @"NSF\" + sb.ToString() + Path.GetFileName(attachment_name));
                             }
                         }
                     }

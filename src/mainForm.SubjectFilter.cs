@@ -143,8 +143,7 @@ namespace NSF_Export
                                 // so the row is numbered only if an extraction below succeeds.
                                 if (doc.HasEmbedded && (doc.HasItem("$File")))
                                 {
-                                    object[] values = (object[])doc.Items;
-                                    foreach (NotesItem item in values)
+                                    foreach (NotesItem item in (object[])doc.Items)
                                     {
                                         if (IT_TYPE.ATTACHMENT == item.type)
                                         {
@@ -204,8 +203,8 @@ namespace NSF_Export
                                     // write tempPath\NSF\<folder>\<clean subject>.html, and that
                                     // folder must already exist because File.WriteAllText does not
                                     // create directories.
-                                    NotesMIMEEntity dxlbody = BodyPart(doc.GetMIMEEntity("Body"));
-                                    string body = dxlbody.ContentAsText.ToString();
+                                    NotesMIMEEntity mime = BodyPart(doc.GetMIMEEntity("Body"));
+                                    string body = mime.ContentAsText.ToString();
                                     File.WriteAllText(tempPath + "NSF" + "\\" + global_var.email_folder_split.Trim() + "\\" + sb.ToString() + ".html", body);
                                 }
                                 catch
@@ -307,8 +306,7 @@ namespace NSF_Export
 
                                 if (doc.HasEmbedded && (doc.HasItem("$File")))
                                 {
-                                    object[] values = (object[])doc.Items;
-                                    foreach (NotesItem item in values)
+                                    foreach (NotesItem item in (object[])doc.Items)
                                     {
                                         if (IT_TYPE.ATTACHMENT == item.type)
                                         {
@@ -342,8 +340,8 @@ namespace NSF_Export
 
                                 try
                                 {
-                                    NotesMIMEEntity dxlbody = BodyPart(doc.GetMIMEEntity("Body"));
-                                    string body = dxlbody.ContentAsText.ToString();
+                                    NotesMIMEEntity mime = BodyPart(doc.GetMIMEEntity("Body"));
+                                    string body = mime.ContentAsText.ToString();
                                     File.WriteAllText(tempPath + "NSF" + "\\" + global_var.email_folder_split.Trim() + "\\" + sb.ToString() + ".html", body);
                                 }
                                 catch

@@ -80,9 +80,8 @@ namespace NSF_Export
                                 // attachment icon.
                                 if (doc.HasEmbedded && doc.HasItem("$File"))
                                 {
-                                    foreach (var ItemItem in (object[])doc.Items)
+                                    foreach (NotesItem notesItem in (object[])doc.Items)
                                     {
-                                        NotesItem notesItem = (NotesItem)ItemItem;
                                         if (Domino.IT_TYPE.ATTACHMENT == notesItem.type)
                                         {
                                             // The first value of an attachment item is taken as
@@ -227,9 +226,8 @@ namespace NSF_Export
                                 // is kept in a local rather than the pAttachment field.
                                 if (doc.HasEmbedded && doc.HasItem("$File"))
                                 {
-                                    foreach (var ItemItem in (object[])doc.Items)
+                                    foreach (NotesItem notesItem in (object[])doc.Items)
                                     {
-                                        NotesItem notesItem = (NotesItem)ItemItem;
                                         if (Domino.IT_TYPE.ATTACHMENT == notesItem.type)
                                         {
                                             string attachmentName = ((object[])notesItem.Values)[0].ToString();
