@@ -167,13 +167,13 @@ namespace NSF_Export
                                         catch
                                         { }
 
-                                        StringBuilder illegal = new StringBuilder();
+                                        StringBuilder safe_subject = new StringBuilder();
 
                                         foreach (char c in m_subject)
                                         {
                                             if (c >= '0' && c <= '9' || c >= 'A' && c <= 'Z' || c >= 'a' && c <= 'z' || c == '.' || c == '_' || c == ' ' || c == '-')
                                             {
-                                                illegal.Append(c);
+                                                safe_subject.Append(c);
                                             }
                                         }
 
@@ -272,7 +272,7 @@ namespace NSF_Export
                                                 string date = postdate.ToString("dd/MM/yyyy");
                                                 date = date.Replace("/", "-").Replace("\\", "-");
 
-                                                string name = path_msg + illegal.ToString() + date;
+                                                string name = path_msg + safe_subject.ToString() + date;
                                                 msg.Save(name + mainForm.Numbered(name + ".msg") + ".msg", SaveOptions.DefaultMsgUnicode);
                                             }
                                             else if (global_var.emails_format == "SUBJECT")
@@ -297,18 +297,18 @@ namespace NSF_Export
                                                     }
                                                 }
 
-                                                if (File.Exists(path_msg + illegal.ToString() + ".msg"))
+                                                if (File.Exists(path_msg + safe_subject.ToString() + ".msg"))
                                                 {
                                                     file_count = 1;
-                                                    while (File.Exists(path_msg + illegal.ToString() + "(" + file_count + ").msg"))
+                                                    while (File.Exists(path_msg + safe_subject.ToString() + "(" + file_count + ").msg"))
                                                     {
                                                         ++file_count;
                                                     }
-                                                    msg.Save(path_msg + illegal.ToString() + "(" + file_count + ").msg", SaveOptions.DefaultMsgUnicode);
+                                                    msg.Save(path_msg + safe_subject.ToString() + "(" + file_count + ").msg", SaveOptions.DefaultMsgUnicode);
                                                 }
                                                 else
                                                 {
-                                                    msg.Save(path_msg + illegal.ToString() + ".msg", SaveOptions.DefaultMsgUnicode);
+                                                    msg.Save(path_msg + safe_subject.ToString() + ".msg", SaveOptions.DefaultMsgUnicode);
                                                 }
 
                                             }
@@ -337,39 +337,39 @@ namespace NSF_Export
                                                 string date = postdate.ToString("yyyy/MM/dd");
                                                 date = date.Replace("/", "-").Replace(@"\", "-");
 
-                                                string[] fm = m_from.Split('<');
+                                                string[] split_from = m_from.Split('<');
                                                 try
                                                 {
-                                                    if (File.Exists(path_msg + fm[1].Replace(">", "") + illegal.ToString() + date + ".msg"))
+                                                    if (File.Exists(path_msg + split_from[1].Replace(">", "") + safe_subject.ToString() + date + ".msg"))
                                                     {
                                                         file_count = 1;
-                                                        while (File.Exists(path_msg + fm[1].Replace(">", "") + illegal.ToString() + date + "(" + file_count + ").msg"))
+                                                        while (File.Exists(path_msg + split_from[1].Replace(">", "") + safe_subject.ToString() + date + "(" + file_count + ").msg"))
                                                         {
                                                             ++file_count;
                                                         }
-                                                        msg.Save(path_msg + fm[1].Replace(">", "") + illegal.ToString() + date + "(" + file_count + ").msg", SaveOptions.DefaultMsgUnicode);
+                                                        msg.Save(path_msg + split_from[1].Replace(">", "") + safe_subject.ToString() + date + "(" + file_count + ").msg", SaveOptions.DefaultMsgUnicode);
                                                     }
                                                     else
                                                     {
-                                                        msg.Save(path_msg + fm[1].Replace(">", "") + illegal.ToString() + date + ".msg", SaveOptions.DefaultMsgUnicode);
+                                                        msg.Save(path_msg + split_from[1].Replace(">", "") + safe_subject.ToString() + date + ".msg", SaveOptions.DefaultMsgUnicode);
                                                     }
                                                 }
                                                 catch
                                                 {
                                                     try
                                                     {
-                                                        if (File.Exists(path_msg + m_from.Replace("/", "") + illegal.ToString() + date + ".msg"))
+                                                        if (File.Exists(path_msg + m_from.Replace("/", "") + safe_subject.ToString() + date + ".msg"))
                                                         {
                                                             file_count = 1;
-                                                            while (File.Exists(path_msg + m_from.Replace("/", "") + illegal.ToString() + date + "(" + file_count + ").msg"))
+                                                            while (File.Exists(path_msg + m_from.Replace("/", "") + safe_subject.ToString() + date + "(" + file_count + ").msg"))
                                                             {
                                                                 ++file_count;
                                                             }
-                                                            msg.Save(path_msg + m_from.Replace("/", "") + illegal.ToString() + date + "(" + file_count + ").msg", SaveOptions.DefaultMsgUnicode);
+                                                            msg.Save(path_msg + m_from.Replace("/", "") + safe_subject.ToString() + date + "(" + file_count + ").msg", SaveOptions.DefaultMsgUnicode);
                                                         }
                                                         else
                                                         {
-                                                            msg.Save(path_msg + m_from.Replace("/", "") + illegal.ToString() + date + ".msg", SaveOptions.DefaultMsgUnicode);
+                                                            msg.Save(path_msg + m_from.Replace("/", "") + safe_subject.ToString() + date + ".msg", SaveOptions.DefaultMsgUnicode);
                                                         }
                                                     }
                                                     catch (Exception ex)
@@ -403,39 +403,39 @@ namespace NSF_Export
                                                 string date = postdate.ToString("dd/MM/yyyy");
                                                 date = date.Replace("/", "-").Replace("\\", "-");
 
-                                                string[] fm = m_from.Split('<');
+                                                string[] split_from = m_from.Split('<');
                                                 try
                                                 {
-                                                    if (File.Exists(path_msg + date + fm[1].Replace(">", "") + illegal.ToString() + ".msg"))
+                                                    if (File.Exists(path_msg + date + split_from[1].Replace(">", "") + safe_subject.ToString() + ".msg"))
                                                     {
                                                         file_count = 1;
-                                                        while (File.Exists(path_msg + date + fm[1].Replace(">", "") + illegal.ToString() + "(" + file_count + ").msg"))
+                                                        while (File.Exists(path_msg + date + split_from[1].Replace(">", "") + safe_subject.ToString() + "(" + file_count + ").msg"))
                                                         {
                                                             ++file_count;
                                                         }
-                                                        msg.Save(path_msg + date + fm[1].Replace(">", "") + illegal.ToString() + "(" + file_count + ").msg", SaveOptions.DefaultMsgUnicode);
+                                                        msg.Save(path_msg + date + split_from[1].Replace(">", "") + safe_subject.ToString() + "(" + file_count + ").msg", SaveOptions.DefaultMsgUnicode);
                                                     }
                                                     else
                                                     {
-                                                        msg.Save(path_msg + date + fm[1].Replace(">", "") + illegal.ToString() + ".msg", SaveOptions.DefaultMsgUnicode);
+                                                        msg.Save(path_msg + date + split_from[1].Replace(">", "") + safe_subject.ToString() + ".msg", SaveOptions.DefaultMsgUnicode);
                                                     }
                                                 }
                                                 catch
                                                 {
                                                     try
                                                     {
-                                                        if (File.Exists(path_msg + date + m_from.Replace("/", "") + illegal.ToString() + ".msg"))
+                                                        if (File.Exists(path_msg + date + m_from.Replace("/", "") + safe_subject.ToString() + ".msg"))
                                                         {
                                                             file_count = 1;
-                                                            while (File.Exists(path_msg + date + m_from.Replace("/", "") + illegal.ToString() + "(" + file_count + ").msg"))
+                                                            while (File.Exists(path_msg + date + m_from.Replace("/", "") + safe_subject.ToString() + "(" + file_count + ").msg"))
                                                             {
                                                                 ++file_count;
                                                             }
-                                                            msg.Save(path_msg + date + m_from.Replace("/", "") + illegal.ToString() + "(" + file_count + ").msg", SaveOptions.DefaultMsgUnicode);
+                                                            msg.Save(path_msg + date + m_from.Replace("/", "") + safe_subject.ToString() + "(" + file_count + ").msg", SaveOptions.DefaultMsgUnicode);
                                                         }
                                                         else
                                                         {
-                                                            msg.Save(path_msg + date + m_from.Replace("/", "") + illegal.ToString() + ".msg", SaveOptions.DefaultMsgUnicode);
+                                                            msg.Save(path_msg + date + m_from.Replace("/", "") + safe_subject.ToString() + ".msg", SaveOptions.DefaultMsgUnicode);
                                                         }
                                                     }
                                                     catch (Exception ex)
@@ -469,39 +469,39 @@ namespace NSF_Export
                                                 string date = postdate.ToString("MM/dd/yyyy");
                                                 date = date.Replace("/", "-").Replace("\\", "-");
 
-                                                string[] fm = m_from.Split('<');
+                                                string[] split_from = m_from.Split('<');
                                                 try
                                                 {
-                                                    if (File.Exists(path_msg + date + illegal.ToString() + fm[1].Replace(">", "") + ".msg"))
+                                                    if (File.Exists(path_msg + date + safe_subject.ToString() + split_from[1].Replace(">", "") + ".msg"))
                                                     {
                                                         file_count = 1;
-                                                        while (File.Exists(path_msg + date + illegal.ToString() + fm[1].Replace(">", "") + "(" + file_count + ").msg"))
+                                                        while (File.Exists(path_msg + date + safe_subject.ToString() + split_from[1].Replace(">", "") + "(" + file_count + ").msg"))
                                                         {
                                                             ++file_count;
                                                         }
-                                                        msg.Save(path_msg + date + illegal.ToString() + fm[1].Replace(">", "") + "(" + file_count + ").msg", SaveOptions.DefaultMsgUnicode);
+                                                        msg.Save(path_msg + date + safe_subject.ToString() + split_from[1].Replace(">", "") + "(" + file_count + ").msg", SaveOptions.DefaultMsgUnicode);
                                                     }
                                                     else
                                                     {
-                                                        msg.Save(path_msg + date + illegal.ToString() + fm[1].Replace(">", "") + ".msg", SaveOptions.DefaultMsgUnicode);
+                                                        msg.Save(path_msg + date + safe_subject.ToString() + split_from[1].Replace(">", "") + ".msg", SaveOptions.DefaultMsgUnicode);
                                                     }
                                                 }
                                                 catch
                                                 {
                                                     try
                                                     {
-                                                        if (File.Exists(path_msg + date + illegal.ToString() + m_from.Replace("/", "") + ".msg"))
+                                                        if (File.Exists(path_msg + date + safe_subject.ToString() + m_from.Replace("/", "") + ".msg"))
                                                         {
                                                             file_count = 1;
-                                                            while (File.Exists(path_msg + date + illegal.ToString() + m_from.Replace("/", "") + "(" + file_count + ").msg"))
+                                                            while (File.Exists(path_msg + date + safe_subject.ToString() + m_from.Replace("/", "") + "(" + file_count + ").msg"))
                                                             {
                                                                 ++file_count;
                                                             }
-                                                            msg.Save(path_msg + date + illegal.ToString() + m_from.Replace("/", "") + "(" + file_count + ").msg", SaveOptions.DefaultMsgUnicode);
+                                                            msg.Save(path_msg + date + safe_subject.ToString() + m_from.Replace("/", "") + "(" + file_count + ").msg", SaveOptions.DefaultMsgUnicode);
                                                         }
                                                         else
                                                         {
-                                                            msg.Save(path_msg + date + illegal.ToString() + m_from.Replace("/", "") + ".msg", SaveOptions.DefaultMsgUnicode);
+                                                            msg.Save(path_msg + date + safe_subject.ToString() + m_from.Replace("/", "") + ".msg", SaveOptions.DefaultMsgUnicode);
                                                         }
                                                     }
                                                     catch (Exception ex)
@@ -535,39 +535,39 @@ namespace NSF_Export
                                                 string date = postdate.ToString("yyyy/MM/dd");
                                                 date = date.Replace("/", "-").Replace("\\", "-");
 
-                                                string[] fm = m_from.Split('<');
+                                                string[] split_from = m_from.Split('<');
                                                 try
                                                 {
-                                                    if (File.Exists(path_msg + date + illegal.ToString() + fm[1].Replace(">", "") + ".msg"))
+                                                    if (File.Exists(path_msg + date + safe_subject.ToString() + split_from[1].Replace(">", "") + ".msg"))
                                                     {
                                                         file_count = 1;
-                                                        while (File.Exists(path_msg + date + illegal.ToString() + fm[1].Replace(">", "") + "(" + file_count + ").msg"))
+                                                        while (File.Exists(path_msg + date + safe_subject.ToString() + split_from[1].Replace(">", "") + "(" + file_count + ").msg"))
                                                         {
                                                             ++file_count;
                                                         }
-                                                        msg.Save(path_msg + date + illegal.ToString() + fm[1].Replace(">", "") + "(" + file_count + ").msg", SaveOptions.DefaultMsgUnicode);
+                                                        msg.Save(path_msg + date + safe_subject.ToString() + split_from[1].Replace(">", "") + "(" + file_count + ").msg", SaveOptions.DefaultMsgUnicode);
                                                     }
                                                     else
                                                     {
-                                                        msg.Save(path_msg + date + illegal.ToString() + fm[1].Replace(">", "") + ".msg", SaveOptions.DefaultMsgUnicode);
+                                                        msg.Save(path_msg + date + safe_subject.ToString() + split_from[1].Replace(">", "") + ".msg", SaveOptions.DefaultMsgUnicode);
                                                     }
                                                 }
                                                 catch
                                                 {
                                                     try
                                                     {
-                                                        if (File.Exists(path_msg + date + illegal.ToString() + m_from.Replace("/", "") + ".msg"))
+                                                        if (File.Exists(path_msg + date + safe_subject.ToString() + m_from.Replace("/", "") + ".msg"))
                                                         {
                                                             file_count = 1;
-                                                            while (File.Exists(path_msg + date + illegal.ToString() + m_from.Replace("/", "") + "(" + file_count + ").msg"))
+                                                            while (File.Exists(path_msg + date + safe_subject.ToString() + m_from.Replace("/", "") + "(" + file_count + ").msg"))
                                                             {
                                                                 ++file_count;
                                                             }
-                                                            msg.Save(path_msg + date + illegal.ToString() + m_from.Replace("/", "") + "(" + file_count + ").msg", SaveOptions.DefaultMsgUnicode);
+                                                            msg.Save(path_msg + date + safe_subject.ToString() + m_from.Replace("/", "") + "(" + file_count + ").msg", SaveOptions.DefaultMsgUnicode);
                                                         }
                                                         else
                                                         {
-                                                            msg.Save(path_msg + date + illegal.ToString() + m_from.Replace("/", "") + ".msg", SaveOptions.DefaultMsgUnicode);
+                                                            msg.Save(path_msg + date + safe_subject.ToString() + m_from.Replace("/", "") + ".msg", SaveOptions.DefaultMsgUnicode);
                                                         }
                                                     }
                                                     catch (Exception ex)
@@ -601,22 +601,22 @@ namespace NSF_Export
                                                 string date = postdate.ToString("yyyy/MM/dd");
                                                 date = date.Replace("/", "-").Replace("\\", "-");
 
-                                                string[] fm = m_from.Split('<');
+                                                string[] split_from = m_from.Split('<');
                                                 try
                                                 {
-                                                    if (File.Exists(path_msg + date + illegal.ToString() + ".msg"))
+                                                    if (File.Exists(path_msg + date + safe_subject.ToString() + ".msg"))
                                                     {
                                                         file_count = 1;
-                                                        while (File.Exists(path_msg + date + illegal.ToString() + "(" + file_count + ").msg"))
+                                                        while (File.Exists(path_msg + date + safe_subject.ToString() + "(" + file_count + ").msg"))
                                                         {
                                                             ++file_count;
                                                         }
 
-                                                        msg.Save(path_msg + date + illegal.ToString() + "(" + file_count + ").msg", SaveOptions.DefaultMsgUnicode);
+                                                        msg.Save(path_msg + date + safe_subject.ToString() + "(" + file_count + ").msg", SaveOptions.DefaultMsgUnicode);
                                                     }
                                                     else
                                                     {
-                                                        msg.Save(path_msg + date + illegal.ToString() + ".msg", SaveOptions.DefaultMsgUnicode);
+                                                        msg.Save(path_msg + date + safe_subject.ToString() + ".msg", SaveOptions.DefaultMsgUnicode);
                                                     }
                                                 }
                                                 catch (Exception ex)
@@ -674,7 +674,7 @@ namespace NSF_Export
                                                 string date = postdate.ToString("dd/MM/yyyy");
                                                 date = date.Replace("/", "-").Replace("\\", "-");
 
-                                                string name = path_eml + illegal.ToString() + date;
+                                                string name = path_eml + safe_subject.ToString() + date;
                                                 msg.Save(name + mainForm.Numbered(name + ".eml") + ".eml", SaveOptions.DefaultEml);
                                             }
                                             else if (global_var.emails_format == "SUBJECT")
@@ -698,18 +698,18 @@ namespace NSF_Export
                                                     }
                                                 }
 
-                                                if (File.Exists(path_eml + illegal.ToString() + ".eml"))
+                                                if (File.Exists(path_eml + safe_subject.ToString() + ".eml"))
                                                 {
                                                     file_count = 1;
-                                                    while (File.Exists(path_eml + illegal.ToString() + "(" + file_count + ").eml"))
+                                                    while (File.Exists(path_eml + safe_subject.ToString() + "(" + file_count + ").eml"))
                                                     {
                                                         ++file_count;
                                                     }
-                                                    msg.Save(path_eml + illegal.ToString() + "(" + file_count + ").eml", SaveOptions.DefaultEml);
+                                                    msg.Save(path_eml + safe_subject.ToString() + "(" + file_count + ").eml", SaveOptions.DefaultEml);
                                                 }
                                                 else
                                                 {
-                                                    msg.Save(path_eml + illegal.ToString() + ".eml", SaveOptions.DefaultEml);
+                                                    msg.Save(path_eml + safe_subject.ToString() + ".eml", SaveOptions.DefaultEml);
                                                 }
                                             }
                                             else if (global_var.emails_format == "FROM_SUB_DATEy")
@@ -736,39 +736,39 @@ namespace NSF_Export
                                                 string date = postdate.ToString("yyyy/MM/dd");
                                                 date = date.Replace("/", "-").Replace("\\", "-");
 
-                                                string[] fm = m_from.Split('<');
+                                                string[] split_from = m_from.Split('<');
                                                 try
                                                 {
-                                                    if (File.Exists(path_eml + fm[1].Replace(">", "") + illegal.ToString() + date + ".eml"))
+                                                    if (File.Exists(path_eml + split_from[1].Replace(">", "") + safe_subject.ToString() + date + ".eml"))
                                                     {
                                                         file_count = 1;
-                                                        while (File.Exists(path_eml + fm[1].Replace(">", "") + illegal.ToString() + date + "(" + file_count + ").eml"))
+                                                        while (File.Exists(path_eml + split_from[1].Replace(">", "") + safe_subject.ToString() + date + "(" + file_count + ").eml"))
                                                         {
                                                             ++file_count;
                                                         }
-                                                        msg.Save(path_eml + fm[1].Replace(">", "") + illegal.ToString() + date + "(" + file_count + ").eml", SaveOptions.DefaultEml);
+                                                        msg.Save(path_eml + split_from[1].Replace(">", "") + safe_subject.ToString() + date + "(" + file_count + ").eml", SaveOptions.DefaultEml);
                                                     }
                                                     else
                                                     {
-                                                        msg.Save(path_eml + fm[1].Replace(">", "") + illegal.ToString() + date + ".eml", SaveOptions.DefaultEml);
+                                                        msg.Save(path_eml + split_from[1].Replace(">", "") + safe_subject.ToString() + date + ".eml", SaveOptions.DefaultEml);
                                                     }
                                                 }
                                                 catch
                                                 {
                                                     try
                                                     {
-                                                        if (File.Exists(path_eml + m_from.Replace("/", "") + illegal.ToString() + date + ".eml"))
+                                                        if (File.Exists(path_eml + m_from.Replace("/", "") + safe_subject.ToString() + date + ".eml"))
                                                         {
                                                             file_count = 1;
-                                                            while (File.Exists(path_eml + m_from.Replace("/", "") + illegal.ToString() + date + "(" + file_count + ").eml"))
+                                                            while (File.Exists(path_eml + m_from.Replace("/", "") + safe_subject.ToString() + date + "(" + file_count + ").eml"))
                                                             {
                                                                 ++file_count;
                                                             }
-                                                            msg.Save(path_eml + m_from.Replace("/", "") + illegal.ToString() + date + "(" + file_count + ").eml", SaveOptions.DefaultEml);
+                                                            msg.Save(path_eml + m_from.Replace("/", "") + safe_subject.ToString() + date + "(" + file_count + ").eml", SaveOptions.DefaultEml);
                                                         }
                                                         else
                                                         {
-                                                            msg.Save(path_eml + m_from.Replace("/", "") + illegal.ToString() + date + ".eml", SaveOptions.DefaultEml);
+                                                            msg.Save(path_eml + m_from.Replace("/", "") + safe_subject.ToString() + date + ".eml", SaveOptions.DefaultEml);
                                                         }
                                                     }
                                                     catch (Exception ex)
@@ -801,39 +801,39 @@ namespace NSF_Export
                                                 string date = postdate.ToString("dd/MM/yyyy");
                                                 date = date.Replace("/", "-").Replace("\\", "-");
 
-                                                string[] fm = m_from.Split('<');
+                                                string[] split_from = m_from.Split('<');
                                                 try
                                                 {
-                                                    if (File.Exists(path_eml + date + fm[1].Replace(">", "") + illegal.ToString() + ".eml"))
+                                                    if (File.Exists(path_eml + date + split_from[1].Replace(">", "") + safe_subject.ToString() + ".eml"))
                                                     {
                                                         file_count = 1;
-                                                        while (File.Exists(path_eml + date + fm[1].Replace(">", "") + illegal.ToString() + "(" + file_count + ").eml"))
+                                                        while (File.Exists(path_eml + date + split_from[1].Replace(">", "") + safe_subject.ToString() + "(" + file_count + ").eml"))
                                                         {
                                                             ++file_count;
                                                         }
-                                                        msg.Save(path_eml + date + fm[1].Replace(">", "") + illegal.ToString() + "(" + file_count + ").eml", SaveOptions.DefaultEml);
+                                                        msg.Save(path_eml + date + split_from[1].Replace(">", "") + safe_subject.ToString() + "(" + file_count + ").eml", SaveOptions.DefaultEml);
                                                     }
                                                     else
                                                     {
-                                                        msg.Save(path_eml + date + fm[1].Replace(">", "") + illegal.ToString() + ".eml", SaveOptions.DefaultEml);
+                                                        msg.Save(path_eml + date + split_from[1].Replace(">", "") + safe_subject.ToString() + ".eml", SaveOptions.DefaultEml);
                                                     }
                                                 }
                                                 catch
                                                 {
                                                     try
                                                     {
-                                                        if (File.Exists(path_eml + date + m_from.Replace("/", "") + illegal.ToString() + ".eml"))
+                                                        if (File.Exists(path_eml + date + m_from.Replace("/", "") + safe_subject.ToString() + ".eml"))
                                                         {
                                                             file_count = 1;
-                                                            while (File.Exists(path_eml + date + m_from.Replace("/", "") + illegal.ToString() + "(" + file_count + ").eml"))
+                                                            while (File.Exists(path_eml + date + m_from.Replace("/", "") + safe_subject.ToString() + "(" + file_count + ").eml"))
                                                             {
                                                                 ++file_count;
                                                             }
-                                                            msg.Save(path_eml + date + m_from.Replace("/", "") + illegal.ToString() + "(" + file_count + ").eml", SaveOptions.DefaultEml);
+                                                            msg.Save(path_eml + date + m_from.Replace("/", "") + safe_subject.ToString() + "(" + file_count + ").eml", SaveOptions.DefaultEml);
                                                         }
                                                         else
                                                         {
-                                                            msg.Save(path_eml + date + m_from.Replace("/", "") + illegal.ToString() + ".eml", SaveOptions.DefaultEml);
+                                                            msg.Save(path_eml + date + m_from.Replace("/", "") + safe_subject.ToString() + ".eml", SaveOptions.DefaultEml);
                                                         }
                                                     }
                                                     catch (Exception ex)
@@ -866,39 +866,39 @@ namespace NSF_Export
                                                 string date = postdate.ToString("MM/dd/yyyy");
                                                 date = date.Replace("/", "-").Replace("\\", "-");
 
-                                                string[] fm = m_from.Split('<');
+                                                string[] split_from = m_from.Split('<');
                                                 try
                                                 {
-                                                    if (File.Exists(path_eml + date + illegal.ToString() + fm[1].Replace(">", "") + ".eml"))
+                                                    if (File.Exists(path_eml + date + safe_subject.ToString() + split_from[1].Replace(">", "") + ".eml"))
                                                     {
                                                         file_count = 1;
-                                                        while (File.Exists(path_eml + date + illegal.ToString() + fm[1].Replace(">", "") + "(" + file_count + ").eml"))
+                                                        while (File.Exists(path_eml + date + safe_subject.ToString() + split_from[1].Replace(">", "") + "(" + file_count + ").eml"))
                                                         {
                                                             ++file_count;
                                                         }
-                                                        msg.Save(path_eml + date + illegal.ToString() + fm[1].Replace(">", "") + "(" + file_count + ").eml", SaveOptions.DefaultEml);
+                                                        msg.Save(path_eml + date + safe_subject.ToString() + split_from[1].Replace(">", "") + "(" + file_count + ").eml", SaveOptions.DefaultEml);
                                                     }
                                                     else
                                                     {
-                                                        msg.Save(path_eml + date + illegal.ToString() + fm[1].Replace(">", "") + ".eml", SaveOptions.DefaultEml);
+                                                        msg.Save(path_eml + date + safe_subject.ToString() + split_from[1].Replace(">", "") + ".eml", SaveOptions.DefaultEml);
                                                     }
                                                 }
                                                 catch
                                                 {
                                                     try
                                                     {
-                                                        if (File.Exists(path_eml + date + illegal.ToString() + m_from.Replace("/", "") + ".eml"))
+                                                        if (File.Exists(path_eml + date + safe_subject.ToString() + m_from.Replace("/", "") + ".eml"))
                                                         {
                                                             file_count = 1;
-                                                            while (File.Exists(path_eml + date + illegal.ToString() + m_from.Replace("/", "") + "(" + file_count + ").eml"))
+                                                            while (File.Exists(path_eml + date + safe_subject.ToString() + m_from.Replace("/", "") + "(" + file_count + ").eml"))
                                                             {
                                                                 ++file_count;
                                                             }
-                                                            msg.Save(path_eml + date + illegal.ToString() + m_from.Replace("/", "") + "(" + file_count + ").eml", SaveOptions.DefaultEml);
+                                                            msg.Save(path_eml + date + safe_subject.ToString() + m_from.Replace("/", "") + "(" + file_count + ").eml", SaveOptions.DefaultEml);
                                                         }
                                                         else
                                                         {
-                                                            msg.Save(path_eml + date + illegal.ToString() + m_from.Replace("/", "") + ".eml", SaveOptions.DefaultEml);
+                                                            msg.Save(path_eml + date + safe_subject.ToString() + m_from.Replace("/", "") + ".eml", SaveOptions.DefaultEml);
                                                         }
                                                     }
                                                     catch (Exception ex)
@@ -931,39 +931,39 @@ namespace NSF_Export
                                                 string date = postdate.ToString("yyyy/MM/dd");
                                                 date = date.Replace("/", "-").Replace("\\", "-");
 
-                                                string[] fm = m_from.Split('<');
+                                                string[] split_from = m_from.Split('<');
                                                 try
                                                 {
-                                                    if (File.Exists(path_eml + date + illegal.ToString() + fm[1].Replace(">", "") + ".eml"))
+                                                    if (File.Exists(path_eml + date + safe_subject.ToString() + split_from[1].Replace(">", "") + ".eml"))
                                                     {
                                                         file_count = 1;
-                                                        while (File.Exists(path_eml + date + illegal.ToString() + fm[1].Replace(">", "") + "(" + file_count + ").eml"))
+                                                        while (File.Exists(path_eml + date + safe_subject.ToString() + split_from[1].Replace(">", "") + "(" + file_count + ").eml"))
                                                         {
                                                             ++file_count;
                                                         }
-                                                        msg.Save(path_eml + date + illegal.ToString() + fm[1].Replace(">", "") + "(" + file_count + ").eml", SaveOptions.DefaultEml);
+                                                        msg.Save(path_eml + date + safe_subject.ToString() + split_from[1].Replace(">", "") + "(" + file_count + ").eml", SaveOptions.DefaultEml);
                                                     }
                                                     else
                                                     {
-                                                        msg.Save(path_eml + date + illegal.ToString() + fm[1].Replace(">", "") + ".eml", SaveOptions.DefaultEml);
+                                                        msg.Save(path_eml + date + safe_subject.ToString() + split_from[1].Replace(">", "") + ".eml", SaveOptions.DefaultEml);
                                                     }
                                                 }
                                                 catch
                                                 {
                                                     try
                                                     {
-                                                        if (File.Exists(path_eml + date + illegal.ToString() + m_from.Replace("/", "") + ".eml"))
+                                                        if (File.Exists(path_eml + date + safe_subject.ToString() + m_from.Replace("/", "") + ".eml"))
                                                         {
                                                             file_count = 1;
-                                                            while (File.Exists(path_eml + date + illegal.ToString() + m_from.Replace("/", "") + "(" + file_count + ").eml"))
+                                                            while (File.Exists(path_eml + date + safe_subject.ToString() + m_from.Replace("/", "") + "(" + file_count + ").eml"))
                                                             {
                                                                 ++file_count;
                                                             }
-                                                            msg.Save(path_eml + date + illegal.ToString() + m_from.Replace("/", "") + "(" + file_count + ").eml", SaveOptions.DefaultEml);
+                                                            msg.Save(path_eml + date + safe_subject.ToString() + m_from.Replace("/", "") + "(" + file_count + ").eml", SaveOptions.DefaultEml);
                                                         }
                                                         else
                                                         {
-                                                            msg.Save(path_eml + date + illegal.ToString() + m_from.Replace("/", "") + ".eml", SaveOptions.DefaultEml);
+                                                            msg.Save(path_eml + date + safe_subject.ToString() + m_from.Replace("/", "") + ".eml", SaveOptions.DefaultEml);
                                                         }
                                                     }
                                                     catch (Exception ex)
@@ -996,21 +996,21 @@ namespace NSF_Export
                                                 string date = postdate.ToString("yyyy/MM/dd");
                                                 date = date.Replace("/", "-").Replace("\\", "-");
 
-                                                string[] fm = m_from.Split('<');
+                                                string[] split_from = m_from.Split('<');
                                                 try
                                                 {
-                                                    if (File.Exists(path_eml + date + illegal.ToString() + ".eml"))
+                                                    if (File.Exists(path_eml + date + safe_subject.ToString() + ".eml"))
                                                     {
                                                         file_count = 1;
-                                                        while (File.Exists(path_eml + date + illegal.ToString() + "(" + file_count + ").eml"))
+                                                        while (File.Exists(path_eml + date + safe_subject.ToString() + "(" + file_count + ").eml"))
                                                         {
                                                             ++file_count;
                                                         }
-                                                        msg.Save(path_eml + date + illegal.ToString() + "(" + file_count + ").eml", SaveOptions.DefaultEml);
+                                                        msg.Save(path_eml + date + safe_subject.ToString() + "(" + file_count + ").eml", SaveOptions.DefaultEml);
                                                     }
                                                     else
                                                     {
-                                                        msg.Save(path_eml + date + illegal.ToString() + ".eml", SaveOptions.DefaultEml);
+                                                        msg.Save(path_eml + date + safe_subject.ToString() + ".eml", SaveOptions.DefaultEml);
                                                     }
                                                 }
                                                 catch (Exception ex)
@@ -1024,7 +1024,7 @@ namespace NSF_Export
                                         global_var.mail_count++;
                                         count++;
                                         Note_Doc = View.GetNextDocument(Note_Doc);
-                                        illegal.Clear();
+                                        safe_subject.Clear();
                                     }
                                     else
                                     {

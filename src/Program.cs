@@ -35,7 +35,7 @@ namespace NSF_Export
             }
 
             string size_pst = "";
-            int lop = 0;
+            int folder_index = 0;
             FolderInfo pstimportFolder = null;
             FolderInfo folder = null;
             FolderInfo nestfolder = null;
@@ -46,10 +46,10 @@ namespace NSF_Export
             PersonalStorage personalStorage = PersonalStorage.Create(global_var.output + global_var.output_name + "\\PST\\Belvoto_converted_pst.pst", FileFormatVersion.Unicode);
             global_var.pst_path = global_var.output + global_var.output_name + "\\PST\\Belvoto_converted_pst.pst";
             
-            lop = 0;
-            // Each pass handles one selected entry: column lop of row lop holds the database path
-            // and column lop+1 holds the folder name.
-            while (lop < global_var.pos)
+            folder_index = 0;
+            // Each pass handles one selected entry: column folder_index of row folder_index holds the
+            // database path and column folder_index+1 holds the folder name.
+            while (folder_index < global_var.pos)
             {
 
 
@@ -67,7 +67,7 @@ namespace NSF_Export
                 Domino.NotesSession ses = null;
                 try
                 {
-                    global_var.nsf_name = Path.GetFileNameWithoutExtension(global_var.chk_folder[lop, lop]);
+                    global_var.nsf_name = Path.GetFileNameWithoutExtension(global_var.chk_folder[folder_index, folder_index]);
 
                     // The top PST folder is named after the database file without its extension;
                     // it is reused if an earlier entry from the same database already made it.
@@ -78,7 +78,7 @@ namespace NSF_Export
                     }
 
                     
-                    global_var.chk_folder_name = global_var.chk_folder[lop, lop];
+                    global_var.chk_folder_name = global_var.chk_folder[folder_index, folder_index];
                     // Extracted attachments are written to this shared temp folder before being
                     // attached, because the Aspose attachment is built from a file path.
                     string attachment_path1 = Path.GetTempPath() + "PST_Attachments";
@@ -86,7 +86,7 @@ namespace NSF_Export
 
                     // Each folder gets its own temp folder for .msg files, and the whole folder is
                     // deleted once that folder's documents are done.
-                    msg_temp_path = Path.GetTempPath() + "BelvoTo-PST\\" + global_var.chk_folder[lop, lop + 1] + "\\";
+                    msg_temp_path = Path.GetTempPath() + "BelvoTo-PST\\" + global_var.chk_folder[folder_index, folder_index + 1] + "\\";
                     Directory.CreateDirectory(msg_temp_path);
 
                     ses = new Domino.NotesSession();
@@ -103,7 +103,7 @@ namespace NSF_Export
 
                     db_dir = ses.GetDbDirectory("");
 
-                    db = db_dir.OpenDatabase(global_var.chk_folder[lop, lop], true);
+                    db = db_dir.OpenDatabase(global_var.chk_folder[folder_index, folder_index], true);
 
 
                     bool people_view = false;
@@ -126,29 +126,29 @@ namespace NSF_Export
                     // The entry is also skipped when all_cnvrt is "ALL_CONVERT" and the folder is
                     // "All", so the All view isn't exported on top of the folders it already
                     // covers.
-                    if (people_view == false && !(global_var.all_cnvrt=="ALL_CONVERT" && global_var.chk_folder[lop, lop + 1] == "All"))
+                    if (people_view == false && !(global_var.all_cnvrt=="ALL_CONVERT" && global_var.chk_folder[folder_index, folder_index + 1] == "All"))
                     {
                         // These built-in folders live in hidden views whose names are wrapped as
                         // "($Name)", so "Inbox" opens "($Inbox)"; any other name is taken as the
                         // view name itself.
-                        if (global_var.chk_folder[lop, lop + 1] == "Inbox" || 
-                                global_var.chk_folder[lop, lop + 1] == "Sent" || 
-                                    global_var.chk_folder[lop, lop + 1] == "JunkMail" ||
-                                        global_var.chk_folder[lop, lop + 1] == "Drafts" ||
-                                            global_var.chk_folder[lop, lop + 1] == "Rules" ||
-                                                global_var.chk_folder[lop, lop + 1] == "Alarms" || 
-                                                    global_var.chk_folder[lop, lop + 1] == "Inbox-Categorized1" || 
-                                                       global_var.chk_folder[lop, lop + 1] == "Trash" ||
-                                                        global_var.chk_folder[lop, lop + 1] == "ToDo" ||
-                                                        global_var.chk_folder[lop, lop + 1] == "All")
+                        if (global_var.chk_folder[folder_index, folder_index + 1] == "Inbox" || 
+                                global_var.chk_folder[folder_index, folder_index + 1] == "Sent" || 
+                                    global_var.chk_folder[folder_index, folder_index + 1] == "JunkMail" ||
+                                        global_var.chk_folder[folder_index, folder_index + 1] == "Drafts" ||
+                                            global_var.chk_folder[folder_index, folder_index + 1] == "Rules" ||
+                                                global_var.chk_folder[folder_index, folder_index + 1] == "Alarms" || 
+                                                    global_var.chk_folder[folder_index, folder_index + 1] == "Inbox-Categorized1" || 
+                                                       global_var.chk_folder[folder_index, folder_index + 1] == "Trash" ||
+                                                        global_var.chk_folder[folder_index, folder_index + 1] == "ToDo" ||
+                                                        global_var.chk_folder[folder_index, folder_index + 1] == "All")
                         {
                             vw = null;
-                            vw = db.GetView("($" + global_var.chk_folder[lop, lop + 1] + ")");
+                            vw = db.GetView("($" + global_var.chk_folder[folder_index, folder_index + 1] + ")");
                         }
                         else
                         {
                             vw = null;
-                            vw = db.GetView(global_var.chk_folder[lop, lop + 1]);
+                            vw = db.GetView(global_var.chk_folder[folder_index, folder_index + 1]);
                         }
 
 
@@ -164,7 +164,7 @@ namespace NSF_Export
                         global_var.total_count = vw.EntryCount;
 
 
-                        global_var.nsf_folder_name = global_var.chk_folder[lop, lop + 1];
+                        global_var.nsf_folder_name = global_var.chk_folder[folder_index, folder_index + 1];
 
                         // A non-null search term narrows the view with a full-text search wrapped
                         // in wildcards, using search_item as the second argument; GetFirstDocument
@@ -174,17 +174,17 @@ namespace NSF_Export
 
                         doc = vw.GetFirstDocument();
 
-                        folder = pstimportFolder.GetSubFolder(global_var.chk_folder[lop, lop + 1]);
+                        folder = pstimportFolder.GetSubFolder(global_var.chk_folder[folder_index, folder_index + 1]);
                         // A name holding backslashes is a nested folder path such as
                         // "Projects\2020\Q1", so each segment must exist in the PST under the one
                         // before it.
-                        if (global_var.chk_folder[lop, lop + 1].Contains("\\") == true)
+                        if (global_var.chk_folder[folder_index, folder_index + 1].Contains("\\") == true)
                         {
 
                             FolderInfo folder1;
                             FolderInfo nstfolder = null;
 
-                            string[] folder_array = global_var.chk_folder[lop, lop + 1].Split('\\');
+                            string[] folder_array = global_var.chk_folder[folder_index, folder_index + 1].Split('\\');
                             int folderCount = folder_array.Length;
 
                             // The walk starts from the first segment under the database folder,
@@ -277,12 +277,12 @@ namespace NSF_Export
                         {
                             if (folder == null)
                             {
-                                if (global_var.chk_folder[lop, lop + 1] != "ToDo")
+                                if (global_var.chk_folder[folder_index, folder_index + 1] != "ToDo")
                                 {
-                                    if (global_var.chk_folder[lop, lop + 1] != "Calendar")
-                                        pstimportFolder.AddSubFolder(global_var.chk_folder[lop, lop + 1]);
-                                    if (global_var.chk_folder[lop, lop + 1] != "Calendar")
-                                        folder = pstimportFolder.GetSubFolder(global_var.chk_folder[lop, lop + 1]);
+                                    if (global_var.chk_folder[folder_index, folder_index + 1] != "Calendar")
+                                        pstimportFolder.AddSubFolder(global_var.chk_folder[folder_index, folder_index + 1]);
+                                    if (global_var.chk_folder[folder_index, folder_index + 1] != "Calendar")
+                                        folder = pstimportFolder.GetSubFolder(global_var.chk_folder[folder_index, folder_index + 1]);
 
                                 }
 
@@ -292,7 +292,7 @@ namespace NSF_Export
 
                       
 
-                        if (global_var.chk_folder[lop, lop + 1] == "ToDo")
+                        if (global_var.chk_folder[folder_index, folder_index + 1] == "ToDo")
                         {
 
                             // Tasks gets the IPF.Task container class so Outlook shows it as a
@@ -302,7 +302,7 @@ namespace NSF_Export
                            
                         }
 
-                        if (global_var.chk_folder[lop, lop + 1] == "Calendar")
+                        if (global_var.chk_folder[folder_index, folder_index + 1] == "Calendar")
                         {
 
                             pstimportFolder.AddSubFolder("Calendars", "IPF.Appointment");
@@ -519,8 +519,8 @@ namespace NSF_Export
                                                  // folder made again, because the folder objects
                                                  // still held point into the disposed file.
                                                  pstimportFolder = personalStorage.RootFolder.AddSubFolder(global_var.nsf_name);
-                                                folder = pstimportFolder.AddSubFolder(global_var.chk_folder[lop, lop + 1]);
-                                                folder = pstimportFolder.GetSubFolder(global_var.chk_folder[lop, lop + 1]);
+                                                folder = pstimportFolder.AddSubFolder(global_var.chk_folder[folder_index, folder_index + 1]);
+                                                folder = pstimportFolder.GetSubFolder(global_var.chk_folder[folder_index, folder_index + 1]);
 
                                                 // pst_path now names the new file, so later size
                                                 // checks measure the file that is being filled.
@@ -531,7 +531,7 @@ namespace NSF_Export
 
 
 
-                                        if (global_var.chk_folder[lop, lop + 1] == "Calendar")
+                                        if (global_var.chk_folder[folder_index, folder_index + 1] == "Calendar")
                                         {
                                             // Calendar documents also become appointments in the
                                             // Calendars folder, built from location, subject, the
@@ -556,7 +556,7 @@ namespace NSF_Export
 
                                         }
 
-                                        if (global_var.chk_folder[lop, lop + 1] == "ToDo")
+                                        if (global_var.chk_folder[folder_index, folder_index + 1] == "ToDo")
                                         {
                                             FolderInfo task_folder = pstimportFolder.GetSubFolder("Tasks");
 
@@ -617,7 +617,7 @@ namespace NSF_Export
                                         // is read back as a MapiMessage, which is the form that
                                         // folder.AddMessage takes. Calendar and ToDo documents
                                         // have no mail folder; they went in as items above.
-                                        if (global_var.chk_folder[lop, lop + 1] != "Calendar" && global_var.chk_folder[lop, lop + 1] != "ToDo")
+                                        if (global_var.chk_folder[folder_index, folder_index + 1] != "Calendar" && global_var.chk_folder[folder_index, folder_index + 1] != "ToDo")
                                         {
                                             message.Save(msg_temp_path + letterOrDigits.ToString() + fd1 + ".msg", SaveOptions.DefaultMsgUnicode);
                                             folder.AddMessage(Aspose.Email.Outlook.MapiMessage.FromFile(msg_temp_path + letterOrDigits.ToString() + fd1 + ".msg"));
@@ -687,7 +687,7 @@ namespace NSF_Export
                     if (msg_temp_path != null && Directory.Exists(msg_temp_path))
                         Directory.Delete(msg_temp_path, true);
                 }
-                lop++;
+                folder_index++;
                
            
             }
