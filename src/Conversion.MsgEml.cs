@@ -87,9 +87,9 @@ namespace NSF_Export
 
                         if (View != null)
                         {
-                            if (global_var.convar_format != "MSG") di = Directory.CreateDirectory(global_var.output + global_var.output_name + @"\EML\" + global_var.nsf_name + @"\" + global_var.chk_folder[folder_count, folder_count + 1]);
+                            if (global_var.convert_format != "MSG") di = Directory.CreateDirectory(global_var.output + global_var.output_name + @"\EML\" + global_var.nsf_name + @"\" + global_var.chk_folder[folder_count, folder_count + 1]);
                             path_eml = global_var.output + global_var.output_name + @"\EML\" + global_var.nsf_name + @"\" + global_var.chk_folder[folder_count, folder_count + 1] + @"\";
-                            if (global_var.convar_format != "EML") di2 = Directory.CreateDirectory(global_var.output + global_var.output_name + @"\MSG\" + global_var.nsf_name + @"\" + global_var.chk_folder[folder_count, folder_count + 1]);
+                            if (global_var.convert_format != "EML") di2 = Directory.CreateDirectory(global_var.output + global_var.output_name + @"\MSG\" + global_var.nsf_name + @"\" + global_var.chk_folder[folder_count, folder_count + 1]);
                             path_msg = global_var.output + global_var.output_name + @"\MSG\" + global_var.nsf_name + @"\" + global_var.chk_folder[folder_count, folder_count + 1] + @"\";
 
                             global_var.mail_count = 0;
@@ -221,7 +221,7 @@ namespace NSF_Export
                                             msg.HtmlBody = m_body.Replace("\n", "<br>");
                                         }
 
-                                        if (global_var.convar_format == "MSG")
+                                        if (global_var.convert_format == "MSG")
                                         {
                                             if (global_var.emails_format == "ORIGINAL")
                                             {
@@ -625,7 +625,7 @@ namespace NSF_Export
                                                 }
                                             }
                                         }
-                                        else if (global_var.convar_format == "EML")
+                                        else if (global_var.convert_format == "EML")
                                         {
                                             if (global_var.emails_format == "ORIGINAL")
                                             {

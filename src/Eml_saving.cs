@@ -231,7 +231,7 @@ namespace NSF_Export
                 // error would propagate out of this handler.
                 if (pstChk.Checked == true && radioButton1.Checked == true)
                 {
-                    global_var.convar_format = "PST";
+                    global_var.convert_format = "PST";
                     DirectoryInfo output_folder = System.IO.Directory.CreateDirectory(global_var.output + global_var.output_name);
                     DirectoryInfo output_format_folder = System.IO.Directory.CreateDirectory(global_var.output + global_var.output_name + "\\PST");
 
@@ -241,7 +241,7 @@ namespace NSF_Export
                     // Besides the output and PDF folders, PDF export also creates two working
                     // folders under the user's temp path.
                     String tempDir = Path.GetTempPath() + "BelvoTo-PDF";
-                    global_var.convar_format = "PDF";
+                    global_var.convert_format = "PDF";
                     DirectoryInfo output_folder = System.IO.Directory.CreateDirectory(global_var.output + global_var.output_name);
                     DirectoryInfo output_format_folder = System.IO.Directory.CreateDirectory(global_var.output + global_var.output_name + "\\PDF");
                     DirectoryInfo tempdir = System.IO.Directory.CreateDirectory(tempDir);
@@ -249,50 +249,50 @@ namespace NSF_Export
                 }
                 else if (emlChk.Checked == true && radioButton1.Checked == true)
                 {
-                    global_var.convar_format = "EML";
+                    global_var.convert_format = "EML";
                     DirectoryInfo output_folder = System.IO.Directory.CreateDirectory(global_var.output + global_var.output_name);
                     DirectoryInfo output_format_folder = System.IO.Directory.CreateDirectory(global_var.output + global_var.output_name + "\\EML");
                 }
                 else if (msgChk.Checked == true && radioButton1.Checked == true)
                 {
-                    global_var.convar_format = "MSG";
+                    global_var.convert_format = "MSG";
                     DirectoryInfo output_folder = System.IO.Directory.CreateDirectory(global_var.output + global_var.output_name);
                     DirectoryInfo output_format_folder = System.IO.Directory.CreateDirectory(global_var.output + global_var.output_name + "\\MSG");
                 }
                 else if (mboxChk.Checked == true && radioButton1.Checked == true)
                 {
-                    global_var.convar_format = "MBOX";
+                    global_var.convert_format = "MBOX";
                     DirectoryInfo output_folder = System.IO.Directory.CreateDirectory(global_var.output + global_var.output_name);
                     DirectoryInfo output_format_folder = System.IO.Directory.CreateDirectory(global_var.output + global_var.output_name + "\\MBOX");
                 }
                 else if (pstchk2.Checked && radioButton2.Checked)
                 {
-                    // Outlook contacts set only convar_format2 and create no output folder.
-                    // Clearing convar_format makes the naming, PDF and PST blocks below skip this
+                    // Outlook contacts set only convert_format2 and create no output folder.
+                    // Clearing convert_format makes the naming, PDF and PST blocks below skip this
                     // mode, as in the VCF, CSV and ICS branches.
-                    global_var.convar_format2 = "PSTNAMES";
-                    global_var.convar_format = "";
+                    global_var.convert_format2 = "PSTNAMES";
+                    global_var.convert_format = "";
                 }
                 else if (vcfChk.Checked && radioButton2.Checked)
                 {
-                    global_var.convar_format2 = "VCF";
+                    global_var.convert_format2 = "VCF";
                     DirectoryInfo output_folder = System.IO.Directory.CreateDirectory(global_var.output + global_var.output_name);
                     DirectoryInfo output_format_folder = System.IO.Directory.CreateDirectory(global_var.output + global_var.output_name + "\\VCF");
-                    global_var.convar_format = "";
+                    global_var.convert_format = "";
                 }
                 else if (Csvchk.Checked && radioButton2.Checked)
                 {
-                    global_var.convar_format2 = "CSV";
+                    global_var.convert_format2 = "CSV";
                     DirectoryInfo output_folder = System.IO.Directory.CreateDirectory(global_var.output + global_var.output_name);
                     DirectoryInfo output_format_folder = System.IO.Directory.CreateDirectory(global_var.output + global_var.output_name + "\\CSV");
-                    global_var.convar_format = "";
+                    global_var.convert_format = "";
                 }
                 else if (IcsChk.Checked && radioButton3.Checked)
                 {
-                    global_var.convar_format2 = "ICS";
+                    global_var.convert_format2 = "ICS";
                     DirectoryInfo output_folder = System.IO.Directory.CreateDirectory(global_var.output + global_var.output_name);
                     DirectoryInfo output_format_folder = System.IO.Directory.CreateDirectory(global_var.output + global_var.output_name + "\\ICS");
-                    global_var.convar_format = "";
+                    global_var.convert_format = "";
                 }
                 // emails_format always starts as the combo text. It is replaced by a code only for
                 // MSG, EML and PDF; for PST and MBOX it stays the displayed text, possibly empty.
@@ -300,7 +300,7 @@ namespace NSF_Export
                 // MSG and EML share one code set. For example, "Date(YYYY - MM - DD) + Subject"
                 // becomes "DATEy_SUB", and "From + Subject + Date(YYYY - MM - DD)" becomes
                 // "FROM_SUB_DATEy".
-                if (global_var.convar_format == "MSG" || global_var.convar_format == "EML")
+                if (global_var.convert_format == "MSG" || global_var.convert_format == "EML")
                 {
                     if (global_var.emails_format == "Use Original File Name")
                     {
@@ -335,7 +335,7 @@ namespace NSF_Export
                         global_var.emails_format = "DATEy_SUB";
                     }
                 }
-                else if (global_var.convar_format == "PST")
+                else if (global_var.convert_format == "PST")
                 {
                     if (checkBox6.Checked)
                     {
@@ -350,7 +350,7 @@ namespace NSF_Export
                 // A separate if, not part of the chain above. PDF uses its own code set:
                 // "Date(YYYY - MM - DD) + From + Subject" becomes "Dy_S_F" here but
                 // "DATEy_SUB_FROM" for MSG/EML.
-                if (global_var.convar_format == "PDF")
+                if (global_var.convert_format == "PDF")
                 {
                     if (global_var.emails_format == "Use Original File Name")
                     {
@@ -425,13 +425,13 @@ namespace NSF_Export
                         }
                     }
                 }
-                else if (global_var.convar_format == "PST")
+                else if (global_var.convert_format == "PST")
                 {
                     if (checkBox3.Checked)
                     {
                         // The PST folder was already created in the format branch, so creating it
                         // again only returns the existing folder.
-                        global_var.convar_format = "SEPARATE_PST";
+                        global_var.convert_format = "SEPARATE_PST";
                         DirectoryInfo output_folder = System.IO.Directory.CreateDirectory(global_var.output + global_var.output_name);
                         DirectoryInfo Attachment_folder = System.IO.Directory.CreateDirectory(global_var.output + global_var.output_name + "\\PST");
                     }

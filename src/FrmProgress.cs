@@ -100,51 +100,51 @@ namespace NSF_Export
         }
 
         /// <summary>
-        /// Mail formats are named by convar_format; the contact and calendar branches of
-        /// Eml_saving clear it and name theirs in convar_format2. The PST and PDF mail exports
+        /// Mail formats are named by convert_format; the contact and calendar branches of
+        /// Eml_saving clear it and name theirs in convert_format2. The PST and PDF mail exports
         /// first run the matching ToDo routine.
         /// </summary>
         private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
         {
-            if (!string.IsNullOrEmpty(global_var.convar_format))
+            if (!string.IsNullOrEmpty(global_var.convert_format))
             {
-                if (global_var.convar_format == "PST")
+                if (global_var.convert_format == "PST")
                 {
                     Conversion.todo_pst();
                     Conversion.pst_convert();
                 }
-                else if (global_var.convar_format == "SEPARATE_PST")
+                else if (global_var.convert_format == "SEPARATE_PST")
                 {
                     Conversion.todo_pst();
                     Conversion.separate_pst();
                 }
-                else if (global_var.convar_format == "PDF")
+                else if (global_var.convert_format == "PDF")
                 {
                     Conversion.todo_pdf();
                     Conversion.pdf_convert();
                 }
-                else if (global_var.convar_format == "MSG" || global_var.convar_format == "EML")
+                else if (global_var.convert_format == "MSG" || global_var.convert_format == "EML")
                 {
                     Conversion.msg_eml();
                 }
-                else if (global_var.convar_format == "MBOX")
+                else if (global_var.convert_format == "MBOX")
                 {
                     Conversion.mbox_convert();
                 }
             }
-            else if (global_var.convar_format2 == "PSTNAMES")
+            else if (global_var.convert_format2 == "PSTNAMES")
             {
                 Conversion.names_convert();
             }
-            else if (global_var.convar_format2 == "VCF")
+            else if (global_var.convert_format2 == "VCF")
             {
                 Conversion.vcard_convert();
             }
-            else if (global_var.convar_format2 == "CSV")
+            else if (global_var.convert_format2 == "CSV")
             {
                 Conversion.csv_convert();
             }
-            else if (global_var.convar_format2 == "ICS")
+            else if (global_var.convert_format2 == "ICS")
             {
                 Conversion.calendar_convert();
             }

@@ -17,8 +17,8 @@ namespace NSF_Export
      
        
              
-        public static string convar_format;
-        public static string convar_format2;
+        public static string convert_format;
+        public static string convert_format2;
         public static string nsf_path;
         public static int html_count;
         public static bool wait;

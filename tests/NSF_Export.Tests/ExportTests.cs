@@ -441,7 +441,7 @@ namespace NSF_Export.Tests
                 string[] found = box == "pstChk" ? Items(Pst(dir, "PST", "Belvoto_converted_pst.pst"), "big\\Inbox")
                     : box == "checkBox3" ? Items(Pst(dir, "PST", "big.pst"), "Inbox")
                     : box == "mboxChk" ? Subjects(File.ReadAllText(Path.Combine(dir, "MBOX", "big", "Inbox", "Inbox.mbox")))
-                    : Files(dir, global_var.convar_format, "big", "Inbox").Select(Path.GetFileNameWithoutExtension).ToArray();
+                    : Files(dir, global_var.convert_format, "big", "Inbox").Select(Path.GetFileNameWithoutExtension).ToArray();
                 Assert.Equal(Enumerable.Range(1, 19).Select(i => "Mail " + i.ToString("00")), found.OrderBy(f => f));
             }, new[] { Generated(25) });
         }
