@@ -108,7 +108,7 @@ namespace NSF_Export
                                                 search_hits = view.FTSearch("*" + global_var.nsf_mail_search + "*", global_var.search_item);
                                             }
                                             doc = view.GetFirstDocument();
-                                            int email_count_ = 0;
+                                            int email_count = 0;
                                             while (!(doc == null))
                                             {
                                                 try
@@ -137,14 +137,14 @@ namespace NSF_Export
 
                                                         }
                                                         mimeEntity = doc.GetMIMEEntity("Body");
-                                                        string txtStrng;
+                                                        string html_text;
                                                         try
                                                         {
-                                                            txtStrng = "<span class='headerLineTitle'><b>From :</b></span><span class='headerLineText'>" + s_from + " &lt;" + s_from + "&gt;</span><br/>" + "<span class='headerLineTitle'><b>Sent :</b></span><span class='headerLineText'>" +s_sent+ "</span><br/>" + "<span class='headerLineTitle'><b>To :</b></span><span class='headerLineText'>" + s_to + " &lt;" + s_to + "&gt;</span><br/>" + "<span class='headerLineTitle'><b>Subject :</b></span><span class='headerLineText'>&quot;" + s_subject + "&quot</span><br/><br/>" + "<br><center></center><br><hr>" + mimeEntity.ContentAsText.ToString();
+                                                            html_text = "<span class='headerLineTitle'><b>From :</b></span><span class='headerLineText'>" + s_from + " &lt;" + s_from + "&gt;</span><br/>" + "<span class='headerLineTitle'><b>Sent :</b></span><span class='headerLineText'>" +s_sent+ "</span><br/>" + "<span class='headerLineTitle'><b>To :</b></span><span class='headerLineText'>" + s_to + " &lt;" + s_to + "&gt;</span><br/>" + "<span class='headerLineTitle'><b>Subject :</b></span><span class='headerLineText'>&quot;" + s_subject + "&quot</span><br/><br/>" + "<br><center></center><br><hr>" + mimeEntity.ContentAsText.ToString();
                                                         }
                                                         catch
                                                         {
-                                                            txtStrng = "<span class='headerLineTitle'><b>From :</b></span><span class='headerLineText'>" + s_from + " &lt;" + s_from + "&gt;</span><br/>" + "<span class='headerLineTitle'><b>Sent :</b></span><span class='headerLineText'>" +s_sent+ "</span><br/>" + "<span class='headerLineTitle'><b>To :</b></span><span class='headerLineText'>" + s_to + " &lt;" + s_to + "&gt;</span><br/>" + "<span class='headerLineTitle'><b>Subject :</b></span><span class='headerLineText'>&quot;" + s_subject + "&quot</span><br/><br/>" + "<br><center></center><br><hr>" + s_body.Replace("\n", "<br>");
+                                                            html_text = "<span class='headerLineTitle'><b>From :</b></span><span class='headerLineText'>" + s_from + " &lt;" + s_from + "&gt;</span><br/>" + "<span class='headerLineTitle'><b>Sent :</b></span><span class='headerLineText'>" +s_sent+ "</span><br/>" + "<span class='headerLineTitle'><b>To :</b></span><span class='headerLineText'>" + s_to + " &lt;" + s_to + "&gt;</span><br/>" + "<span class='headerLineTitle'><b>Subject :</b></span><span class='headerLineText'>&quot;" + s_subject + "&quot</span><br/><br/>" + "<br><center></center><br><hr>" + s_body.Replace("\n", "<br>");
                                                         }
                                                         StringBuilder sb = new StringBuilder();
                                                         foreach (char c in s_subject)
@@ -152,16 +152,16 @@ namespace NSF_Export
                                                             if ((c >= '0' && c <= '9') || (c >= 'A' && c <= 'Z') || (c >= 'a' && c <= 'z') || (c == '.' || c == '_' || c == ' ' || c == '-'))
                                                                 sb.Append(c);
                                                         }
-                                                        System.IO.File.WriteAllText(htmlPath + "HTML_NSF_" + email_count_ + ".html", txtStrng);
-                                                        string htmlText = System.IO.File.ReadAllText(htmlPath + "HTML_NSF_" + email_count_ + ".html");
-                                                        System.IO.File.Delete(htmlPath + "HTML_NSF_" + email_count_ + ".html");
+                                                        System.IO.File.WriteAllText(htmlPath + "HTML_NSF_" + email_count + ".html", html_text);
+                                                        string htmlText = System.IO.File.ReadAllText(htmlPath + "HTML_NSF_" + email_count + ".html");
+                                                        System.IO.File.Delete(htmlPath + "HTML_NSF_" + email_count + ".html");
                                                         var htmlToPdf = new HtmlToPdfConverter();
                                                         var pdfBytes = htmlToPdf.GeneratePdf(htmlText);
                                                         if (global_var.email_optn == "ALL_OPTION")
                                                         {
                                                             if (global_var.emails_format == "ORIGINAL")
                                                             {
-                                                                File.WriteAllBytes(foldername + global_var.nsf_name + email_count_ + ".pdf", pdfBytes);                                                                
+                                                                File.WriteAllBytes(foldername + global_var.nsf_name + email_count + ".pdf", pdfBytes);                                                                
 
                                                                 if (doc.HasEmbedded && doc.HasItem("$File"))
                                                                 {
@@ -180,7 +180,7 @@ namespace NSF_Export
                                                                                 String filename = ((object[])item.Values)[0].ToString();
                                                                                 String file_name = attachment_file_name(filename);
                                                                                 doc.GetAttachment(filename).ExtractFile(tmp + file_name);
-                                                                                attachment(foldername + global_var.nsf_name + email_count_, tmp + file_name);
+                                                                                attachment(foldername + global_var.nsf_name + email_count, tmp + file_name);
                                                                                 System.IO.File.Delete(tmp + file_name);
                                                                             }
                                                                         }
@@ -192,13 +192,13 @@ namespace NSF_Export
                                                         
                                                                 if (File.Exists(foldername + sb.ToString() + ".pdf"))
                                                                 {
-                                                                    email_count_ = 1;
-                                                                    while (File.Exists(foldername + sb.ToString() +"(" + email_count_.ToString() +  ").pdf"))
+                                                                    email_count = 1;
+                                                                    while (File.Exists(foldername + sb.ToString() +"(" + email_count.ToString() +  ").pdf"))
                                                                     {
-                                                                        email_count_ += 1;
+                                                                        email_count += 1;
                                                                     }
-                                                                    File.WriteAllBytes(foldername + sb.ToString() + "(" + email_count_.ToString() + ").pdf", pdfBytes);
-                                                                    sb.Append("(" + email_count_.ToString() + ")"); // the attachments below go into this numbered PDF
+                                                                    File.WriteAllBytes(foldername + sb.ToString() + "(" + email_count.ToString() + ").pdf", pdfBytes);
+                                                                    sb.Append("(" + email_count.ToString() + ")"); // the attachments below go into this numbered PDF
                                                                 
                                                                 }
                                                                 else
@@ -447,7 +447,7 @@ namespace NSF_Export
                                                             {
                                                                 try
                                                                 {
-                                                                    File.WriteAllBytes(foldername + sb.ToString() + email_count_ + ".pdf", pdfBytes);
+                                                                    File.WriteAllBytes(foldername + sb.ToString() + email_count + ".pdf", pdfBytes);
                                                                     if (doc.HasEmbedded && doc.HasItem("$File"))
                                                                     {
 
@@ -488,7 +488,7 @@ namespace NSF_Export
                                                     show_error(Ex.Message);
                                                 }
                                                 global_var.mail_count++;
-                                                email_count_++;
+                                                email_count++;
                                                 doc = view.GetNextDocument(doc);
                                             }
                                             session.ConvertMime = true;

@@ -89,9 +89,9 @@ namespace NSF_Export {
 
                 ndoc = nview.GetFirstDocument();
 
-                // pp numbers the files, so two entries both titled "Call" become Call0.pdf and
+                // file_index numbers the files, so two entries both titled "Call" become Call0.pdf and
                 // Call1.pdf instead of overwriting each other.
-                int pp = 0;
+                int file_index = 0;
                 while (ndoc != null)
                 {
 
@@ -119,7 +119,7 @@ namespace NSF_Export {
                     string Docpath = Environment.CurrentDirectory;
 
                     // FileMode.Create overwrites any existing file with the same name.
-                    PdfWriter.GetInstance(document, new FileStream(global_var.pst_path + ToFileNamePart(subject) + pp + ".pdf", FileMode.Create));
+                    PdfWriter.GetInstance(document, new FileStream(global_var.pst_path + ToFileNamePart(subject) + file_index + ".pdf", FileMode.Create));
 
                     document.Open();
 
@@ -133,7 +133,7 @@ namespace NSF_Export {
 
                     document.Close();
 
-                    pp++;
+                    file_index++;
                     global_var.mail_count++;
 
                     // A null result means the view is exhausted and ends the loop.

@@ -310,10 +310,10 @@ namespace NSF_Export
 
                        
 
-                        // fd1 counts documents in this folder and is appended to each .msg file
+                        // doc_number counts documents in this folder and is appended to each .msg file
                         // name, so two documents with the same cleaned subject don't overwrite
                         // each other's file.
-                        int fd1 = 0;
+                        int doc_number = 0;
                        
 
 
@@ -387,7 +387,7 @@ namespace NSF_Export
 
                                         // Only ASCII letters, digits, '.', '_', space and '-' are
                                         // kept so the text can be used in a file name; for example
-                                        // "Re: Q3/plan?" becomes "Re Q3plan" and, with fd1 = 7,
+                                        // "Re: Q3/plan?" becomes "Re Q3plan" and, with doc_number = 7,
                                         // the file is "Re Q3plan7.msg".
                                         foreach (var chr in mail_subject)
                                         {
@@ -605,7 +605,7 @@ namespace NSF_Export
                                             t.Sensitivity = MapiSensitivity.Personal;
                                             t.Status = status.StartsWith("Complete", StringComparison.OrdinalIgnoreCase) ? MapiTaskStatus.Complete : status.StartsWith("In progress", StringComparison.OrdinalIgnoreCase) ? MapiTaskStatus.InProgress : MapiTaskStatus.NotStarted;
                                             t.EstimatedEffort = 5;
-                                            t.Save(Path.GetTempPath() + "todomsg\\MapiTask" + fd1 + ".msg", TaskSaveFormat.Msg);
+                                            t.Save(Path.GetTempPath() + "todomsg\\MapiTask" + doc_number + ".msg", TaskSaveFormat.Msg);
                                             task_folder.AddMapiMessageItem(t);
 
 
@@ -619,8 +619,8 @@ namespace NSF_Export
                                         // have no mail folder; they went in as items above.
                                         if (global_var.chk_folder[folder_index, folder_index + 1] != "Calendar" && global_var.chk_folder[folder_index, folder_index + 1] != "ToDo")
                                         {
-                                            message.Save(msg_temp_path + letterOrDigits.ToString() + fd1 + ".msg", SaveOptions.DefaultMsgUnicode);
-                                            folder.AddMessage(Aspose.Email.Outlook.MapiMessage.FromFile(msg_temp_path + letterOrDigits.ToString() + fd1 + ".msg"));
+                                            message.Save(msg_temp_path + letterOrDigits.ToString() + doc_number + ".msg", SaveOptions.DefaultMsgUnicode);
+                                            folder.AddMessage(Aspose.Email.Outlook.MapiMessage.FromFile(msg_temp_path + letterOrDigits.ToString() + doc_number + ".msg"));
                                         }
                                         // The builder is cleared so the next document's cleaned
                                         // subject doesn't add to this one's.
@@ -653,7 +653,7 @@ namespace NSF_Export
                         global_var.mail_count++;
 
 
-                        fd1++;
+                        doc_number++;
 
 
 

@@ -123,12 +123,12 @@ namespace NSF_Export
                                     // letters, digits, dot, underscore, space and hyphen; for
                                     // example, "Re: Q3 report!" becomes "Re Q3 report". A name
                                     // already written gets "(n)", and the row keeps the name.
-                                    foreach (char pchr in subject)
+                                    foreach (char c in subject)
                                     {
-                                        if (pchr >= '0' && pchr <= '9' || pchr >= 'A' && pchr <= 'Z' || pchr >= 'a' && pchr <= 'z' ||
-                                            pchr == '.' || pchr == '_' || pchr == ' ' || pchr == '-')
+                                        if (c >= '0' && c <= '9' || c >= 'A' && c <= 'Z' || c >= 'a' && c <= 'z' ||
+                                            c == '.' || c == '_' || c == ' ' || c == '-')
                                         {
-                                            sb.Append(pchr);
+                                            sb.Append(c);
                                         }
                                     }
                                     sb.Append(Numbered(tempPath + "NSF\\" + global_var.email_folder_split.Trim() + "\\" + sb + ".html"));
@@ -262,12 +262,12 @@ namespace NSF_Export
                             // the branch above; the row contents come out the same.
                             from = doc.GetItemValue("from")[0];
                             subject = doc.GetItemValue("subject")[0];
-                                    foreach (char pchr in subject)
+                                    foreach (char c in subject)
                                     {
-                                        if (pchr >= '0' && pchr <= '9' || pchr >= 'A' && pchr <= 'Z' || pchr >= 'a' && pchr <= 'z' ||
-                                            pchr == '.' || pchr == '_' || pchr == ' ' || pchr == '-')
+                                        if (c >= '0' && c <= '9' || c >= 'A' && c <= 'Z' || c >= 'a' && c <= 'z' ||
+                                            c == '.' || c == '_' || c == ' ' || c == '-')
                                         {
-                                            sb.Append(pchr);
+                                            sb.Append(c);
                                         }
                                     }
                                     sb.Append(Numbered(tempPath + "NSF\\" + global_var.email_folder_split.Trim() + "\\" + sb + ".html"));

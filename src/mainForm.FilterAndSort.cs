@@ -30,14 +30,14 @@ namespace NSF_Export
                 // visited.
                 for (i = listView1.Items.Count - 1; i >= 0; i--)
                 {
-                    ListViewItem itemd = listView1.Items[i];
+                    ListViewItem row = listView1.Items[i];
                     // Every row must have at least four cells here, or the indexer throws.
-                    ListViewItem.ListViewSubItem itema = listView1.Items[i].SubItems[3];
+                    ListViewItem.ListViewSubItem cell = listView1.Items[i].SubItems[3];
 
                     // The match is a case-insensitive substring test, and rows with an empty cell
                     // are kept; "inv" keeps "Invoice" and "", but removes "Report".
-                    if (itema.Text.ToLower().Contains(textBox2.Text.ToLower()) || (itema.Text == "")) { }
-                    else { listView1.Items.Remove(itemd); }
+                    if (cell.Text.ToLower().Contains(textBox2.Text.ToLower()) || (cell.Text == "")) { }
+                    else { listView1.Items.Remove(row); }
                 }
                 // Focus returns to the box only when exactly one row is selected.
                 if (listView1.SelectedItems.Count == 1)
@@ -54,12 +54,12 @@ namespace NSF_Export
             {
                 for (i = listView1.Items.Count - 1; i >= 0; i--)
                 {
-                    ListViewItem itemd = listView1.Items[i];
+                    ListViewItem row = listView1.Items[i];
                     // Same filter as textBox2, applied to the fifth cell.
-                    ListViewItem.ListViewSubItem itema = listView1.Items[i].SubItems[4];
+                    ListViewItem.ListViewSubItem cell = listView1.Items[i].SubItems[4];
 
-                    if (itema.Text.ToLower().Contains(textBox3.Text.ToLower()) || (itema.Text == "")) { }
-                    else { listView1.Items.Remove(itemd); }
+                    if (cell.Text.ToLower().Contains(textBox3.Text.ToLower()) || (cell.Text == "")) { }
+                    else { listView1.Items.Remove(row); }
                 }
                 if (listView1.SelectedItems.Count == 1)
                 {
@@ -75,12 +75,12 @@ namespace NSF_Export
             {
                 for (i = listView1.Items.Count - 1; i >= 0; i--)
                 {
-                    ListViewItem itemd = listView1.Items[i];
+                    ListViewItem row = listView1.Items[i];
                     // Same filter again, applied to the sixth cell.
-                    ListViewItem.ListViewSubItem itema = listView1.Items[i].SubItems[5];
+                    ListViewItem.ListViewSubItem cell = listView1.Items[i].SubItems[5];
 
-                    if (itema.Text.ToLower().Contains(textBox4.Text.ToLower()) || (itema.Text == "")) { }
-                    else { listView1.Items.Remove(itemd); }
+                    if (cell.Text.ToLower().Contains(textBox4.Text.ToLower()) || (cell.Text == "")) { }
+                    else { listView1.Items.Remove(row); }
                 }
                 if (listView1.SelectedItems.Count == 1)
                 {

@@ -98,18 +98,18 @@ namespace NSF_Export
                     int i = 1;
                     bool flag = false;
 
-                    NotesSession sNotesSession;
+                    NotesSession session;
                     NotesDbDirectory dbDir = null;
                     NotesDatabase db = null;
 
-                    sNotesSession = new NotesSession();
-                    sNotesSession.Initialize("");
+                    session = new NotesSession();
+                    session.Initialize("");
                     // With ConvertMime off, MIME message bodies stay available through
                     // GetMIMEEntity further down. It is set back to true after each folder branch
                     // finishes.
-                    sNotesSession.ConvertMime = false;
+                    session.ConvertMime = false;
 
-                    dbDir = sNotesSession.GetDbDirectory("");
+                    dbDir = session.GetDbDirectory("");
 
                     db = dbDir.OpenDatabase(global_var.nsf_file_path, true);
 
@@ -265,7 +265,7 @@ namespace NSF_Export
 
                             // Restores the session's default MIME conversion once the folder has
                             // been read.
-                            sNotesSession.ConvertMime = true;
+                            session.ConvertMime = true;
 
                         }
                         else
@@ -404,7 +404,7 @@ namespace NSF_Export
 
                             // ConvertMime is restored here as well, so the session leaves the
                             // method with conversion on, whichever branch ran.
-                            sNotesSession.ConvertMime = true;
+                            session.ConvertMime = true;
                         }
                     }
 

@@ -68,8 +68,8 @@ namespace NSF_Export
                         // that exact name in the else branch.
                         if (global_var.email_folder_split.Trim() == "Inbox" || global_var.email_folder_split.Trim() == "Sent" || global_var.email_folder_split.Trim() == "JunkMail" || global_var.email_folder_split.Trim() == "Drafts")
                         {
-                            NotesView viewAllMsg = db.GetView("($" + global_var.email_folder_split.Trim() + ")");
-                            doc = viewAllMsg.GetFirstDocument();
+                            NotesView view = db.GetView("($" + global_var.email_folder_split.Trim() + ")");
+                            doc = view.GetFirstDocument();
 
                             int count = 0;
 
@@ -185,7 +185,7 @@ namespace NSF_Export
                                 // attachment mark or subject text from leaking into the next.
                                 attachment_check = false;
                                 sb.Clear();
-                                doc = viewAllMsg.GetNextDocument(doc);
+                                doc = view.GetNextDocument(doc);
                             }
                             // Restores MIME conversion on the shared session once the view has
                             // been fully walked.
@@ -193,13 +193,13 @@ namespace NSF_Export
                         }
                         else
                         {
-                            NotesView viewAllMsg = null;
+                            NotesView view = null;
                             try
                             {
                                 // If the view cannot be opened, the error is shown and doc stays
                                 // null, so the loop below is skipped and the list stays empty.
-                                viewAllMsg = db.GetView(global_var.email_folder_split.Trim());
-                                doc = viewAllMsg.GetFirstDocument();
+                                view = db.GetView(global_var.email_folder_split.Trim());
+                                doc = view.GetFirstDocument();
                             }
                             catch (Exception ex)
                             { MessageBox.Show(ex.Message); }
@@ -276,7 +276,7 @@ namespace NSF_Export
                                 // Advancing before the row is built is harmless because every
                                 // value the row needs has already been read into locals and
                                 // fields.
-                                doc = viewAllMsg.GetNextDocument(doc);
+                                doc = view.GetNextDocument(doc);
                                 if (attachment_check == true)
                                 {
                                     ListViewItem item2 = new ListViewItem(i.ToString());
