@@ -257,10 +257,10 @@ namespace NSF_Export
                             }
                                    
 
-                            // an numbers the temp .msg files within this view, so two documents
+                            // doc_number numbers the temp .msg files within this view, so two documents
                             // with the same cleaned subject get different file names. It is also
                             // the suffix of the next split PST.
-                            int an = 0;
+                            int doc_number = 0;
                             
                             while (doc!= null)
                             {
@@ -328,7 +328,7 @@ namespace NSF_Export
 
                                         // Keeps only letters, digits, '.', '_', ' ' and '-' so the
                                         // subject can be used as a file name. For example, "Re:
-                                        // Q3/plan?" becomes "Re Q3plan", and with an = 2 the temp
+                                        // Q3/plan?" becomes "Re Q3plan", and with doc_number = 2 the temp
                                         // file is "Re Q3plan2.msg".
                                         foreach (char c in subject)
                                         {
@@ -440,23 +440,23 @@ namespace NSF_Export
                                             if (Convert.ToDouble(size_pst.Replace(" MB", "").Replace(" GB", "")) >= Convert.ToDouble(global_var.split_size.Replace(" MB", "").Replace(" GB", "")))
                                             {
 
-                                                // The split file is named from the incremented an,
+                                                // The split file is named from the incremented doc_number,
                                                 // raised past any "name(n).pst" that already exists:
-                                                // after three documents an is 3, so the next file is
+                                                // after three documents doc_number is 3, so the next file is
                                                 // "name(4).pst" unless that exists. It gets a fresh
                                                 // top-level folder named after the current folder,
                                                 // and the remaining documents go there.
                                                 pst.Dispose();
-                                                an++;
-                                                while (System.IO.File.Exists(global_var.output + global_var.output_name + "\\PST\\" + global_var.nsf_name + "(" + an + ").pst"))
+                                                doc_number++;
+                                                while (System.IO.File.Exists(global_var.output + global_var.output_name + "\\PST\\" + global_var.nsf_name + "(" + doc_number + ").pst"))
                                                 {
-                                                    an++;
+                                                    doc_number++;
                                                 }
-                                                pst = Aspose.Email.Outlook.Pst.PersonalStorage.Create(global_var.output + global_var.output_name + "\\PST\\" + global_var.nsf_name + "(" + an + ").pst", Aspose.Email.Outlook.Pst.FileFormatVersion.Unicode);
+                                                pst = Aspose.Email.Outlook.Pst.PersonalStorage.Create(global_var.output + global_var.output_name + "\\PST\\" + global_var.nsf_name + "(" + doc_number + ").pst", Aspose.Email.Outlook.Pst.FileFormatVersion.Unicode);
                                                 pst.RootFolder.AddSubFolder(global_var.chk_folder[i, i + 1]);
                                                 folder = pst.RootFolder.GetSubFolder(global_var.chk_folder[i, i + 1]);
 
-                                                global_var.pst_path = global_var.output + global_var.output_name + "\\PST\\" + global_var.nsf_name + "(" + an + ").pst";
+                                                global_var.pst_path = global_var.output + global_var.output_name + "\\PST\\" + global_var.nsf_name + "(" + doc_number + ").pst";
                                             }
                                         }
 
@@ -464,9 +464,9 @@ namespace NSF_Export
                                         // back as a MapiMessage, because that is the form
                                         // AddMessage takes. result is cleared for the next
                                         // document.
-                                        message.Save(path_todoMsg + result.ToString() + an + ".msg", Aspose.Email.Mail.SaveOptions.DefaultMsgUnicode);
+                                        message.Save(path_todoMsg + result.ToString() + doc_number + ".msg", Aspose.Email.Mail.SaveOptions.DefaultMsgUnicode);
 
-                                        folder.AddMessage(Aspose.Email.Outlook.MapiMessage.FromFile(path_todoMsg + result.ToString() + an + ".msg"));
+                                        folder.AddMessage(Aspose.Email.Outlook.MapiMessage.FromFile(path_todoMsg + result.ToString() + doc_number + ".msg"));
                                         result.Clear();
 
                                         if (global_var.chk_folder[i, i + 1] == "ToDo")
@@ -500,7 +500,7 @@ namespace NSF_Export
                                             task.Status = status.StartsWith("Complete", StringComparison.OrdinalIgnoreCase) ? Aspose.Email.Outlook.MapiTaskStatus.Complete : status.StartsWith("In progress", StringComparison.OrdinalIgnoreCase) ? Aspose.Email.Outlook.MapiTaskStatus.InProgress : Aspose.Email.Outlook.MapiTaskStatus.NotStarted;
                                             task.EstimatedEffort = 5;
                                             // save task
-                                            task.Save(System.IO.Path.GetTempPath() + @"todomsg\MapiTask" + an + ".msg", Aspose.Email.Outlook.TaskSaveFormat.Msg);
+                                            task.Save(System.IO.Path.GetTempPath() + @"todomsg\MapiTask" + doc_number + ".msg", Aspose.Email.Outlook.TaskSaveFormat.Msg);
                                             // add task
                                             folder.AddMapiMessageItem(task);
 
@@ -532,7 +532,7 @@ namespace NSF_Export
                                 // above (its error is shown), so the licence limit and the file
                                 // numbering count every document attempted.
                                 global_var.mail_count++;
-                                an++;
+                                doc_number++;
                                doc=view.GetNextDocument(doc);
                              }
 

@@ -46,7 +46,7 @@ namespace NSF_Export
                     Session.Initialize("");
                     Domino.NotesDbDirectory Dir = null;
                     Domino.NotesDatabase Db = null;
-                    Domino.NotesDocument mail = null;
+                    Domino.NotesDocument doc = null;
                     Domino.NotesView view = null;
                     Dir = Session.GetDbDirectory("");
                     try
@@ -90,10 +90,10 @@ namespace NSF_Export
                     // mail_count counts the tasks written.
                     global_var.total_count = view.EntryCount;
                     global_var.nsf_folder_name = global_var.chk_folder[i, i + 1];
-                    mail = view.GetFirstDocument();
+                    doc = view.GetFirstDocument();
                     int k = 0;
                     Aspose.Email.Outlook.Pst.FolderInfo f1 = pstx1.CreatePredefinedFolder("Tasks", Aspose.Email.Outlook.Pst.StandardIpmFolder.Tasks);
-                    while (mail != null)
+                    while (doc != null)
                     {
                         if (global_var.stp == true)
                         {
@@ -109,17 +109,17 @@ namespace NSF_Export
                         try
                         {
                         // GetItemValue returns an array, and element 0 is the item's first value.
-                        string subject_todo = mail.GetItemValue("subject")[0];
-                        string priority = mail.GetItemValue("Priority")[0];
-                        string status = mail.GetItemValue("Status")[0];
-                        string assign = mail.GetItemValue("AssignedTo")[0];
-                        string category = mail.GetItemValue("Category")[0];
-                        string description = mail.GetItemValue("Description")[0];
-                        string owner = mail.GetItemValue("OwnerName")[0];
+                        string subject_todo = doc.GetItemValue("subject")[0];
+                        string priority = doc.GetItemValue("Priority")[0];
+                        string status = doc.GetItemValue("Status")[0];
+                        string assign = doc.GetItemValue("AssignedTo")[0];
+                        string category = doc.GetItemValue("Category")[0];
+                        string description = doc.GetItemValue("Description")[0];
+                        string owner = doc.GetItemValue("OwnerName")[0];
 
                         // The task takes its start and due dates from the document's StartDate and
                         // DueDate items.
-                        Aspose.Email.Outlook.MapiTask task1 = new Aspose.Email.Outlook.MapiTask(subject_todo, "", mail.GetItemValue("StartDate")[0], mail.GetItemValue("DueDate")[0]);
+                        Aspose.Email.Outlook.MapiTask task1 = new Aspose.Email.Outlook.MapiTask(subject_todo, "", doc.GetItemValue("StartDate")[0], doc.GetItemValue("DueDate")[0]);
 
                         task1.History = Aspose.Email.Outlook.MapiTaskHistory.Assigned;
                         task1.LastUpdate = DateTime.Now;
@@ -138,14 +138,14 @@ namespace NSF_Export
 
                         global_var.mail_count++;
 
-                        mail = view.GetNextDocument(mail);
+                        doc = view.GetNextDocument(doc);
                         }
                         catch (Exception ex)
                         {
                             // On any read or save error the message is shown and the loop advances
                             // to the next document, so the same document is not retried.
                             show_error(ex.Message);
-                            mail = view.GetNextDocument(mail);
+                            doc = view.GetNextDocument(doc);
                             continue;
                         }
                     }
