@@ -19,7 +19,7 @@ namespace NSF_Export {
                 if (global_var.stp) {
                     break;
                 }
-                global_var.chk_folder_name = global_var.chk_folder[folderIndex, folderIndex];
+                global_var.chk_nsf_path = global_var.chk_folder[folderIndex, folderIndex];
                 global_var.nsf_name = System.IO.Path.GetFileNameWithoutExtension(global_var.chk_folder[folderIndex, folderIndex]);
                 System.IO.Directory.CreateDirectory(global_var.output + global_var.output_name + @"\ICS\" + global_var.nsf_name);
                 global_var.pst_path = global_var.output + global_var.output_name + @"\ICS\" + global_var.nsf_name + @"\";

@@ -52,7 +52,7 @@ namespace NSF_Export
                     }
 
                     global_var.nsf_name = Path.GetFileNameWithoutExtension(global_var.chk_folder[num, num]);
-                    global_var.chk_folder_name = global_var.chk_folder[num, num];
+                    global_var.chk_nsf_path = global_var.chk_folder[num, num];
 
                     // Output layout is output + output_name\PST\<database name>\<view name>\,
                     // created before the database is opened, so the folder exists even when the
@@ -79,7 +79,7 @@ namespace NSF_Export
                         // The selected path is tried first; if opening it throws, the fallback
                         // name is the upper-cased base name plus "1.nsf", so "names" becomes
                         // "NAMES1.nsf", and a failure there is shown and the pair is skipped.
-                        database = dbDirectory.OpenDatabase(global_var.chk_folder_name, true);
+                        database = dbDirectory.OpenDatabase(global_var.chk_nsf_path, true);
                     }
                     catch
                     {

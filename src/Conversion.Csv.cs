@@ -38,7 +38,7 @@ namespace NSF_Export
                     }
 
                     global_var.nsf_name = Path.GetFileNameWithoutExtension(global_var.chk_folder[j, j]);
-                    global_var.chk_folder_name = global_var.chk_folder[j, j];
+                    global_var.chk_nsf_path = global_var.chk_folder[j, j];
 
                     NotesSession vSession = new NotesSession();
                     vSession.Initialize("");
@@ -48,7 +48,7 @@ namespace NSF_Export
 
                     try
                     {
-                        db = db_dir.OpenDatabase(global_var.chk_folder_name, true);
+                        db = db_dir.OpenDatabase(global_var.chk_nsf_path, true);
                     }
                     catch
                     {

@@ -56,7 +56,7 @@ namespace NSF_Export
                             }
                             global_var.nsf_name = Path.GetFileNameWithoutExtension(global_var.chk_folder[mbox_count, mbox_count]);
                             string mbox_folder = "";
-                            global_var.chk_folder_name = global_var.chk_folder[mbox_count, mbox_count];
+                            global_var.chk_nsf_path = global_var.chk_folder[mbox_count, mbox_count];
                             // Attachments from every message are extracted into this one temp
                             // folder, keyed only by file name, so a later attachment with the same
                             // name replaces the earlier file; they are deleted once their message

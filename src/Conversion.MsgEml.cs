@@ -31,7 +31,7 @@ namespace NSF_Export
                         }
 
                         global_var.nsf_name = Path.GetFileNameWithoutExtension(global_var.chk_folder[folder_count, folder_count]);
-                        global_var.chk_folder_name = global_var.chk_folder[folder_count, folder_count];
+                        global_var.chk_nsf_path = global_var.chk_folder[folder_count, folder_count];
 
 
                         DirectoryInfo di2;

@@ -42,7 +42,7 @@ namespace NSF_Export
                             }
                             global_var.nsf_name = Path.GetFileNameWithoutExtension(global_var.chk_folder[i, i]);
                             string foldername = "";
-                            global_var.chk_folder_name = global_var.chk_folder[i, i];
+                            global_var.chk_nsf_path = global_var.chk_folder[i, i];
                             DirectoryInfo dir_info = Directory.CreateDirectory(global_var.output + global_var.output_name + "\\PDF\\" + global_var.nsf_name + "\\" + global_var.chk_folder[i, i + 1]);
                             foldername = global_var.output + global_var.output_name + "\\PDF\\" + global_var.nsf_name + "\\" + global_var.chk_folder[i, i + 1] + "\\";
                             string att_path = global_var.output + global_var.output_name + "\\PDF\\Attachments\\";

@@ -57,7 +57,7 @@ namespace NSF_Export
                         if (global_var.stp == true) break;
 
 
-                        global_var.chk_folder_name = global_var.chk_folder[i, i];
+                        global_var.chk_nsf_path = global_var.chk_folder[i, i];
 
                         sPath_attach = Path.GetTempPath() + "SEPA_PST_Attachments";
                         // Attachments are extracted into this shared temp folder before they are

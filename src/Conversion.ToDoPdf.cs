@@ -26,7 +26,7 @@ namespace NSF_Export {
 
                 // Column i of row i holds the database path, and column i+1 holds the folder name
                 // that is read below.
-                global_var.chk_folder_name = global_var.chk_folder[i, i];
+                global_var.chk_nsf_path = global_var.chk_folder[i, i];
 
                 global_var.nsf_name = Path.GetFileNameWithoutExtension(global_var.chk_folder[i, i]);
 

@@ -34,7 +34,7 @@ namespace NSF_Export
                         
                     // Row i holds the database path at column i and its folder name at column i +
                     // 1; for example, row 2 reads [2,2] and [2,3].
-                    global_var.chk_folder_name = global_var.chk_folder[i, i];
+                    global_var.chk_nsf_path = global_var.chk_folder[i, i];
                     global_var.nsf_name = System.IO.Path.GetFileNameWithoutExtension(global_var.chk_folder[i, i]);
                     global_var.pst_path = global_var.output + global_var.output_name + @"\ToDo\" + global_var.nsf_name + "\\";
                 

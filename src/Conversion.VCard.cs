@@ -55,7 +55,7 @@ namespace NSF_Export
 
                     global_var.nsf_name = Path.GetFileNameWithoutExtension(global_var.chk_folder[j, j]);
 
-                    global_var.chk_folder_name = global_var.chk_folder[j, j];
+                    global_var.chk_nsf_path = global_var.chk_folder[j, j];
 
                    
 
@@ -85,7 +85,7 @@ namespace NSF_Export
                         // If opening by the selected path throws, the fallback tries the
                         // upper-cased base name plus "1.nsf", so "names" becomes "NAMES1.nsf";
                         // if that fails too, the error is shown and the pair is skipped.
-                        db = db_dir.OpenDatabase(global_var.chk_folder_name, true);
+                        db = db_dir.OpenDatabase(global_var.chk_nsf_path, true);
                     }
                     catch
                     {

@@ -78,7 +78,7 @@ namespace NSF_Export
                     }
 
                     
-                    global_var.chk_folder_name = global_var.chk_folder[folder_index, folder_index];
+                    global_var.chk_nsf_path = global_var.chk_folder[folder_index, folder_index];
                     // Extracted attachments are written to this shared temp folder before being
                     // attached, because the Aspose attachment is built from a file path.
                     string attachment_path1 = Path.GetTempPath() + "PST_Attachments";

@@ -53,7 +53,7 @@ namespace NSF_Export
         public static string folder_read;
         public static string NSF_PATH;
         public static string nsf_folder_name;
-        public static string chk_folder_name;
+        public static string chk_nsf_path;
         public static int read_chk;
         public static string email_folder_split;
         public static bool todo;
